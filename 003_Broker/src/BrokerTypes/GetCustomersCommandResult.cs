@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+
+namespace Broker.BrokerTypes
+{
+    /// <summary>
+    /// The list is not initialised and stays null until set.
+    /// </summary>
+    public class GetCustomersCommandResult
+    {
+        public List<Customer> Customers;
+    }
+}

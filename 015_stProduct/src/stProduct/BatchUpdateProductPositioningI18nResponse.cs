@@ -1,0 +1,10 @@
+namespace stProduct {
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "8.0.0")]
+    [global::System.Diagnostics.DebuggerStepThroughAttribute()]
+    [global::System.Xml.Serialization.SoapTypeAttribute(Namespace="urn:StWebApi")]
+    public class BatchUpdateProductPositioningI18nResponse {
+        public BatchError[] _errors { get; set; }
+
+        public BatchUpdate[] _updates { get; set; }
+    }
+}
