@@ -25,7 +25,7 @@ namespace Broker
                 capabilities |= Capability.OrderReturns;
             }
 
-            if(product_name.IndexOf("symsyncpro", StringComparison.OrdinalIgnoreCase) <= 0)
+            if(product_name.IndexOf("symsyncpro", StringComparison.OrdinalIgnoreCase) < 0)
             {
                 capabilities |= Capability.OrderExtraFields;
             }

@@ -1,9 +1,9 @@
 using System;
 using System.Windows.Forms;
 
-namespace Broker.Config
+namespace BrariVio
 {
-    class Helper
+    public partial class Helper
     {
         public static DialogResult MessageBox(Form owner, string text, string caption = null, MessageBoxIcon icon = MessageBoxIcon.Information, MessageBoxButtons buttons = MessageBoxButtons.OK)
         {

@@ -16,7 +16,7 @@ namespace BrariVio
     /// Static helpers shared across the tool; the only state they leave behind is the focus
     /// handlers that MarkFieldError attaches.
     /// </summary>
-    public class Helper
+    public partial class Helper
     {
         public enum AuctionState
         {

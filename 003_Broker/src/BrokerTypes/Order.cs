@@ -1,4 +1,3 @@
-using CRCLib;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

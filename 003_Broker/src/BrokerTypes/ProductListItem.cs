@@ -47,7 +47,7 @@ namespace Broker.BrokerTypes
             foreach (Product p in products)
             {
                 ProductListItem item = new ProductListItem();
-                item.id = (int)p.id;
+                item.id = (long)p.id;
                 item.is_variant = false;
                 item.name = p.name;
                 item.symbol = p.symbol;

@@ -1,0 +1,6 @@
+namespace Broker.BrokerTypes
+{
+    public static class Enums
+    {
+    }
+}
