@@ -11,6 +11,7 @@ namespace SOLVONIX
     {
         #region enums
 
+        [Flags]
         public enum State
         {
             None,
