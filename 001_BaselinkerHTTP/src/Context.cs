@@ -36,7 +36,7 @@ namespace BaselinkerHTTP
         {
             // Only the BaseLinker platform is accepted; any other value throws before any field is
             // set.
-            if (storePlatform != StorePlatform.BaseLinker)
+            if (storePlatform != StorePlatform.Baselinker)
             {
                 throw new ArgumentException(String.Format("Próba użycia platformy '{0:F}' z platformą 'Baselinker'", storePlatform));
             }
@@ -127,7 +127,7 @@ namespace BaselinkerHTTP
                 // exception is swallowed on purpose.
                 try
                 {
-                    invoice_mode = (Context.InvoiceMode)Enum.Parse(typeof(Context.InvoiceMode), BrariVio.Settings.GetString("BaselinkerInvoiceMode"));
+                    invoice_mode = (Context.InvoiceMode)Enum.Parse(typeof(Context.InvoiceMode), BrariVio.Settings.GetPrefixValue("BaselinkerInvoiceMode"));
                 }
                 catch
                 {
@@ -137,7 +137,7 @@ namespace BaselinkerHTTP
                 // Same rule as invoice mode: a bad or empty value keeps ShippingTaxMode.Fixed.
                 try
                 {
-                    shippingTaxMode = (Context.ShippingTaxMode)Enum.Parse(typeof(Context.ShippingTaxMode), BrariVio.Settings.GetString("BaselinkerShippingTaxMode"));
+                    shippingTaxMode = (Context.ShippingTaxMode)Enum.Parse(typeof(Context.ShippingTaxMode), BrariVio.Settings.GetPrefixValue("BaselinkerShippingTaxMode"));
                 }
                 catch
                 {

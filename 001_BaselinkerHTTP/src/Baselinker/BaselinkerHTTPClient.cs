@@ -307,9 +307,8 @@ namespace BaselinkerHTTP.Baselinker {
       while (shouldFetchNext) {
         // Only statuses that returned a full page in the previous round are asked again.
         orderReturnStatusIds = orderReturnStatusIds.Where(x => maxBrokerResponseByStatusIds.Contains(x)).ToArray();
-        // Each remaining status continues from its own highest unfiltered return id. That return
-        // is requested again, and Union drops it only if its element type compares by value.
-        var orderReturnStatusIdsVsStartFetchingFromId = orderReturnStatusIds.ToDictionary(x => x, x => (int?)maxOrderReturnIdFromRequestBeforeFilter[x]);
+        // Each remaining status continues one past its own highest unfiltered return id.
+        var orderReturnStatusIdsVsStartFetchingFromId = orderReturnStatusIds.ToDictionary(x => x, x => (int?)maxOrderReturnIdFromRequestBeforeFilter[x] + 1);
 
         var tmpData = this.FetchAndFilterOrderReturns(orderReturnStatusIdsVsStartFetchingFromId, out maxBrokerResponseByStatusIds, out maxOrderReturnIdFromRequestBeforeFilter);
         resultOrderReturns = resultOrderReturns.Union(tmpData).ToArray();
@@ -657,7 +656,7 @@ namespace BaselinkerHTTP.Baselinker {
 
       // Matching is case-insensitive on variant SKU, or on variant EAN when the id field is EAN.
       // Null variants yield a null value and never match a non-empty symbol.
-      var candidates = products_map.Value.product.SelectMany(p => p.variants).Where(v => string.Compare(context.productIdField != Context.ProductIdField.EAN ? v?.variant_sku : v?.variant_ean, symbol, true) == 0);
+      var candidates = products_map.Value.product.SelectMany(p => p.variants ?? new Types.ProductMapXml.productsProductVariant[0]).Where(v => string.Compare(context.productIdField != Context.ProductIdField.EAN ? v?.variant_sku : v?.variant_ean, symbol, true) == 0);
       if (candidates.Any()) {
         return candidates.Select(v => v.variant_id).Distinct();
       }
@@ -1470,7 +1469,7 @@ namespace BaselinkerHTTP.Baselinker {
       }
 
 
-      var deliveryPositions = order.Positions.Where(p => p.type == OrderPosition.PositionType.SHIPPING);
+      var deliveryPositions = order.Positions.Where(p => p.type == OrderPosition.PositionType.Shipping);
       if (deliveryPositions.Any()) {
         parameters.delivery_method = deliveryPositions.FirstOrDefault()?.name;
         // All shipping lines are summed into a single delivery price, named after the first one.
@@ -1520,7 +1519,7 @@ namespace BaselinkerHTTP.Baselinker {
     IEnumerable<Types.AddOrder.Request.Product> MapOrderProducts(Order order) {
       var products = new List<Types.AddOrder.Request.Product>();
 
-      foreach (var p in order.Positions.Where(p => p.type != OrderPosition.PositionType.SHIPPING)) {
+      foreach (var p in order.Positions.Where(p => p.type != OrderPosition.PositionType.Shipping)) {
         var product = new Types.AddOrder.Request.Product();
         product.storage = "db";
         product.storage_id = 0;
@@ -1530,14 +1529,8 @@ namespace BaselinkerHTTP.Baselinker {
           product.product_id = Convert.ToInt64(p.symbol);
         } else if (context.productIdField == Context.ProductIdField.EAN) {
           product.ean = p.symbol;
-          if (!string.IsNullOrEmpty(product.ean)) {
-            product.storage_id = GetProductIds_MW(product.ean).FirstOrDefault();
-          }
         } else if (context.productIdField == Context.ProductIdField.SKU) {
           product.sku = p.symbol;
-          if (!string.IsNullOrEmpty(product.sku)) {
-            product.storage_id = GetProductIds_MW(product.sku).FirstOrDefault();
-          }
         } else {
           throw new ArgumentOutOfRangeException(nameof(context.productIdField));
         }

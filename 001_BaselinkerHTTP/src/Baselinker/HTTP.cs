@@ -1,5 +1,4 @@
 using BaselinkerHTTP.Baselinker.Types;
-using Lantalio.Utils;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -45,7 +45,7 @@ namespace BaselinkerHTTP.Config
                 tabPageBL1.Controls.Remove(groupBoxBrokerOrderReturnsSettings);
             }
 
-            if (!cap.HasFlag(ProductCapabilities.Capability.ImportExtraInfoToOrder))
+            if (!cap.HasFlag(ProductCapabilities.Capability.OrderExtraFields))
             {
                 tabPageBL1.Controls.Remove(label4);
                 tabPageBL1.Controls.Remove(comboBoxBaselinker_FailerOrderExtraField);
@@ -207,6 +207,12 @@ namespace BaselinkerHTTP.Config
             }
 
             context.use_product_map = this.checkBoxBaselinker_UseProductMap.Checked;
+
+            // The API address is not on the page: the stored setting points it elsewhere, empty keeps the built-in one.
+            if (!string.IsNullOrEmpty(Settings.GetString("Baselinker_Endpoint")))
+            {
+                context.endpoint = Settings.GetString("Baselinker_Endpoint");
+            }
 
             return context;
         }
@@ -503,10 +509,10 @@ namespace BaselinkerHTTP.Config
                             DateTime dt = new FileInfo(context.product_map_path).LastWriteTime;
 
                             var list = map.product
-                                .SelectMany(p => p.variants.Select(v => new Tuple<string, string>(v.variant_sku, v.variant_ean)));
+                                .SelectMany(p => (p.variants ?? new Baselinker.Types.ProductMapXml.productsProductVariant[0]).Select(v => new Tuple<string, string>(v.variant_sku, v.variant_ean)));
                             // Counts variants, not products: two products with two variants each,
                             // one variant lacking the identifier, gives 3.
-                            int prod_count = context.productIdField == ProductIdField.Sku
+                            int prod_count = context.productIdField == Context.ProductIdField.SKU
                                 ? list.Count(s => !string.IsNullOrEmpty(s.Item1))
                                 : list.Count(s => !string.IsNullOrEmpty(s.Item2));
 

@@ -1,5 +1,4 @@
 using BaselinkerHTTP.Baselinker.Types;
-using SOLVONIX.Utils;
 using System;
 using System.Collections.Generic;
 using BaselinkerHTTP.Baselinker.Types.ProductMapXml;
