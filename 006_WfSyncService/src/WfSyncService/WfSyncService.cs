@@ -412,23 +412,28 @@ namespace WfSyncService
 
                 try
                 {
-                    WfSyncProcess = new Process();
-                    WfSyncProcess.StartInfo = new ProcessStartInfo(exePath, arguments);
-                    WfSyncProcess.StartInfo.CreateNoWindow = true;
-                    WfSyncProcess.StartInfo.UseShellExecute = false;
-                    WfSyncProcess.StartInfo.WorkingDirectory = Path.GetDirectoryName(exePath);
-                    WfSyncProcess.Start();
-                    SOLVONIX.EventLog.Write($"Uruchomiono #{WfSyncProcess.Id}");
+                    // The shared field is set only once the process has started, so a check from
+                    // another timer thread never meets a process that has none behind it; this run
+                    // keeps its own reference in case that thread kills it.
+                    var process = new Process();
+                    process.StartInfo = new ProcessStartInfo(exePath, arguments);
+                    process.StartInfo.CreateNoWindow = true;
+                    process.StartInfo.UseShellExecute = false;
+                    process.StartInfo.WorkingDirectory = Path.GetDirectoryName(exePath);
+                    process.Start();
+                    WfSyncProcess = process;
+                    SOLVONIX.EventLog.Write($"Uruchomiono #{process.Id}");
 
                     // Waits with no limit. A hung process is killed only through
                     // EnsureProcessCanStart from another timer callback, or by OnStop.
-                    WfSyncProcess.WaitForExit();
+                    process.WaitForExit();
 
-                    SOLVONIX.EventLog.Write($"Kod wyjścia: " + WfSyncProcess.ExitCode);
+                    SOLVONIX.EventLog.Write($"Kod wyjścia: " + process.ExitCode);
                     try
                     {
-                        WfSyncProcess.Dispose();
-                        WfSyncProcess = null;
+                        process.Dispose();
+                        if (WfSyncProcess == process)
+                            WfSyncProcess = null;
                     }
                     catch
                     {
