@@ -46,7 +46,7 @@ namespace ObroRia
                 throw new Exception("Nie udało się zidentyfikować produktu: " + ex.Message, ex);
             }
 
-            string updateProductUrl = product.is_beta ? updateUrl_beta : updateUrl;
+            string updateProductUrl = UpdateServerUrl(product.is_beta ? updateUrl_beta : updateUrl);
             url = String.Format(updateProductUrl,
                 Uri.EscapeDataString(product.name.ToString("G")),
                 Uri.EscapeDataString(product.current_version.ToString()),
@@ -103,7 +103,7 @@ namespace ObroRia
         /// Pobiera informacje o ew. aktualizacja dla bieżącego produktu 
         /// </summary>
         /// <param name="root_dir">Katalog z produktem</param>
-        public static async Task<UpdateResult> CheckForUpdatesAsync(string root_dir) {
+        public static async Task<UpdateResult> CheckForUpdatesAsync(string root_dir = null) {
             if (string.IsNullOrEmpty(root_dir))
                 root_dir = GetRootDir();
 
@@ -122,7 +122,7 @@ namespace ObroRia
             }
 
             // Zbuduj adres do zapytania o aktualizację
-            string updateProductUrl = product.is_beta ? updateUrl_beta : updateUrl;
+            string updateProductUrl = UpdateServerUrl(product.is_beta ? updateUrl_beta : updateUrl);
             url = String.Format(updateProductUrl, 
                 Uri.EscapeDataString(product.name.ToString("G")), 
                 Uri.EscapeDataString(product.current_version.ToString()),
@@ -136,7 +136,7 @@ namespace ObroRia
             // Pobierz też informację o wersji beta wskazywanej przez "nightly" build, jeżeli bieżąca wersja nie jest betą
             if (!product.is_beta)
             {
-                url = String.Format(updateUrl_beta, 
+                url = String.Format(UpdateServerUrl(updateUrl_beta), 
                     Uri.EscapeDataString(product.name.ToString("G")), 
                     Uri.EscapeDataString(product.current_version.ToString()),
                     product.ts,
@@ -154,6 +154,15 @@ namespace ObroRia
             }
 
             return ret;
+        }
+
+        /// <summary>
+        /// Ustawienie UpdateServerUrl (appSettings) zastępuje adres serwera aktualizacji; puste zostawia wbudowany
+        /// </summary>
+        private static string UpdateServerUrl(string url)
+        {
+            string server = System.Configuration.ConfigurationManager.AppSettings["UpdateServerUrl"];
+            return String.IsNullOrEmpty(server) ? url : url.Replace("https://updates.example", server.TrimEnd('/'));
         }
 
         private static string GetRootDir()
@@ -222,7 +231,7 @@ namespace ObroRia
         /// </summary>
         /// <param name="root_dir">Katalog z produktem</param>
         /// <returns>Ścieżka do katalogu kopii automatycznej</returns>
-        public static string GetBackupDir(string root_dir)
+        public static string GetBackupDir(string root_dir = null)
         {
             if (root_dir == null)
                 root_dir = GetRootDir();
@@ -259,7 +268,7 @@ namespace ObroRia
         /// </summary>
         /// <param name="root_dir">Katalog z produktem</param>
         /// <returns>Ścieżka do stworzonej kopii zapasowej</returns>
-        public static string CreateBackup(string root_dir)
+        public static string CreateBackup(string root_dir = null)
         {
             Progress("Wykonywanie kopii zapasowej...");
 
