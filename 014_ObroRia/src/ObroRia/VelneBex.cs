@@ -11,6 +11,7 @@ using System.Runtime.InteropServices;
 using Newtonsoft.Json;
 using System.ServiceProcess;
 using System.Globalization;
+using System.Configuration;
 using System.Threading.Tasks;
 using System.Security.Authentication;
 using System.Net.Security;
@@ -157,11 +158,16 @@ namespace ObroRia
         }
 
         /// <summary>
-        /// Ustawienie UpdateServerUrl (appSettings) zastępuje adres serwera aktualizacji; puste zostawia wbudowany
+        /// Ustawienie UpdateServerUrl (appSettings) zastępuje adres serwera aktualizacji; puste zostawia wbudowany.
+        /// Plik wskazany przez APP_CONFIG_FILE ma pierwszeństwo, jak w BrariVio.Settings.
         /// </summary>
         private static string UpdateServerUrl(string url)
         {
-            string server = System.Configuration.ConfigurationManager.AppSettings["UpdateServerUrl"];
+            string config_file = (string)AppDomain.CurrentDomain.GetData("APP_CONFIG_FILE");
+            var config = String.IsNullOrEmpty(config_file)
+                ? ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None)
+                : ConfigurationManager.OpenMappedExeConfiguration(new ExeConfigurationFileMap() { ExeConfigFilename = config_file }, ConfigurationUserLevel.None);
+            string server = config.AppSettings.Settings["UpdateServerUrl"]?.Value;
             return String.IsNullOrEmpty(server) ? url : url.Replace("https://updates.example", server.TrimEnd('/'));
         }
 
