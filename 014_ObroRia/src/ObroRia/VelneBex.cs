@@ -597,7 +597,7 @@ namespace ObroRia
             try
             {
                 bool found = false;
-                Process[] processes = Process.GetProcesses();
+                Process[] processes = Process.GetProcessesByName(Path.GetFileNameWithoutExtension(process_name));
 
                 foreach (var process in processes)
                 {
