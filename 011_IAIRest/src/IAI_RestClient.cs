@@ -55,7 +55,7 @@ namespace IAI_Rest
 
         public IAI_RestClient()
         {
-            this.context = new Context(create_uat: true);
+            this.context = new Context(fromSettings: true);
             this.client = new REST.Client(this.context);
             this.order_cache = new REST.Types.Orders.GetList.Response.Result[] { };
             this.Init();
@@ -196,7 +196,7 @@ namespace IAI_Rest
                 }, null);
 
                 REST.Types.Orders.GetList.Response response_obj = this.client.Deserialize<REST.Types.Orders.GetList.Response>(response);
-                var resp_results = response_obj.Results;
+                IEnumerable<REST.Types.Orders.GetList.Response.Result> resp_results = response_obj.Results;
 
                 if (!string.IsNullOrEmpty(this.context.order_source_filter))
                 {
@@ -502,7 +502,7 @@ namespace IAI_Rest
             foreach (var p in item.orderDetails.productsResults)
             {
                 OrderPosition position = new OrderPosition();
-                position.type = OrderPosition.PositionType.normal;
+                position.type = OrderPosition.PositionType.Product;
                 position.remote_id = p.productId;
                 // The external size code is used as the symbol, with the product code as a
                 // fallback when it is blank.
@@ -524,7 +524,7 @@ namespace IAI_Rest
             {
                 // delivery
                 OrderPosition delivery = new OrderPosition();
-                delivery.type = OrderPosition.PositionType.delivery;
+                delivery.type = OrderPosition.PositionType.Shipping;
                 delivery.name = item.orderDetails?.dispatch?.courierName ?? "Dostawa";
                 delivery.Price = new Price();
                 delivery.Price.price_gross = Convert.ToDecimal(item.orderDetails.payments.orderCurrency.orderDeliveryCost);
@@ -541,7 +541,7 @@ namespace IAI_Rest
             {
                 // payform
                 OrderPosition payform = new OrderPosition();
-                payform.type = OrderPosition.PositionType.payform;
+                payform.type = OrderPosition.PositionType.AdditionalCost;
                 payform.Price = new Price();
                 payform.Price.price_gross = Convert.ToDecimal(item.orderDetails.payments.orderCurrency.orderPayformCost + item.orderDetails.payments.orderCurrency.orderInsuranceCost);
                 payform.Price.vat_rate = Convert.ToDecimal(item.orderDetails.payments?.orderBaseCurrency?.orderDeliveryVat);
