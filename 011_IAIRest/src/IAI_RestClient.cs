@@ -629,6 +629,8 @@ namespace IAI_Rest
             foreach (var inv in orderInvoices)
             {
                 CommandResult result = new CommandResult();
+                result.id = inv.order_id;
+                result.success = true;
 
                 var request = new
                 {
@@ -1438,8 +1440,7 @@ namespace IAI_Rest
                             _ => throw new ArgumentOutOfRangeException(nameof(this.context.product_id_field)),
                         }
                     },
-                    // musimy ręcznie wykonać escape, bo słowniki .NET escapują przecinki
-                    { "products", String.Join(",", products_in_page.Select(p => Uri.EscapeDataString(p.symbol))) }
+                    { "products", String.Join(",", products_in_page.Select(p => p.symbol)) }
                 });
 
                 var response_obj = this.client.Deserialize<REST.Types.Products.CodeExistence.Response>(response);
@@ -1501,8 +1502,7 @@ namespace IAI_Rest
                             _ => throw new ArgumentOutOfRangeException(nameof(this.context.product_id_field)),
                         }
                     },
-                    // musimy ręcznie wykonać escape, bo słowniki .NET escapują przecinki
-                    { "products", String.Join(",", products_in_page.Select(p => Uri.EscapeDataString(p.symbol))) }
+                    { "products", String.Join(",", products_in_page.Select(p => p.symbol)) }
                 });
 
                 var response_obj = this.client.Deserialize<REST.Types.Products.GetStocks.Response>(response);

@@ -178,7 +178,6 @@ namespace IAI_Rest.REST
         /// <returns>Response body as string.</returns>
         public string Post(string endpoint, object body, Dictionary<string, object> query_params = null)
         {
-            DelayIfNeeded();
             return HttpCommand(Method.POST, endpoint, body, query_params);
         }
 
