@@ -188,7 +188,9 @@ namespace BrariVio
 
         public static string GetAssemblyDir()
         {
-            return Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
+            // A host without an entry assembly (a test runner) keeps the files in the domain's base directory.
+            var entry = Assembly.GetEntryAssembly();
+            return entry == null ? AppDomain.CurrentDomain.BaseDirectory : Path.GetDirectoryName(entry.Location);
         }
 
         public static string RemoveAccent(string text)
