@@ -11,7 +11,7 @@ using ConfigItem = ConfigLoader.ConfigLoader.ConfigItem;
 
 public class WfSyncServiceTests
 {
-    static readonly string Bin = AppDomain.CurrentDomain.BaseDirectory;
+    static readonly string Bin = Path.GetDirectoryName(typeof(WfSyncServiceTests).Assembly.Location);
 
     static string NewDir() => Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
 
@@ -21,6 +21,10 @@ public class WfSyncServiceTests
         File.WriteAllText(path, "<?xml version=\"1.0\"?><configuration><appSettings><add key=\"StorePlatform\" value=\"IAI\" /><add key=\"ErpExchangeFolder\" value=\".\" /></appSettings></configuration>");
         return path;
     }
+
+    /// <summary>The connector libraries WfSync.exe references.</summary>
+    static IEnumerable<string> WfSyncConnectors() =>
+        typeof(WfSync.Connector).Assembly.GetReferencedAssemblies().Select(a => a.Name + ".dll").Where(f => File.Exists(Path.Combine(Bin, f)));
 
     static bool WaitFor(Func<bool> condition, int seconds)
     {
@@ -52,32 +56,35 @@ public class WfSyncServiceTests
     {
         var dir = NewDir();
         var extra = NewDir();
-        foreach (var file in Directory.GetFiles(Bin).Where(f => f.EndsWith(".dll") || f.EndsWith("WfSync.exe") || f.EndsWith("WfSyncService.exe")))
-            File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
+        foreach (var file in new[] { "WfSyncService.exe", "WfSync.exe", "Broker.dll", "SolvonixTools.dll", "Newtonsoft.Json.dll" }.Concat(WfSyncConnectors()))
+            File.Copy(Path.Combine(Bin, file), Path.Combine(dir, file), true);
         Config(dir, "shop.config");
         var key = Directory.CreateDirectory(Path.Combine(dir, "reg/LocalMachine/system/currentcontrolset/services/wfsyncservice")).FullName;
         File.WriteAllText(Path.Combine(key, "values.xml"), $"<values><value name=\"TaskTimeout\" type=\"int\">45</value><value name=\"AdditionalLocations\" type=\"string\">{extra};/no/such/dir</value></values>");
         File.WriteAllText(Path.Combine(dir, "Schedule.xml"), "<ScheduledTaskList><TaskList><ScheduledTask><scheduleType>Interval</scheduleType><interval>1</interval><aciton>orders</aciton></ScheduledTask></TaskList></ScheduledTaskList>");
 
-        var start = new ProcessStartInfo("mono-service", $"-l:{dir}/service.lock -d:{dir} WfSyncService.exe") { UseShellExecute = false, WorkingDirectory = dir };
+        var start = new ProcessStartInfo("mono-service", $"--no-daemon -l:{dir}/service.lock -d:{dir} WfSyncService.exe") { UseShellExecute = false, WorkingDirectory = dir };
         start.EnvironmentVariables["MONO_REGISTRY_PATH"] = Path.Combine(dir, "reg");
-        Process.Start(start).WaitForExit();
         var log = Path.Combine(dir, "WfSyncService.exe.log.txt");
-        try
+        using (var service = Process.Start(start))
         {
-            Assert.True(WaitFor(() => File.Exists(Path.Combine(dir, "UserConsoleData.xml")), 120), "no scheduled run");
-            var text = File.ReadAllText(log);
-            Assert.Contains("TaskTimeout = '00:45:00'", text);
-            Assert.Contains("Additional locations = " + extra, text);
-            Assert.Contains($"'{dir}/WfSync.exe' /orders /config=\"{dir}/shop.config\"", text);
-            Assert.True(WaitFor(() => File.ReadAllText(log).Contains("Kod wyjścia: 0"), 30));
-            Assert.Contains("<state>OK</state>", File.ReadAllText(Path.Combine(dir, "UserConsoleData.xml")));
+            try
+            {
+                Assert.True(WaitFor(() => File.Exists(Path.Combine(dir, "UserConsoleData.xml")), 120), "no scheduled run");
+                Assert.True(WaitFor(() => File.ReadAllText(log).Contains("Kod wyjścia: 0"), 30));
+                var text = File.ReadAllText(log);
+                Assert.Contains("TaskTimeout = '00:45:00'", text);
+                Assert.Contains("Additional locations = " + extra, text);
+                Assert.Contains($"'{dir}/WfSync.exe' /orders /config=\"{dir}/shop.config\"", text);
+                Assert.Contains("<state>OK</state>", File.ReadAllText(Path.Combine(dir, "UserConsoleData.xml")));
+            }
+            finally
+            {
+                Process.Start("kill", service.Id.ToString()).WaitForExit();
+                service.WaitForExit(20000);
+            }
         }
-        finally
-        {
-            Process.Start("kill", File.ReadAllText(Path.Combine(dir, "service.lock")).Trim()).WaitForExit();
-        }
-        Assert.True(WaitFor(() => File.ReadAllText(log).Contains("WfSyncService STOP"), 20));
+        Assert.Contains("WfSyncService STOP", File.ReadAllText(log));
     }
 
     [Fact]
