@@ -1,4 +1,3 @@
-using RTObjects;
 using System;
 
 namespace IxroVio

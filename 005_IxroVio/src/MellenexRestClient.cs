@@ -989,8 +989,8 @@ namespace IxroVio
         }
       }
 
-      var phones = new string[] { Customer.NormalizePhone(deliveryObject?.phone, Customer.NormalizePhoneStyle.default_style),
-        Customer.NormalizePhone(invoiceObject?.phone, Customer.NormalizePhoneStyle.default_style), Customer.NormalizePhone(customerObject?.phone, Customer.NormalizePhoneStyle.default_style)
+      var phones = new string[] { Customer.NormalizePhone(deliveryObject?.phone, Customer.NormalizePhoneStyle.Default),
+        Customer.NormalizePhone(invoiceObject?.phone, Customer.NormalizePhoneStyle.Default), Customer.NormalizePhone(customerObject?.phone, Customer.NormalizePhoneStyle.Default)
       };
       var emails = new string[] { deliveryObject?.email, invoiceObject?.email, customerObject?.email };
 
@@ -1073,7 +1073,7 @@ namespace IxroVio
         {
           position.symbol = oi.ean;
         }
-        position.type = PositionType.Order;
+        position.type = PositionType.Product;
         position.name = oi.originalName;
         position.Price = new Price();
         position.Price.price_gross = oi.originalPriceWithTax;
@@ -1188,7 +1188,7 @@ namespace IxroVio
       if (dodatkowy_koszt > 0)
       {
         var position = new Broker.BrokerTypes.OrderPosition();
-        position.type = PositionType.Additional;
+        position.type = PositionType.AdditionalCost;
         position.name = "Koszt dodatkowy";
         position.Price = new Price();
         position.Price.price_gross = dodatkowy_koszt;
