@@ -1960,13 +1960,11 @@ namespace IxroVio
     {
       var result = REST.Types.Media.MimeType.image__jpeg;
 
-      // Bytes are read with the default code page and compared with a PNG signature; anything
+      // The first bytes are compared with the PNG signature (0x89 'P' 'N' 'G'); anything
       // else, including images of 10 bytes or fewer, is treated as JPEG.
       if (image.Length > 10)
       {
-        var header = Encoding.Default.GetString(image.Take(10).ToArray());
-
-        if (header.StartsWith("‰PNG"))
+        if (image[0] == 0x89 && image[1] == 'P' && image[2] == 'N' && image[3] == 'G')
         {
           result = REST.Types.Media.MimeType.image__png;
         }

@@ -85,14 +85,11 @@ namespace IxroVio.REST
 
         public string PostCommand(string url, Dictionary<string, object> data, object body = null, bool auth = true)
         {
-            DelayIfNeeded();
-
             return HttpCommand(Method.POST, url, data, body, auth);
         }
 
         public string PatchCommand(string url, Dictionary<string, object> data, object body = null, bool auth = true)
         {
-            DelayIfNeeded();
             return HttpCommand(Method.PATCH, url, data, body, auth);
         }
 
@@ -102,8 +99,6 @@ namespace IxroVio.REST
         /// </summary>
         public string PostCommandWithHeaders(string url, Dictionary<string, object> data, Dictionary<string, object> headers)
         {
-            DelayIfNeeded();
-
             return HttpCommand(Method.POST, url, null, data, false, headers);
         }
 
