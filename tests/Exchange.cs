@@ -29,7 +29,23 @@ public sealed class Exchange : IDisposable
             new XmlSerializer(command.GetType()).Serialize(writer, command);
     }
 
-    public bool Run(Function function) => new SyncRun(function).Run();
+    /// <summary>
+    /// Runs WfSync.exe /config="this config" with the functions, in an application domain of its own as a new
+    /// process would be (the test domain has no entry assembly, which the run's log and result files need).
+    /// </summary>
+    public bool Run(params Function[] functions)
+    {
+        var exe = new Uri(typeof(SyncRun).Assembly.CodeBase).LocalPath;
+        var domain = AppDomain.CreateDomain("WfSync", null, new AppDomainSetup { ApplicationBase = Path.GetDirectoryName(exe), ConfigurationFile = ConfigPath });
+        try
+        {
+            return domain.ExecuteAssembly(exe, functions.Select(f => "/" + f).Append("/config=\"" + ConfigPath + "\"").ToArray()) == 0;
+        }
+        finally
+        {
+            AppDomain.Unload(domain);
+        }
+    }
 
     public T Result<T>(string name)
     {
