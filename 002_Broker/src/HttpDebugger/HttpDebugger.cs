@@ -17,7 +17,7 @@ namespace Broker.HttpDebugger
         static long lastId;
         static readonly object fileLock = new object();
 
-        public static string LogFile = Path.Combine(Helper.GetAssemblyDir(), "HttpDebug.log.txt");
+        public static string LogFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "HttpDebug.log.txt");
 
         public static long DebugRequest(object sender, HttpWebRequest request, string body)
         {
