@@ -76,6 +76,7 @@ namespace Broker.BrokerHelpers
 
             using (StringWriter writer = new StringWriter())
             {
+                writer.NewLine = "\r\n"; // multipart lines end in CRLF on every platform
                 // Tworzenie nagłówków dla każdego pola
                 foreach (var entry in formData)
                 {
