@@ -989,8 +989,8 @@ namespace IxroVio
         }
       }
 
-      var phones = new string[] { Customer.NormalizePhone(deliveryObject?.phone, Customer.NormalizePhoneStyle.default_style),
-        Customer.NormalizePhone(invoiceObject?.phone, Customer.NormalizePhoneStyle.default_style), Customer.NormalizePhone(customerObject?.phone, Customer.NormalizePhoneStyle.default_style)
+      var phones = new string[] { Customer.NormalizePhone(deliveryObject?.phone, Customer.NormalizePhoneStyle.Default),
+        Customer.NormalizePhone(invoiceObject?.phone, Customer.NormalizePhoneStyle.Default), Customer.NormalizePhone(customerObject?.phone, Customer.NormalizePhoneStyle.Default)
       };
       var emails = new string[] { deliveryObject?.email, invoiceObject?.email, customerObject?.email };
 
@@ -1073,7 +1073,7 @@ namespace IxroVio
         {
           position.symbol = oi.ean;
         }
-        position.type = PositionType.Order;
+        position.type = PositionType.Product;
         position.name = oi.originalName;
         position.Price = new Price();
         position.Price.price_gross = oi.originalPriceWithTax;
@@ -1188,7 +1188,7 @@ namespace IxroVio
       if (dodatkowy_koszt > 0)
       {
         var position = new Broker.BrokerTypes.OrderPosition();
-        position.type = PositionType.Additional;
+        position.type = PositionType.AdditionalCost;
         position.name = "Koszt dodatkowy";
         position.Price = new Price();
         position.Price.price_gross = dodatkowy_koszt;
@@ -1960,13 +1960,11 @@ namespace IxroVio
     {
       var result = REST.Types.Media.MimeType.image__jpeg;
 
-      // Bytes are read with the default code page and compared with a PNG signature; anything
+      // The first bytes are compared with the PNG signature (0x89 'P' 'N' 'G'); anything
       // else, including images of 10 bytes or fewer, is treated as JPEG.
       if (image.Length > 10)
       {
-        var header = Encoding.Default.GetString(image.Take(10).ToArray());
-
-        if (header.StartsWith("‰PNG"))
+        if (image[0] == 0x89 && image[1] == 'P' && image[2] == 'N' && image[3] == 'G')
         {
           result = REST.Types.Media.MimeType.image__png;
         }
