@@ -1,6 +1,5 @@
 using Broker;
 using Broker.BrokerTypes;
-using BrokerTypes;
 using GalroriaClient.Types;
 using System;
 using System.Collections.Generic;

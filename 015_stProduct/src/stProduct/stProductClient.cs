@@ -1,4 +1,5 @@
 namespace stProduct {
+#if false // a second copy of the contract in stProductPortType.cs (other namespace and actions); the client below implements that one
     [System.Xml.Serialization.SoapIncludeAttribute(typeof(UpdateRecommendedList))]
     [System.Xml.Serialization.SoapIncludeAttribute(typeof(UpdateProductOption))]
     [System.Xml.Serialization.SoapIncludeAttribute(typeof(GetProductOptionsList))]
@@ -309,10 +310,11 @@ namespace stProduct {
         [System.ServiceModel.FaultContractAttribute(typeof(stProduct.RemoteException), Action="urn:stProduct#BatchUpdateProductPositioningI18nRemoteException", Name="RemoteException", Namespace="urn:stProduct")]
         System.Threading.Tasks.Task<stProduct.BatchUpdateProductPositioningI18nResponse> BatchUpdateProductPositioningI18nAsync(stProduct.BatchUpdateProductPositioningI18n BatchUpdateProductPositioningI18n);
     }
+#endif
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "8.0.0")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
-    public partial class stProductPortTypeClient : System.ServiceModel.ClientBase<stProduct.stProductPortType>, stProduct.stProductPortType {
+    public partial class stProductPortTypeClient : System.ServiceModel.ClientBase<stProduct.stProductPortType> {
         
         /// <summary>
         /// Implement this partial method to configure the service endpoint.
@@ -358,13 +360,13 @@ namespace stProduct {
         [global::System.Diagnostics.DebuggerStepThroughAttribute()]
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "8.0.0")]
         public System.Threading.Tasks.Task<stProduct.UpdateProductOptionResponse> UpdateProductOptionAsync(stProduct.UpdateProductOption UpdateProductOption) {
-            return base.Channel.UpdateProductOptionAsync(UpdateProductOption);
+            return System.Threading.Tasks.Task.FromResult(base.Channel.UpdateProductOption(UpdateProductOption));
         }
         
         [global::System.Diagnostics.DebuggerStepThroughAttribute()]
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "8.0.0")]
         public System.Threading.Tasks.Task<stProduct.GetProductOptionsListResponse[]> GetProductOptionsListAsync(stProduct.GetProductOptionsList GetProductOptionsList) {
-            return base.Channel.GetProductOptionsListAsync(GetProductOptionsList);
+            return System.Threading.Tasks.Task.FromResult(base.Channel.GetProductOptionsList(GetProductOptionsList));
         }
         
         [global::System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -394,7 +396,7 @@ namespace stProduct {
         [global::System.Diagnostics.DebuggerStepThroughAttribute()]
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "8.0.0")]
         public System.Threading.Tasks.Task<stProduct.AddProductResponse> AddProductAsync(stProduct.AddProduct AddProduct) {
-            return base.Channel.AddProductAsync(AddProduct);
+            return System.Threading.Tasks.Task.FromResult(base.Channel.AddProduct(AddProduct));
         }
         
         [global::System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -412,31 +414,31 @@ namespace stProduct {
         [global::System.Diagnostics.DebuggerStepThroughAttribute()]
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "8.0.0")]
         public System.Threading.Tasks.Task<stProduct.GetProductResponse> GetProductAsync(stProduct.GetProduct GetProduct) {
-            return base.Channel.GetProductAsync(GetProduct);
+            return System.Threading.Tasks.Task.FromResult(base.Channel.GetProduct(GetProduct));
         }
         
         [global::System.Diagnostics.DebuggerStepThroughAttribute()]
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "8.0.0")]
         public System.Threading.Tasks.Task<stProduct.GetProductByCodeResponse> GetProductByCodeAsync(stProduct.GetProductByCode GetProductByCode) {
-            return base.Channel.GetProductByCodeAsync(GetProductByCode);
+            return System.Threading.Tasks.Task.FromResult(base.Channel.GetProductByCode(GetProductByCode));
         }
         
         [global::System.Diagnostics.DebuggerStepThroughAttribute()]
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "8.0.0")]
         public System.Threading.Tasks.Task<stProduct.GetProductListResponse[]> GetProductListAsync(stProduct.GetProductList GetProductList) {
-            return base.Channel.GetProductListAsync(GetProductList);
+            return System.Threading.Tasks.Task.FromResult(base.Channel.GetProductList(GetProductList));
         }
         
         [global::System.Diagnostics.DebuggerStepThroughAttribute()]
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "8.0.0")]
         public System.Threading.Tasks.Task<stProduct.UpdateProductResponse> UpdateProductAsync(stProduct.UpdateProduct UpdateProduct) {
-            return base.Channel.UpdateProductAsync(UpdateProduct);
+            return System.Threading.Tasks.Task.FromResult(base.Channel.UpdateProduct(UpdateProduct));
         }
         
         [global::System.Diagnostics.DebuggerStepThroughAttribute()]
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "8.0.0")]
         public System.Threading.Tasks.Task<stProduct.UpdateProductByCodeResponse> UpdateProductByCodeAsync(stProduct.UpdateProductByCode UpdateProductByCode) {
-            return base.Channel.UpdateProductByCodeAsync(UpdateProductByCode);
+            return System.Threading.Tasks.Task.FromResult(base.Channel.UpdateProductByCode(UpdateProductByCode));
         }
         
         [global::System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -460,7 +462,7 @@ namespace stProduct {
         [global::System.Diagnostics.DebuggerStepThroughAttribute()]
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "8.0.0")]
         public System.Threading.Tasks.Task<stProduct.AddProductPriceResponse> AddProductPriceAsync(stProduct.AddProductPrice AddProductPrice) {
-            return base.Channel.AddProductPriceAsync(AddProductPrice);
+            return System.Threading.Tasks.Task.FromResult(base.Channel.AddProductPrice(AddProductPrice));
         }
         
         [global::System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -484,19 +486,19 @@ namespace stProduct {
         [global::System.Diagnostics.DebuggerStepThroughAttribute()]
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "8.0.0")]
         public System.Threading.Tasks.Task<stProduct.GetProductPriceListResponse[]> GetProductPriceListAsync(stProduct.GetProductPriceList GetProductPriceList) {
-            return base.Channel.GetProductPriceListAsync(GetProductPriceList);
+            return System.Threading.Tasks.Task.FromResult(base.Channel.GetProductPriceList(GetProductPriceList));
         }
         
         [global::System.Diagnostics.DebuggerStepThroughAttribute()]
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "8.0.0")]
         public System.Threading.Tasks.Task<stProduct.DeleteProductPriceResponse> DeleteProductPriceAsync(stProduct.DeleteProductPrice DeleteProductPrice) {
-            return base.Channel.DeleteProductPriceAsync(DeleteProductPrice);
+            return System.Threading.Tasks.Task.FromResult(base.Channel.DeleteProductPrice(DeleteProductPrice));
         }
         
         [global::System.Diagnostics.DebuggerStepThroughAttribute()]
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "8.0.0")]
         public System.Threading.Tasks.Task<stProduct.AssignProductToCategoryResponse> AssignProductToCategoryAsync(stProduct.AssignProductToCategory AssignProductToCategory) {
-            return base.Channel.AssignProductToCategoryAsync(AssignProductToCategory);
+            return System.Threading.Tasks.Task.FromResult(base.Channel.AssignProductToCategory(AssignProductToCategory));
         }
         
         [global::System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -562,7 +564,7 @@ namespace stProduct {
         [global::System.Diagnostics.DebuggerStepThroughAttribute()]
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "8.0.0")]
         public System.Threading.Tasks.Task<stProduct.AddProductImageResponse> AddProductImageAsync(stProduct.AddProductImage AddProductImage) {
-            return base.Channel.AddProductImageAsync(AddProductImage);
+            return System.Threading.Tasks.Task.FromResult(base.Channel.AddProductImage(AddProductImage));
         }
         
         [global::System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -574,7 +576,7 @@ namespace stProduct {
         [global::System.Diagnostics.DebuggerStepThroughAttribute()]
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "8.0.0")]
         public System.Threading.Tasks.Task<stProduct.DeleteProductImageResponse> DeleteProductImageAsync(stProduct.DeleteProductImage DeleteProductImage) {
-            return base.Channel.DeleteProductImageAsync(DeleteProductImage);
+            return System.Threading.Tasks.Task.FromResult(base.Channel.DeleteProductImage(DeleteProductImage));
         }
         
         [global::System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -586,7 +588,7 @@ namespace stProduct {
         [global::System.Diagnostics.DebuggerStepThroughAttribute()]
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "8.0.0")]
         public System.Threading.Tasks.Task<stProduct.GetProductImageListResponse[]> GetProductImageListAsync(stProduct.GetProductImageList GetProductImageList) {
-            return base.Channel.GetProductImageListAsync(GetProductImageList);
+            return System.Threading.Tasks.Task.FromResult(base.Channel.GetProductImageList(GetProductImageList));
         }
         
         [global::System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -616,7 +618,7 @@ namespace stProduct {
         [global::System.Diagnostics.DebuggerStepThroughAttribute()]
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "8.0.0")]
         public System.Threading.Tasks.Task<stProduct.GetTaxListResponse[]> GetTaxListAsync(stProduct.GetTaxList GetTaxList) {
-            return base.Channel.GetTaxListAsync(GetTaxList);
+            return System.Threading.Tasks.Task.FromResult(base.Channel.GetTaxList(GetTaxList));
         }
         
         [global::System.Diagnostics.DebuggerStepThroughAttribute()]

@@ -61,7 +61,7 @@ namespace stProduct {
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(GetRecommendedListResponse))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(GetProductOptionsListResponse))]
         [return: System.ServiceModel.MessageParameterAttribute(Name="UpdateProductOptionResponse")]
-        System.Threading.Tasks.Task<UpdateProductOptionResponse> UpdateProductOptionAsync(UpdateProductOption UpdateProductOption);
+        UpdateProductOptionResponse UpdateProductOption(UpdateProductOption UpdateProductOption);
         
         [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults=true, Style=System.ServiceModel.OperationFormatStyle.Rpc, Use=System.ServiceModel.OperationFormatUse.Encoded)]
         [System.ServiceModel.OperationContractAttribute(Action="urn:StWebApiSoapServer", ReplyAction="*")]
@@ -91,7 +91,7 @@ namespace stProduct {
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(GetRecommendedListResponse))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(GetProductOptionsListResponse))]
         [return: System.ServiceModel.MessageParameterAttribute(Name="GetProductOptionsListResponse")]
-        System.Threading.Tasks.Task<GetProductOptionsListResponse[]> GetProductOptionsListAsync(GetProductOptionsList GetProductOptionsList);
+        GetProductOptionsListResponse[] GetProductOptionsList(GetProductOptionsList GetProductOptionsList);
         
         [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults=true, Style=System.ServiceModel.OperationFormatStyle.Rpc, Use=System.ServiceModel.OperationFormatUse.Encoded)]
         [System.ServiceModel.OperationContractAttribute(Action="urn:StWebApiSoapServer", ReplyAction="*")]
@@ -241,7 +241,7 @@ namespace stProduct {
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(GetRecommendedListResponse))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(GetProductOptionsListResponse))]
         [return: System.ServiceModel.MessageParameterAttribute(Name="AddProductResponse")]
-        System.Threading.Tasks.Task<AddProductResponse> AddProductAsync(AddProduct AddProduct);
+        AddProductResponse AddProduct(AddProduct AddProduct);
         
         [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults=true, Style=System.ServiceModel.OperationFormatStyle.Rpc, Use=System.ServiceModel.OperationFormatUse.Encoded)]
         [System.ServiceModel.OperationContractAttribute(Action="urn:StWebApiSoapServer", ReplyAction="*")]
@@ -331,7 +331,7 @@ namespace stProduct {
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(GetRecommendedListResponse))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(GetProductOptionsListResponse))]
         [return: System.ServiceModel.MessageParameterAttribute(Name="GetProductResponse")]
-        System.Threading.Tasks.Task<GetProductResponse> GetProductAsync(GetProduct GetProduct);
+        GetProductResponse GetProduct(GetProduct GetProduct);
         
         [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults=true, Style=System.ServiceModel.OperationFormatStyle.Rpc, Use=System.ServiceModel.OperationFormatUse.Encoded)]
         [System.ServiceModel.OperationContractAttribute(Action="urn:StWebApiSoapServer", ReplyAction="*")]
@@ -361,7 +361,7 @@ namespace stProduct {
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(GetRecommendedListResponse))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(GetProductOptionsListResponse))]
         [return: System.ServiceModel.MessageParameterAttribute(Name="GetProductByCodeResponse")]
-        System.Threading.Tasks.Task<GetProductByCodeResponse> GetProductByCodeAsync(GetProductByCode GetProductByCode);
+        GetProductByCodeResponse GetProductByCode(GetProductByCode GetProductByCode);
         
         [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults=true, Style=System.ServiceModel.OperationFormatStyle.Rpc, Use=System.ServiceModel.OperationFormatUse.Encoded)]
         [System.ServiceModel.OperationContractAttribute(Action="urn:StWebApiSoapServer", ReplyAction="*")]
@@ -391,7 +391,7 @@ namespace stProduct {
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(GetRecommendedListResponse))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(GetProductOptionsListResponse))]
         [return: System.ServiceModel.MessageParameterAttribute(Name="GetProductListResponse")]
-        System.Threading.Tasks.Task<GetProductListResponse[]> GetProductListAsync(GetProductList GetProductList);
+        GetProductListResponse[] GetProductList(GetProductList GetProductList);
         
         [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults=true, Style=System.ServiceModel.OperationFormatStyle.Rpc, Use=System.ServiceModel.OperationFormatUse.Encoded)]
         [System.ServiceModel.OperationContractAttribute(Action="urn:StWebApiSoapServer", ReplyAction="*")]
@@ -421,7 +421,7 @@ namespace stProduct {
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(GetRecommendedListResponse))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(GetProductOptionsListResponse))]
         [return: System.ServiceModel.MessageParameterAttribute(Name="UpdateProductResponse")]
-        System.Threading.Tasks.Task<UpdateProductResponse> UpdateProductAsync(UpdateProduct UpdateProduct);
+        UpdateProductResponse UpdateProduct(UpdateProduct UpdateProduct);
         
         [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults=true, Style=System.ServiceModel.OperationFormatStyle.Rpc, Use=System.ServiceModel.OperationFormatUse.Encoded)]
         [System.ServiceModel.OperationContractAttribute(Action="urn:StWebApiSoapServer", ReplyAction="*")]
@@ -451,7 +451,7 @@ namespace stProduct {
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(GetRecommendedListResponse))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(GetProductOptionsListResponse))]
         [return: System.ServiceModel.MessageParameterAttribute(Name="UpdateProductByCodeResponse")]
-        System.Threading.Tasks.Task<UpdateProductByCodeResponse> UpdateProductByCodeAsync(UpdateProductByCode UpdateProductByCode);
+        UpdateProductByCodeResponse UpdateProductByCode(UpdateProductByCode UpdateProductByCode);
         
         [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults=true, Style=System.ServiceModel.OperationFormatStyle.Rpc, Use=System.ServiceModel.OperationFormatUse.Encoded)]
         [System.ServiceModel.OperationContractAttribute(Action="urn:StWebApiSoapServer", ReplyAction="*")]
@@ -571,7 +571,7 @@ namespace stProduct {
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(GetRecommendedListResponse))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(GetProductOptionsListResponse))]
         [return: System.ServiceModel.MessageParameterAttribute(Name="AddProductPriceResponse")]
-        System.Threading.Tasks.Task<AddProductPriceResponse> AddProductPriceAsync(AddProductPrice AddProductPrice);
+        AddProductPriceResponse AddProductPrice(AddProductPrice AddProductPrice);
         
         [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults=true, Style=System.ServiceModel.OperationFormatStyle.Rpc, Use=System.ServiceModel.OperationFormatUse.Encoded)]
         [System.ServiceModel.OperationContractAttribute(Action="urn:StWebApiSoapServer", ReplyAction="*")]
@@ -691,7 +691,7 @@ namespace stProduct {
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(GetRecommendedListResponse))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(GetProductOptionsListResponse))]
         [return: System.ServiceModel.MessageParameterAttribute(Name="GetProductPriceListResponse")]
-        System.Threading.Tasks.Task<GetProductPriceListResponse[]> GetProductPriceListAsync(GetProductPriceList GetProductPriceList);
+        GetProductPriceListResponse[] GetProductPriceList(GetProductPriceList GetProductPriceList);
         
         [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults=true, Style=System.ServiceModel.OperationFormatStyle.Rpc, Use=System.ServiceModel.OperationFormatUse.Encoded)]
         [System.ServiceModel.OperationContractAttribute(Action="urn:StWebApiSoapServer", ReplyAction="*")]
@@ -721,7 +721,7 @@ namespace stProduct {
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(GetRecommendedListResponse))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(GetProductOptionsListResponse))]
         [return: System.ServiceModel.MessageParameterAttribute(Name="DeleteProductPriceResponse")]
-        System.Threading.Tasks.Task<DeleteProductPriceResponse> DeleteProductPriceAsync(DeleteProductPrice DeleteProductPrice);
+        DeleteProductPriceResponse DeleteProductPrice(DeleteProductPrice DeleteProductPrice);
         
         [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults=true, Style=System.ServiceModel.OperationFormatStyle.Rpc, Use=System.ServiceModel.OperationFormatUse.Encoded)]
         [System.ServiceModel.OperationContractAttribute(Action="urn:StWebApiSoapServer", ReplyAction="*")]
@@ -751,7 +751,7 @@ namespace stProduct {
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(GetRecommendedListResponse))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(GetProductOptionsListResponse))]
         [return: System.ServiceModel.MessageParameterAttribute(Name="AssignProductToCategoryResponse")]
-        System.Threading.Tasks.Task<AssignProductToCategoryResponse> AssignProductToCategoryAsync(AssignProductToCategory AssignProductToCategory);
+        AssignProductToCategoryResponse AssignProductToCategory(AssignProductToCategory AssignProductToCategory);
         
         [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults=true, Style=System.ServiceModel.OperationFormatStyle.Rpc, Use=System.ServiceModel.OperationFormatUse.Encoded)]
         [System.ServiceModel.OperationContractAttribute(Action="urn:StWebApiSoapServer", ReplyAction="*")]
@@ -1081,7 +1081,7 @@ namespace stProduct {
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(GetRecommendedListResponse))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(GetProductOptionsListResponse))]
         [return: System.ServiceModel.MessageParameterAttribute(Name="AddProductImageResponse")]
-        System.Threading.Tasks.Task<AddProductImageResponse> AddProductImageAsync(AddProductImage AddProductImage);
+        AddProductImageResponse AddProductImage(AddProductImage AddProductImage);
         
         [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults=true, Style=System.ServiceModel.OperationFormatStyle.Rpc, Use=System.ServiceModel.OperationFormatUse.Encoded)]
         [System.ServiceModel.OperationContractAttribute(Action="urn:StWebApiSoapServer", ReplyAction="*")]
@@ -1141,7 +1141,7 @@ namespace stProduct {
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(GetRecommendedListResponse))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(GetProductOptionsListResponse))]
         [return: System.ServiceModel.MessageParameterAttribute(Name="DeleteProductImageResponse")]
-        System.Threading.Tasks.Task<DeleteProductImageResponse> DeleteProductImageAsync(DeleteProductImage DeleteProductImage);
+        DeleteProductImageResponse DeleteProductImage(DeleteProductImage DeleteProductImage);
         
         [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults=true, Style=System.ServiceModel.OperationFormatStyle.Rpc, Use=System.ServiceModel.OperationFormatUse.Encoded)]
         [System.ServiceModel.OperationContractAttribute(Action="urn:StWebApiSoapServer", ReplyAction="*")]
@@ -1201,7 +1201,7 @@ namespace stProduct {
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(GetRecommendedListResponse))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(GetProductOptionsListResponse))]
         [return: System.ServiceModel.MessageParameterAttribute(Name="GetProductImageListResponse")]
-        System.Threading.Tasks.Task<GetProductImageListResponse[]> GetProductImageListAsync(GetProductImageList GetProductImageList);
+        GetProductImageListResponse[] GetProductImageList(GetProductImageList GetProductImageList);
         
         [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults=true, Style=System.ServiceModel.OperationFormatStyle.Rpc, Use=System.ServiceModel.OperationFormatUse.Encoded)]
         [System.ServiceModel.OperationContractAttribute(Action="urn:StWebApiSoapServer", ReplyAction="*")]
@@ -1351,7 +1351,7 @@ namespace stProduct {
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(GetRecommendedListResponse))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(GetProductOptionsListResponse))]
         [return: System.ServiceModel.MessageParameterAttribute(Name="GetTaxListResponse")]
-        System.Threading.Tasks.Task<GetTaxListResponse[]> GetTaxListAsync(GetTaxList GetTaxList);
+        GetTaxListResponse[] GetTaxList(GetTaxList GetTaxList);
         
         [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults=true, Style=System.ServiceModel.OperationFormatStyle.Rpc, Use=System.ServiceModel.OperationFormatUse.Encoded)]
         [System.ServiceModel.OperationContractAttribute(Action="urn:StWebApiSoapServer", ReplyAction="*")]
