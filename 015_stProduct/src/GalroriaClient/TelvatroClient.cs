@@ -738,6 +738,7 @@ namespace GalroriaClient
                     RequestThrottling();
                     var request_category = new stProduct.AssignProductToCategory()
                     {
+                        _session_hash = session,
                         category_id = c_id.ToString(),
                         id = product_id.ToString()
                     };
@@ -931,7 +932,7 @@ namespace GalroriaClient
                     res.AddRange(results.Where(o => o.created_at >= modified_from));
                     if (results.Count() >= telvatro_items_per_page_limit)
                     {
-                        offset = i * telvatro_items_per_page_limit;
+                        offset = (i + 1) * telvatro_items_per_page_limit;
                         continue;
                     }
                     else
