@@ -14,6 +14,14 @@ using Function = SOLVONIX.UserConsoleData.Function;
 
 public class WfSyncTests
 {
+    /// <summary>WfSync.exe as the tests build it; its log and results file lie beside it.</summary>
+    static readonly string exe = typeof(SyncRun).Assembly.Location;
+
+    public WfSyncTests()
+    {
+        UserConsoleData.FileLocation = Path.Combine(Path.GetDirectoryName(exe), "UserConsoleData.xml");
+    }
+
     /// <summary>Runs an action that shows a message box, closes the box and returns its caption.</summary>
     public static string CloseMessageBox(Action action)
     {
@@ -51,7 +59,7 @@ public class WfSyncTests
             Assert.Equal("ready", (string)server.Get<StandIns.IAIRest>().Orders[1]["orderDetails"]["orderStatus"]);
             var saved = UserConsoleData.GetAllResults().results.Where(r => r.config_name == Path.GetFileNameWithoutExtension(x.ConfigPath));
             Assert.Equal(new[] { "orders OK 1", "products OK 1", "feedback OK 1" }, saved.Select(r => $"{r.function} {r.state} {r.items_processed}"));
-            Assert.Contains($"feedback: start, config {x.ConfigPath}", File.ReadAllText(SOLVONIX.EventLog.GetAssemblyLocation() + ".log.txt"));
+            Assert.Contains($"feedback: start, config {x.ConfigPath}", File.ReadAllText(exe + ".log.txt"));
         }
     }
 
@@ -101,8 +109,6 @@ public class WfSyncTests
     [Fact]
     public void ConfigSwitchChoosesTheSettingsOfAStartedProgram()
     {
-        var exe = new[] { AppDomain.CurrentDomain.BaseDirectory, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../023_WfSync/bin/Debug/net48") }
-            .Select(d => Path.Combine(d, "WfSync.exe")).First(File.Exists);
         using (var server = IAIRestTests.Start())
         using (var x = IAIRestTests.Exchange(server))
         {
