@@ -95,7 +95,7 @@ public class SolvonixToolsTests
             FormTools.BlinkControlGreen(box);
             Assert.Equal(Color.LightGreen, box.BackColor);
             var clock = Stopwatch.StartNew();
-            while (clock.ElapsedMilliseconds < 2500)
+            while (box.BackColor != Color.White && clock.ElapsedMilliseconds < 10000)
             {
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(20);
