@@ -133,6 +133,7 @@ namespace AllegroClient
                 service = service_production;
             else
                 service = service_sandbox;
+            service = WithSettings(service);
 
             // Integer division: 25 requests per second gives 40 ms.
             this.request_milliseconds = 1000 / request_rate;
@@ -142,6 +143,27 @@ namespace AllegroClient
             // Page size for offer and customer-return listings. It is also the count that marks a
             // customer-return page as full.
             AllegroApiMaximiumReturnedItemsCount = context.test_mode ? 50 : 1000;
+        }
+
+        /// <summary>
+        /// The settings AllegroServerUrl (REST API), AllegroAuthUrl (OAuth, ".../auth/oauth"),
+        /// AllegroClientId and AllegroClientSecret replace the built-in values; empty ones keep them.
+        /// </summary>
+        static Service WithSettings(Service builtIn)
+        {
+            string Setting(string key, string value) => string.IsNullOrEmpty(BrariVio.Settings.GetString(key)) ? value : BrariVio.Settings.GetString(key);
+            var authUrl = Setting("AllegroAuthUrl", null)?.TrimEnd('/');
+            return new Service
+            {
+                clientId = Setting("AllegroClientId", builtIn.clientId),
+                clientSecret = Setting("AllegroClientSecret", builtIn.clientSecret),
+                serverUrl = Setting("AllegroServerUrl", builtIn.serverUrl),
+                frontUrl = builtIn.frontUrl,
+                deviceAuthUrl = authUrl == null ? builtIn.deviceAuthUrl : authUrl + "/device",
+                deviceTokenUrl = authUrl == null ? builtIn.deviceTokenUrl : authUrl + "/token",
+                imageUploadUrl = builtIn.imageUploadUrl,
+                salesCenterOrderReturnsUrl = builtIn.salesCenterOrderReturnsUrl
+            };
         }
 
         public void RefreshToken()
@@ -1231,7 +1253,7 @@ namespace AllegroClient
 
             if (external_ids != null)
             {
-                offer_params["external_id"] = external_ids;
+                offer_params["external_id"] = external_ids.ToArray();
             }
 
             // Keeps paging while a page comes back full. 2500 offers take 3 requests, and exactly

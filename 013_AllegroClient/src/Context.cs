@@ -1,5 +1,4 @@
 using Broker;
-using SolvonixTools.Extensions;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

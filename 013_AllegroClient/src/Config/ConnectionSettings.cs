@@ -8,7 +8,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using static Context;
+using static AllegroClient.Context;
 
 namespace AllegroClient.Config
 {
@@ -190,7 +190,7 @@ namespace AllegroClient.Config
                 access_token = textBoxAllegroAccessToken.Text,
                 refresh_token = textBoxAllegroRefreshToken.Text,
                 login = textBoxAllegroLogin.Text,
-                serviceType = checkBoxAllegroSandbox.Checked ? ServiceType.Sandbox : ServiceType.Usługa_główna,
+                serviceType = checkBoxAllegroSandbox.Checked ? ServiceType.Sandbox : ServiceType.Production,
                 useTokenFile = checkBoxAllegroUseTokenFile.Checked,
                 tokenFile = textBoxAllegroTokenFilePath.Text
             };

@@ -1,0 +1,7 @@
+namespace AllegroClient.REST_Types
+{
+	public class CreateInvoiceResult
+	{
+		public string id { get; set; }
+	}
+}

@@ -1,0 +1,6 @@
+namespace AllegroClient.REST_Types
+{
+	class GetCategoryParametersResult
+	{
+	}
+}

@@ -1,0 +1,10 @@
+namespace AllegroClient.REST_Types
+{
+	/// <summary>
+	/// The id of an offer created or changed.
+	/// </summary>
+	public class UpdateOfferResult
+	{
+		public long id { get; set; }
+	}
+}
