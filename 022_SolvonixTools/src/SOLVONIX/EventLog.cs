@@ -83,7 +83,7 @@ namespace SOLVONIX
                 lock (sync)
                 {
                     Directory.CreateDirectory(archive);
-                    log.MoveTo(Path.Combine(archive, $"{name}.{DateTime.Now:yyyyMMdd-HHmmss}.log.txt"));
+                    log.MoveTo(Path.Combine(archive, $"{name}.{DateTime.Now:yyyyMMdd-HHmmss-fff}.log.txt"));
                 }
 
                 foreach (var file in Directory.GetFiles(archive, name + ".*.log.txt").OrderByDescending(f => f).Skip(ArchivesKept))

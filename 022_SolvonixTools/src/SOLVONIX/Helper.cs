@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Windows.Forms;
 
 namespace SOLVONIX
@@ -18,9 +19,13 @@ namespace SOLVONIX
             Environment.Exit((int)reason);
         }
 
+        /// <summary>
+        /// The running program's folder, the one its log is written in. Unlike
+        /// BrariVio.Helper.GetAssemblyDir it also serves in an AppDomain with no entry assembly.
+        /// </summary>
         public static string GetAssemblyDir()
         {
-            return BrariVio.Helper.GetAssemblyDir();
+            return Path.GetDirectoryName(EventLog.GetAssemblyLocation());
         }
 
         public static DialogResult MessageBox(Form owner, string text, string caption = null, MessageBoxIcon MessageBoxIcon = MessageBoxIcon.Information, MessageBoxButtons MessageBoxButtons = MessageBoxButtons.OK)
