@@ -155,7 +155,7 @@ namespace GoshopClient {
                         Stock = (int)(p.quantity??0), // uwaga: stan minimalny tu nie jest dostępny - nie rozumiem na czym polega ta wartość;
                         ProductId = productId
                     };
-                    OptionResponse addBasicOptionResult = service.AddBasicOption(req_variant_basic);
+                    ProductOption addBasicOptionResult = service.AddBasicOption(req_variant_basic);
 
                     // Reported as "productId/optionId", for example "512/734".
                     result.message = string.Format("{0}/{1}", productId, addBasicOptionResult.OptionId);
@@ -217,7 +217,7 @@ namespace GoshopClient {
                 }
             }
             GetPaymentMethodsCommandResult res = new GetPaymentMethodsCommandResult {
-                Payments = new List<IdNamePair>(list.GroupBy(r => r.Payment.PaymentId).Select(r => new IdNamePair(r.First().Payment.Name.ToString(), r.First().Payment.Name)))
+                Payments = new List<IdNamePair>(list.GroupBy(r => r.Payment.PaymentId).Select(r => new IdNamePair(r.First().Payment.PaymentId.ToString(), r.First().Payment.Name)))
             };
             return res;
         }
@@ -256,11 +256,11 @@ namespace GoshopClient {
                     InStateId = order_statuses.Select(os => Convert.ToInt32(os)).ToArray()
                 });
                 list.AddRange(response);
-                if(response.Count() < context.max_page_size) {
-                    break;
-                }
                 if(list.Count() >= limit && limit > 0) {
                     list = new List<Order>(list.Take(limit));
+                    break;
+                }
+                if(response.Count() < context.max_page_size) {
                     break;
                 }
             }
@@ -379,7 +379,7 @@ namespace GoshopClient {
                     }
                     foreach(var position in order.Items) {
                         OrderPosition pos = new OrderPosition {
-                            type = OrderPosition.PositionType.ItemsPosition,
+                            type = OrderPosition.PositionType.Product,
                             name = position.Name,
                             notes = position.Name,
                             Price = new Price {
@@ -479,7 +479,7 @@ namespace GoshopClient {
                     }
                     if(UPDATE_OBJECT.IsValueCreated) {
                         if(!existing_product_id.HasValue) { // try to read products id's
-                            ProductQuery query = new ProductQuery();
+                            ProductQuery query = new ProductQuery { Page = 1, PageSize = context.max_page_size };
                             if(context.product_identification == Context.ProductIdentification.SKU) {
                                 query.BaseSKU = p.symbol;
                             } else {
@@ -590,7 +590,7 @@ namespace GoshopClient {
             ServiceEndpoint endpoint,
             System.ServiceModel.Dispatcher.ClientRuntime clientRuntime
         ) {
-            clientRuntime.ClientMessageInspectors.Add(
+            clientRuntime.MessageInspectors.Add(
                 new ApiKeyMessageInspector( _apiKey)
             );
         }
