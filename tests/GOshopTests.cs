@@ -112,4 +112,20 @@ public class GOshopTests : IDisposable
             Assert.Equal(("Kubek duży", "opis", 30m, 9), ((string)kubek["Name"], (string)kubek["FullHtmlDescription"], (decimal)kubek["Options"][0]["PriceGross"], (int)kubek["Options"][0]["Stock"]));
         }
     }
+
+    [Fact]
+    public void EanIdentificationLooksUpAndUpdatesByEanAndLeavesUnsentFieldsAlone()
+    {
+        using (var x = Exchange(("IdFieldShop", "EAN")))
+        {
+            x.Put("a", new CreateProductsCommand { Products = { new Product { local_id = 1, symbol = "5901" }, new Product { local_id = 2, symbol = "5902", ean = "NOWY-2" } } });
+            x.Put("b", new UpdateProductsCommand { update_quantity = true, Products = { new Product { local_id = 3, symbol = "5901", quantity = 2 } } });
+            Assert.False(x.Run(Function.products));
+
+            Assert.Equal(new[] { false, true }, x.Result<CommandResults>("a").Results.Select(r => r.success));
+            Assert.Equal(("5902", "NOWY-2"), ((string)Shop.Products[1]["BaseEAN"], (string)Shop.Products[1]["BaseSKU"]));
+            Assert.Equal("11/21", x.Result<CommandResults>("b").Results.Single().message);
+            Assert.Equal((2, 24.6m), ((int)Shop.Products[0]["Options"][0]["Stock"], (decimal)Shop.Products[0]["Options"][0]["PriceGross"]));
+        }
+    }
 }
