@@ -1,5 +1,4 @@
 using Broker.HttpDebugger;
-using Broker.Log;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

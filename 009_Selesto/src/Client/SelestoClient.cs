@@ -1,8 +1,10 @@
 using Broker.BrokerTypes;
 using Newtonsoft.Json;
 using Selesto.Client.Types;
-using Selesto.Client.Types.OrderStatuses;
-using Selesto.Client.Types.StoreOrderReturn;
+using SetStatusRequest = Selesto.Client.Types.OrderStatuses.SetStatusRequest;
+using SetStatusResponse = Selesto.Client.Types.OrderStatuses.SetStatusResponse;
+using Updates = Selesto.Client.Types.OrderStatuses.Updates;
+using OrderReturn = Selesto.Client.Types.StoreOrderReturn.OrderReturn;
 using Selesto.Enum;
 using Selesto.Helpers;
 using System;
@@ -220,7 +222,7 @@ namespace Selesto.Client
 						customer_payment.last_name = ln; 
 					}
                     
-					var customer_payment_address = orderResponse.address.invoice;
+					Types.Orders.Ship customer_payment_address = orderResponse.address.invoice;
 					// The invoice address is used only if it has a country or a name; otherwise
 					// the shipping address is used.
 					if((customer_payment_address?.country == null) && (customer_payment_address?.name == null))
@@ -300,7 +302,7 @@ namespace Selesto.Client
 			foreach (var product in order.products)
 			{
 				var position = new OrderPosition();
-				position.type = OrderPosition.PositionType.PRODUCT;
+				position.type = OrderPosition.PositionType.Product;
 				position.name = product.name ?? "";
 				position.notes = product.variantText ?? "";
 				position.quantity = product.quantity;
@@ -329,7 +331,7 @@ namespace Selesto.Client
 			if (!string.IsNullOrEmpty(order.delivery?.name))
 			{
 				var position = new OrderPosition();
-				position.type = OrderPosition.PositionType.TRANSPORT;
+				position.type = OrderPosition.PositionType.Shipping;
 				position.name = order.delivery?.name;
 				position.quantity = 1;
 				position.Price = new Price();
@@ -738,7 +740,7 @@ namespace Selesto.Client
 
 		public string CreateOrder(Order order)
 		{
-			var deliveryPositions = order.Positions.FirstOrDefault(x => x.type == OrderPosition.PositionType.TRANSPORT);
+			var deliveryPositions = order.Positions.FirstOrDefault(x => x.type == OrderPosition.PositionType.Shipping);
 
 			var positions = order.Positions.Select(x =>
 			{
