@@ -142,7 +142,7 @@ namespace Selesto.Client
 
 				page++;
 			}
-			while ((page < max_page) && (((limit > 0) && (result.Orders.Count() < limit)) || (limit == 0)));
+			while ((page <= max_page) && (((limit > 0) && (result.Orders.Count() < limit)) || (limit == 0)));
 
 			// Sorting by date happens after fetching, so with a limit the kept orders are the
 			// newest among those fetched in createdAt order, not necessarily the newest overall.
@@ -547,10 +547,9 @@ namespace Selesto.Client
 			var response = client.Post<BulkProductsResponse>(context.MakeURL("products/bulk"), null, updateRequest, true);
 			var doneIndexFromCombinedVariantPayload = GetDoneIndexFromCombinedVariantPayload(products, productUpdatesWithMultipleVariants, response);
 
-			// Union merges both index sets and removes duplicates, but the raw doneIndexes refer
-			// to positions in the combined payload, not in the input list, so they are only
-			// meaningful where no grouping shifted the positions.
-			return response.doneIndexes.Union(doneIndexFromCombinedVariantPayload).ToArray();
+			// The raw doneIndexes refer to positions in the combined payload; only the indexes
+			// mapped back to the input list are returned.
+			return doneIndexFromCombinedVariantPayload.Distinct().ToArray();
 		}
 
 		/// <summary>
@@ -618,7 +617,7 @@ namespace Selesto.Client
 
 				page++;
 			}
-			while (page < max_page);
+			while (page <= max_page);
 
 			return products;
 		}
@@ -718,7 +717,7 @@ namespace Selesto.Client
 				maxPage = pageResult.maxPage;
 				targetPage++;
 			}
-			while (targetPage < maxPage);
+			while (targetPage <= maxPage);
 		}
 
 		public void Dispose()
@@ -776,11 +775,11 @@ namespace Selesto.Client
 					invoice = new Types.CreateOrder.Invoice(),
 					ship = new Types.CreateOrder.Ship()
 					{
-						apartment = string.Empty,
+						apartment = order.CustomerShipping.apartment_number ?? string.Empty,
 						city = order.CustomerShipping.city,
 						country = order.CustomerShipping.country_iso_code,
 						name = order.CustomerShipping?.name ?? string.Empty,
-						number = order.CustomerShipping.apartment_number,
+						number = order.CustomerShipping.building_number,
 						phone = order.CustomerShipping.phone,
 						postCode = order.CustomerShipping.postcode,
 						street = order.CustomerShipping.address
