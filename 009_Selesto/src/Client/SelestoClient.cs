@@ -1,8 +1,10 @@
 using Broker.BrokerTypes;
 using Newtonsoft.Json;
 using Selesto.Client.Types;
-using Selesto.Client.Types.OrderStatuses;
-using Selesto.Client.Types.StoreOrderReturn;
+using SetStatusRequest = Selesto.Client.Types.OrderStatuses.SetStatusRequest;
+using SetStatusResponse = Selesto.Client.Types.OrderStatuses.SetStatusResponse;
+using Updates = Selesto.Client.Types.OrderStatuses.Updates;
+using OrderReturn = Selesto.Client.Types.StoreOrderReturn.OrderReturn;
 using Selesto.Enum;
 using Selesto.Helpers;
 using System;
@@ -140,7 +142,7 @@ namespace Selesto.Client
 
 				page++;
 			}
-			while ((page < max_page) && (((limit > 0) && (result.Orders.Count() < limit)) || (limit == 0)));
+			while ((page <= max_page) && (((limit > 0) && (result.Orders.Count() < limit)) || (limit == 0)));
 
 			// Sorting by date happens after fetching, so with a limit the kept orders are the
 			// newest among those fetched in createdAt order, not necessarily the newest overall.
@@ -220,7 +222,7 @@ namespace Selesto.Client
 						customer_payment.last_name = ln; 
 					}
                     
-					var customer_payment_address = orderResponse.address.invoice;
+					Types.Orders.Ship customer_payment_address = orderResponse.address.invoice;
 					// The invoice address is used only if it has a country or a name; otherwise
 					// the shipping address is used.
 					if((customer_payment_address?.country == null) && (customer_payment_address?.name == null))
@@ -300,7 +302,7 @@ namespace Selesto.Client
 			foreach (var product in order.products)
 			{
 				var position = new OrderPosition();
-				position.type = OrderPosition.PositionType.PRODUCT;
+				position.type = OrderPosition.PositionType.Product;
 				position.name = product.name ?? "";
 				position.notes = product.variantText ?? "";
 				position.quantity = product.quantity;
@@ -329,7 +331,7 @@ namespace Selesto.Client
 			if (!string.IsNullOrEmpty(order.delivery?.name))
 			{
 				var position = new OrderPosition();
-				position.type = OrderPosition.PositionType.TRANSPORT;
+				position.type = OrderPosition.PositionType.Shipping;
 				position.name = order.delivery?.name;
 				position.quantity = 1;
 				position.Price = new Price();
@@ -545,10 +547,9 @@ namespace Selesto.Client
 			var response = client.Post<BulkProductsResponse>(context.MakeURL("products/bulk"), null, updateRequest, true);
 			var doneIndexFromCombinedVariantPayload = GetDoneIndexFromCombinedVariantPayload(products, productUpdatesWithMultipleVariants, response);
 
-			// Union merges both index sets and removes duplicates, but the raw doneIndexes refer
-			// to positions in the combined payload, not in the input list, so they are only
-			// meaningful where no grouping shifted the positions.
-			return response.doneIndexes.Union(doneIndexFromCombinedVariantPayload).ToArray();
+			// The raw doneIndexes refer to positions in the combined payload; only the indexes
+			// mapped back to the input list are returned.
+			return doneIndexFromCombinedVariantPayload.Distinct().ToArray();
 		}
 
 		/// <summary>
@@ -616,7 +617,7 @@ namespace Selesto.Client
 
 				page++;
 			}
-			while (page < max_page);
+			while (page <= max_page);
 
 			return products;
 		}
@@ -716,7 +717,7 @@ namespace Selesto.Client
 				maxPage = pageResult.maxPage;
 				targetPage++;
 			}
-			while (targetPage < maxPage);
+			while (targetPage <= maxPage);
 		}
 
 		public void Dispose()
@@ -738,7 +739,7 @@ namespace Selesto.Client
 
 		public string CreateOrder(Order order)
 		{
-			var deliveryPositions = order.Positions.FirstOrDefault(x => x.type == OrderPosition.PositionType.TRANSPORT);
+			var deliveryPositions = order.Positions.FirstOrDefault(x => x.type == OrderPosition.PositionType.Shipping);
 
 			var positions = order.Positions.Select(x =>
 			{
@@ -774,11 +775,11 @@ namespace Selesto.Client
 					invoice = new Types.CreateOrder.Invoice(),
 					ship = new Types.CreateOrder.Ship()
 					{
-						apartment = string.Empty,
+						apartment = order.CustomerShipping.apartment_number ?? string.Empty,
 						city = order.CustomerShipping.city,
 						country = order.CustomerShipping.country_iso_code,
 						name = order.CustomerShipping?.name ?? string.Empty,
-						number = order.CustomerShipping.apartment_number,
+						number = order.CustomerShipping.building_number,
 						phone = order.CustomerShipping.phone,
 						postCode = order.CustomerShipping.postcode,
 						street = order.CustomerShipping.address
