@@ -5,7 +5,8 @@ using System.Text;
 namespace ShoploClient
 {
     /// <summary>
-    /// Holds the fixed service address and the OAuth token pair used by the REST client.
+    /// Holds the service address, the consumer key/secret and the OAuth token pair used by the REST client.
+    /// The settings ShoploServiceUrl, ShoploClientId and ShoploApiKey replace the built-in values; empty ones keep them.
     /// </summary>
     public class Context
     {
@@ -31,10 +32,15 @@ namespace ShoploClient
         public Context(StorePlatform storePlatform, bool fromSettings = false)
         {
             // Only the Shoplo platform is accepted; any other value throws.
-            if (storePlatform != StorePlatform.PLATFORM_SHOPLO)
+            if (storePlatform != StorePlatform.Shoplo)
                 throw new ArgumentException(String.Format("Próba użycia platformy '{0:F}' z platformą 'Shoplo'", storePlatform));
 
             this.storePlatform = storePlatform;
+
+            string Setting(string key, string value) => string.IsNullOrEmpty(BrariVio.Settings.GetString(key)) ? value : BrariVio.Settings.GetString(key);
+            client_id = Setting("ShoploClientId", client_id);
+            api_key = Setting("ShoploApiKey", api_key);
+            service_url = Setting("ShoploServiceUrl", service_url);
 
             if (fromSettings)
             {

@@ -68,10 +68,10 @@ namespace ShoploClient.Config
         /// </summary>
         private Context _GetBrokerContext()
         {
-            Context m_Context = new Context(StorePlatform.ShoploApi3, false);
+            Context m_Context = new Context(StorePlatform.Shoplo, false);
             m_Context.oauth_token = textBoxShoploOauthToken.Text;
             m_Context.oauth_token_secret = textBoxShoploOauthTokenSecret.Text;
-            m_Context.storePlatform = StorePlatform.ShoploApi3;
+            m_Context.storePlatform = StorePlatform.Shoplo;
             return m_Context;
         }
 
