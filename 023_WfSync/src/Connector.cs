@@ -25,6 +25,25 @@ namespace WfSync
             throw new NotSupportedException($"{GetType().Name} has no method for {command.GetType().Name}");
         }
 
+        /// <summary>Runs each item's action; one that throws is reported failed with its message and the rest go on.</summary>
+        protected static CommandResults Each(IEnumerable<(long id, Action action)> items)
+        {
+            var results = new CommandResults();
+            foreach (var (id, action) in items)
+            {
+                try
+                {
+                    action();
+                    results.Results.Add(new CommandResult { id = id, success = true });
+                }
+                catch (Exception e)
+                {
+                    results.Results.Add(new CommandResult { id = id, success = false, message = e.Message });
+                }
+            }
+            return results;
+        }
+
         public virtual void Dispose()
         {
         }

@@ -119,24 +119,6 @@ namespace WfSync
             }))));
         }
 
-        static CommandResults Each(IEnumerable<(long id, Action action)> items)
-        {
-            var results = new CommandResults();
-            foreach (var (id, action) in items)
-            {
-                try
-                {
-                    action();
-                    results.Results.Add(new CommandResult { id = id, success = true });
-                }
-                catch (Exception e)
-                {
-                    results.Results.Add(new CommandResult { id = id, success = false, message = e.Message });
-                }
-            }
-            return results;
-        }
-
         public override void Dispose()
         {
             client?.Dispose();
