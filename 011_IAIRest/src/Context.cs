@@ -70,7 +70,7 @@ namespace IAI_Rest
                 {
                     get_shipping_methods_limit = 1000;
                 }
-                default_stock_id = BrariVio.Settings.GetInt("IAI_DefaultStockId");
+                default_stock_id = BrariVio.Settings.GetPrefixValueInt("IAI_StockId");
                 // Stock ids start at 1, so a missing or non-positive setting falls back to stock
                 // 1.
                 if (default_stock_id <= 0)
