@@ -81,7 +81,7 @@ public class WfSyncTests
     [Fact]
     public void SettingsWindowLoadsAndSavesThePage()
     {
-        using (var config = new TempConfig(("StorePlatform", "IAI"), ("IAI_ShopUrl", "http://127.0.0.1:1/sklep"), ("IAI_ApiKey", "k1")))
+        using (var config = new TempConfig(("StorePlatform", "IAI"), ("SelectApiType", "Rest - REST Api (beta)"), ("IAI_ShopUrl", "http://127.0.0.1:1/sklep"), ("IAI_ApiKey", "k1")))
         using (var form = new SettingsForm())
         {
             form.Show();

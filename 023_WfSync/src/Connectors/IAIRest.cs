@@ -1,31 +1,43 @@
+using BrariVio;
 using Broker.BrokerCommands;
 using Broker.BrokerTypes;
 using IAI_Rest;
+using System;
 using System.Linq;
 
 namespace WfSync
 {
     /// <summary>
     /// The IdoSell (IAI) Admin REST API through 011's IAI_RestClient. Stock levels of an UpdateProducts command
-    /// go by quantity or by stock documents, as the setting IAI_StockUpdateMode says.
+    /// go by quantity or by stock documents, as the setting IAI_StockUpdateMode says. The settings page is 007's, where
+    /// the API type is chosen (SelectApiType): 007's "HTTP Api" client (login/password) has no method for any command,
+    /// so with that type every command is answered as not supported.
     /// </summary>
     class IAIRestConnector : Connector
     {
         Context context;
         IAI_RestClient client;
+        IAIHTTP.IAI.IAIHTTPClient httpClient;
 
         public override StorePlatform[] Platforms => new[] { StorePlatform.IAI };
 
-        public override ConfigPage CreatePage() => new IAI_Rest.Config.ConnectionSettings();
+        public override ConfigPage CreatePage() => new IAIHTTP.Config.ConnectionSettings();
 
         public override void Open(StorePlatform platform)
         {
+            if (Settings.GetPrefixValue("SelectApiType") == "Http")
+            {
+                httpClient = new IAIHTTP.IAI.IAIHTTPClient(new IAIHTTP.Context(platform, fromSettings: true));
+                return;
+            }
             context = new Context(fromSettings: true);
             client = new IAI_RestClient(context);
         }
 
         public override object Run(Command command)
         {
+            if (httpClient != null)
+                throw new NotSupportedException($"IAI HTTP Api (login/password) has no method for {command.GetType().Name}; choose the REST Api type to run commands");
             switch (command)
             {
                 case GetOrderStatusesCommand c: return client.GetOrderStatuses();
@@ -52,6 +64,7 @@ namespace WfSync
         public override void Dispose()
         {
             client?.Dispose();
+            httpClient?.Dispose();
         }
     }
 }
