@@ -6,8 +6,8 @@ namespace PowerHub
     using Newtonsoft.Json;
 
     /// <summary>
-    /// Connection options for one shop. Without fromSettings only the defaults below apply; with
-    /// it, saved settings override them.
+    /// Connection options for one shop. Without fromSettings only the defaults below apply (and the
+    /// address setting PowerHubUrl); with it, saved settings override them.
     /// </summary>
     public class Context
     {
@@ -21,6 +21,10 @@ namespace PowerHub
         /// Any value other than Production selects the Dev address.
         /// </summary>
         public Environment environment { get { return current_env == Environments.Production ? production : dev; } }
+        /// <summary>
+        /// The setting PowerHubUrl: when not empty, it replaces the address of either environment.
+        /// </summary>
+        public string shop_url { get; set; }
         public Environments current_env { get; set; }
         public string default_lang { get; set; }
         /// <summary>
@@ -50,6 +54,7 @@ namespace PowerHub
             // Must come after default_vat_rate is set, because the rate is copied from it.
             shipping_tax_rate = default_vat_rate;
             default_unit_id = 10;
+            shop_url = Settings.GetString("PowerHubUrl");
             if (fromSettings)
             {
                 current_env = Settings.GetEnum<Environments>("PowerHubEnv", Environments.Production);
@@ -90,7 +95,7 @@ namespace PowerHub
 
         public string MakeURL(string endpoint)
         {
-            string res = environment.shop_url.TrimEnd('/') + "/";
+            string res = (String.IsNullOrEmpty(shop_url) ? environment.shop_url : shop_url).TrimEnd('/') + "/";
             if (!String.IsNullOrEmpty(endpoint))
             {
                 res += endpoint;

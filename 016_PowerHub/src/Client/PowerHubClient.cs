@@ -51,7 +51,7 @@ namespace PowerHub.Client
             {
                 // Delivery methods are fetched once per marketplace account, so the number of
                 // requests grows with the number of accounts.
-                var op = client.Get<Marketplaces.GetDeliveryMethods_Response[]>(context.MakeURL("sm-orders/marketplaces/delivery-methods"),get_params: new { AccountId = marketplace.id, IsActive = marketplace.marketplace });
+                var op = client.Get<Marketplaces.GetDeliveryMethods_Response[]>(context.MakeURL("sm-orders/marketplaces/delivery-methods"),get_params: new { AccountId = marketplace.id, IsActive = true });
                 res.AddRange(op);
             }
             return res;
@@ -405,7 +405,7 @@ namespace PowerHub.Client
                 inventory.AddRange(context.active_stocks.Select(
                     stock => new
                     {
-                        id = (int)product.quantity.Value,
+                        inStock = (int)product.quantity.Value,
                         stockId = stock.id
                     }));
             }

@@ -157,7 +157,7 @@ namespace PowerHub.Client
             return data_string;
         }
         
-        public T Post<T>(string url, Dictionary<string, string> data, object body = null, bool auth = true)
+        public T Post<T>(string url, object data, object body = null, bool auth = true)
         {
             // HttpCommand calls DelayIfNeeded again; since last_request was just stamped, that
             // second call waits nearly the full rate before the request goes out.
@@ -166,7 +166,7 @@ namespace PowerHub.Client
             return Unserialize<T>(raw_data);
         }
 
-        public T Put<T>(string url, Dictionary<string, string> data, object body = null, bool auth = true)
+        public T Put<T>(string url, object data, object body = null, bool auth = true)
         {
             DelayIfNeeded();
             string raw_data = HttpCommand(Method.PUT, url, data, body, auth);
@@ -181,7 +181,7 @@ namespace PowerHub.Client
             return HttpCommand(Method.DELETE, url, null, null, auth);
         }
 
-        private string HttpCommand(Method method, string url, Dictionary<string, string> data, object body = null, bool auth = true)
+        private string HttpCommand(Method method, string url, object data, object body = null, bool auth = true)
         {
             DelayIfNeeded();
             string responseFromServer = null;
@@ -200,11 +200,10 @@ namespace PowerHub.Client
             }
             request.Headers["X-ClientID"] = "YOUR_CLIENT_ID";
 
-            // When both form data and a body are given, the JSON body replaces the form string;
-            // the content type stays application/json either way.
+            // data goes as the JSON body; when a body is given too, it replaces data.
             var box = "";
             if (data != null)
-                box = DictionaryToQueryString(data);
+                box = Newtonsoft.Json.JsonConvert.SerializeObject(data);
             if(body != null)
                 box = Newtonsoft.Json.JsonConvert.SerializeObject(body);
 
@@ -285,13 +284,13 @@ namespace PowerHub.Client
             return json;
         }
 
-        public T Get<T>(string url, bool auth = true, object data = null)
+        public T Get<T>(string url, bool auth = true, object get_params = null)
         {
             string raw_data;
-            return Get<T>(url, auth, out raw_data, data);
+            return Get<T>(url, auth, out raw_data, get_params);
         }
 
-        public T Get<T>(string url, bool auth, out string raw_data, object data = null)
+        public T Get<T>(string url, bool auth, out string raw_data, object get_params = null)
         {
             DelayIfNeeded();
             string responseFromServer = null;
@@ -299,7 +298,7 @@ namespace PowerHub.Client
             
             // With no query data the trailing "?" is removed, so "api/x" + "?" + "" becomes
             // "api/x".
-            var url_string = url + "?" + ObjectToQueryString(data);
+            var url_string = url + "?" + ObjectToQueryString(get_params);
             url_string = url_string.TrimEnd('?');
 
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url_string);

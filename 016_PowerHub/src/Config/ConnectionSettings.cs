@@ -3,7 +3,6 @@ namespace PowerHub.Config
     using Broker.BrokerTypes;
     using Newtonsoft.Json;
     using PowerHub.Client;
-    using PowerHub.Client.Types.Stocks;
     using BrariVio;
     using System;
     using System.Collections.Generic;
