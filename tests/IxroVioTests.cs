@@ -59,7 +59,7 @@ public class IxroVioTests : IDisposable
     }
 
     /// <summary>Clicks a page control; message boxes it opens are closed at once, their captions returned.</summary>
-    static List<string> Click(SettingsForm form, string name)
+    internal static List<string> Click(SettingsForm form, string name)
     {
         var captions = new List<string>();
         var control = form.Page.Controls.Find(name, true).Single();
