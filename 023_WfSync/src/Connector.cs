@@ -28,18 +28,26 @@ namespace WfSync
         /// <summary>Runs each item's action; one that throws is reported failed with its message and the rest go on.</summary>
         protected static CommandResults Each(IEnumerable<(long id, Action action)> items)
         {
+            return Each(items, item => item.id, (item, result) => item.action());
+        }
+
+        /// <summary>Runs the client's method for each item; one that throws is reported failed and the rest go on.</summary>
+        protected static CommandResults Each<T>(IEnumerable<T> items, Func<T, long> id, Action<T, CommandResult> run)
+        {
             var results = new CommandResults();
-            foreach (var (id, action) in items)
+            foreach (var item in items)
             {
+                var result = new CommandResult { id = id(item), success = true };
                 try
                 {
-                    action();
-                    results.Results.Add(new CommandResult { id = id, success = true });
+                    run(item, result);
                 }
                 catch (Exception e)
                 {
-                    results.Results.Add(new CommandResult { id = id, success = false, message = e.Message });
+                    result.success = false;
+                    result.message = e.Message;
                 }
+                results.Results.Add(result);
             }
             return results;
         }
