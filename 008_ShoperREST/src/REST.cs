@@ -89,19 +89,19 @@ namespace ShoperREST
         /// DelayIfNeeded runs here and again inside HttpCommand; the second call sees a gap of
         /// about 0 ms and skips the sleep, so a POST still waits only once.
         /// </summary>
-        public string PostCommand(string url, Dictionary<string,string> data, string body = null, bool auth = true)
+        public string PostCommand(string url, Dictionary<string,string> data, string body = null, bool bearerAuth = false)
         {
             DelayIfNeeded();
-            return HttpCommand(Method.POST, url, data, body, auth);
+            return HttpCommand(Method.POST, url, data, body, bearerAuth);
         }
 
-        public string PutCommand(string url, Dictionary<string,string> data, string body = null, bool auth = true)
+        public string PutCommand(string url, Dictionary<string,string> data, string body = null, bool bearerAuth = false)
         {
-            return HttpCommand(Method.PUT, url, data, body, auth);
+            return HttpCommand(Method.PUT, url, data, body, bearerAuth);
         }
-        public string DeleteCommand(string url, bool auth = true)
+        public string DeleteCommand(string url, bool bearerAuth = false)
         {
-            return HttpCommand(Method.DELETE, url, null, null, auth);
+            return HttpCommand(Method.DELETE, url, null, null, bearerAuth);
         }
 
         enum Method
