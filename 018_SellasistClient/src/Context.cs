@@ -66,7 +66,7 @@ namespace SellasistClient
         {
             // Only the Sellasist platform is accepted; any other value throws before any field is
             // set.
-            if(storePlatform != StorePlatform.SELLASIST)
+            if(storePlatform != StorePlatform.Sellasist)
                 throw new ArgumentException(string.Format("Próba użycia platformy '{0:F}' z platformą 'Sellasist'", storePlatform));
 
             shipping_tax_rate = default_shipping_tax_rate;

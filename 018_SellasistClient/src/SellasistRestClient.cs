@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text;
 using Broker;
 using Broker.BrokerTypes;
+using BrokerTypes = Broker.BrokerTypes;
 using Newtonsoft.Json;
 using SellasistClient.REST;
 using Types = SellasistClient.REST.Types;
@@ -818,7 +819,7 @@ namespace SellasistClient
                     var request = new Types.Images.UploadImageRequest()
                     {
                         product_id = product_id,
-                        image_content = "data:" + GetImageMimetype(image) + ";" + Convert.ToBase64String(image)
+                        image_content = "data:" + GetImageMimetype(image) + ";base64," + Convert.ToBase64String(image)
                     };
 
                     var result = restClient.PostCommand(GetEndpointUri(Types.Images.UploadImageRequest.Endpoint), null, JsonConvert.SerializeObject(request), true);
@@ -827,16 +828,15 @@ namespace SellasistClient
         }
 
         /// <summary>
-        /// Defaults to JPEG and reports PNG only when the first bytes decode, in the system ANSI
-        /// code page, to the PNG signature text. Images of 10 bytes or fewer always report JPEG.
+        /// Defaults to JPEG and reports PNG only when the first bytes are the PNG signature
+        /// (0x89 'P' 'N' 'G'). Images of 10 bytes or fewer always report JPEG.
         /// </summary>
         internal static string GetImageMimetype(byte[] image)
         {
             string mimetype = "image/jpg";
             if (image.Length > 10)
             {
-                string image_text = Encoding.Default.GetString(image.Take(10).ToArray());
-                if (image_text.StartsWith("‰PNG"))
+                if (image.Take(4).SequenceEqual(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }))
                     mimetype = "image/png";
             }
 
@@ -927,7 +927,7 @@ namespace SellasistClient
 
             // Delivery-cost lines become the shipment: the name comes from the first line and the
             // price is the sum of all of them. They are left out of the cart.
-            var shipping = order.Positions.Where(p => p.type == OrderPosition.PositionType.delivery_cost);
+            var shipping = order.Positions.Where(p => p.type == OrderPosition.PositionType.Shipping);
             request.shipment_name = shipping.FirstOrDefault()?.name;
             if (!string.IsNullOrEmpty(request.shipment_name))
                 request.shipment_id = shipments.Value.Where(s => string.Compare(s.title, request.shipment_name, true) == 0).FirstOrDefault()?.id;
@@ -965,7 +965,7 @@ namespace SellasistClient
 
             List<REST.Types.Orders.GetResult.Cart> carts = new List<REST.Types.Orders.GetResult.Cart>();
 
-            foreach (OrderPosition line in order.Positions.Where(p => p.type != OrderPosition.PositionType.delivery_cost))
+            foreach (OrderPosition line in order.Positions.Where(p => p.type != OrderPosition.PositionType.Shipping))
             {
                 REST.Types.Orders.GetResult.Cart cart = new REST.Types.Orders.GetResult.Cart();
                 cart.name = line.name;

@@ -14,9 +14,9 @@ namespace SellasistClient.Config
         {
             InitializeComponent();
 
-            // Without the Logo capability, the failure-field label and combo are removed, so that
+            // Without the OrderExtraFields capability, the failure-field label and combo are removed, so that
             // setting cannot be chosen.
-            if (!ProductCapabilities.GetForCurrentProduct().HasFlag(ProductCapabilities.Capability.Logo))
+            if (!ProductCapabilities.GetForCurrentProduct().HasFlag(ProductCapabilities.Capability.OrderExtraFields))
             {
                 this.Controls.Remove(label7);
                 this.Controls.Remove(comboBoxSellasist_FailerOrderExtraField);
