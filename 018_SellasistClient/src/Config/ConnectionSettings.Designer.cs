@@ -189,7 +189,7 @@ namespace SellasistClient.Config
             // 
             this.Sellasist_ReplaceDocumentNumber.AutoSize = true;
             this.Sellasist_ReplaceDocumentNumber.Location = new System.Drawing.Point(9, 195);
-            this.Sellasist_ReplaceDocumentNumber.Name = "Sellasist_ReplaceDocumentNumber";
+            this.Sellasist_ReplaceDocumentNumber.Name = "checkBoxSellasist_ReplaceDocumentNumber";
             this.Sellasist_ReplaceDocumentNumber.Size = new System.Drawing.Size(355, 17);
             this.Sellasist_ReplaceDocumentNumber.TabIndex = 76;
             this.Sellasist_ReplaceDocumentNumber.Text = "Zamień numer dokumentu na numer faktury podczas przesyłania PDF";
