@@ -88,27 +88,6 @@ namespace WfSync
             return results;
         }
 
-        /// <summary>Runs the client's method for each item; one that throws is reported failed and the rest go on.</summary>
-        static CommandResults Each<T>(IEnumerable<T> items, Func<T, long> id, Action<T, CommandResult> run)
-        {
-            var results = new CommandResults();
-            foreach (var item in items)
-            {
-                var result = new CommandResult { id = id(item), success = true };
-                try
-                {
-                    run(item, result);
-                }
-                catch (Exception e)
-                {
-                    result.success = false;
-                    result.message = e.Message;
-                }
-                results.Results.Add(result);
-            }
-            return results;
-        }
-
         public override void Dispose()
         {
             client?.Dispose();
