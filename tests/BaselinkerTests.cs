@@ -363,7 +363,7 @@ public class BaselinkerTests
     }
 
     /// <summary>Clicks a page control (or opens a drop-down); message boxes it opens are closed at once, their captions returned.</summary>
-    static List<string> Click(SettingsForm form, string name)
+    internal static List<string> Click(SettingsForm form, string name)
     {
         var captions = new List<string>();
         var control = form.Page.Controls.Find(name, true).Single();
@@ -381,7 +381,7 @@ public class BaselinkerTests
         return captions;
     }
 
-    static string[] Items(SettingsForm form, string name) => ((IEnumerable<object>)Enumerable.Cast<object>(((dynamic)form.Page.Controls.Find(name, true).Single()).Items)).Select(i => i.ToString()).ToArray();
+    internal static string[] Items(SettingsForm form, string name) => ((IEnumerable<object>)Enumerable.Cast<object>(((dynamic)form.Page.Controls.Find(name, true).Single()).Items)).Select(i => i.ToString()).ToArray();
 
     [Fact]
     public void SettingsPageTestsDropsDownBuildsTheMapAndSaves()
