@@ -25,12 +25,6 @@ namespace WfSync
             throw new NotSupportedException($"{GetType().Name} has no method for {command.GetType().Name}");
         }
 
-        /// <summary>Runs each item's action; one that throws is reported failed with its message and the rest go on.</summary>
-        protected static CommandResults Each(IEnumerable<(long id, Action action)> items)
-        {
-            return Each(items, item => item.id, (item, result) => item.action());
-        }
-
         /// <summary>Runs the client's method for each item; one that throws is reported failed and the rest go on.</summary>
         protected static CommandResults Each<T>(IEnumerable<T> items, Func<T, long> id, Action<T, CommandResult> run)
         {

@@ -35,10 +35,10 @@ namespace WfSync
             {
                 case GetOrderListCommand c: return GetOrderList(c);
                 case GetOrdersCommand c: return client.GetOrdersById(c.order_ids);
-                case SetOrdersAsImportedCommand c: return Each(c.OrderImportFlags.Select(f => (f.order_id, (Action)(() => client.SetOrderAsImported(f.order_id, f.notes1, f.clear_status)))));
-                case SetOrderStatusCommand c: return Each(c.OrderStatusFlags.Select(f => (f.order_id, (Action)(() => client.SetOrderStatus(new[] { f.order_id }, int.Parse(Settings.ParsePrefixValue(f.status)))))));
+                case SetOrdersAsImportedCommand c: return Each(c.OrderImportFlags, f => f.order_id, (f, r) => client.SetOrderAsImported(f.order_id, f.notes1, f.clear_status));
+                case SetOrderStatusCommand c: return Each(c.OrderStatusFlags, f => f.order_id, (f, r) => client.SetOrderStatus(new[] { f.order_id }, int.Parse(Settings.ParsePrefixValue(f.status))));
                 case SetOrderShippingNumberCommand c: return client.SetOrderShippingNumber(c.order_id, c.shipping_number, c.provider);
-                case UploadInvoicesCommand c: return Each(c.OrderInvoices.Select(i => (i.order_id, (Action)(() => UploadInvoice(i)))));
+                case UploadInvoicesCommand c: return Each(c.OrderInvoices, i => i.order_id, (i, r) => UploadInvoice(i));
                 case GetOrderStatusesCommand c: return client.GetOrderStatuses();
                 case GetShippingMethodsCommand c: return client.GetShippingMethods();
                 case GetProductsListCommand c: return client.GetProductList_MW();
@@ -98,7 +98,7 @@ namespace WfSync
         {
             var details = c.update_name || c.update_desc || c.update_short_desc || c.update_ean || c.update_weight || c.update_manufacturer
                 || c.update_categories || c.update_images || c.update_attributes;
-            return Each(c.Products.Select(p => (p.local_id ?? 0, (Action)(() =>
+            return Each(c.Products, p => p.local_id ?? 0, (p, r) =>
             {
                 var ids = client.GetProductIds_MW(p.symbol);
                 if (!ids.Any())
@@ -116,7 +116,7 @@ namespace WfSync
                             c.update_categories ? p.categories?.FirstOrDefault() : null, c.update_images ? p.images : null, c.update_attributes ? p.attributes : null,
                             null, null, p, null, out _);
                 }
-            }))));
+            });
         }
 
         public override void Dispose()

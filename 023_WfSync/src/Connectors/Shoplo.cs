@@ -35,8 +35,8 @@ namespace WfSync
                 case GetCategoriesCommand _: return client.GetCategories();
                 case GetOrderListCommand c: return client.GetOrdersList(c.order_statuses.Any() ? c.order_statuses.Select(int.Parse) : null, c.limit > 0 ? c.limit : int.MaxValue);
                 case GetOrdersCommand c: return c.order_ids.Select(client.GetOrderById).ToList();
-                case SetOrdersAsImportedCommand c: return Each(c.OrderImportFlags.Select(f => (f.order_id, (Action)(() => client.MarkOrderAsImported(f.order_id, f.notes1, null)))));
-                case SetOrderStatusCommand c: return Each(c.OrderStatusFlags.Select(f => (f.order_id, (Action)(() => client.MarkOrderAsImported(f.order_id, f.document_number, int.Parse(f.status))))));
+                case SetOrdersAsImportedCommand c: return Each(c.OrderImportFlags, f => f.order_id, (f, r) => client.MarkOrderAsImported(f.order_id, f.notes1, null));
+                case SetOrderStatusCommand c: return Each(c.OrderStatusFlags, f => f.order_id, (f, r) => client.MarkOrderAsImported(f.order_id, f.document_number, int.Parse(f.status)));
                 case GetProductsListCommand _: return client.GetProductsList();
                 case GetProductsCommand c: return c.product_ids.Select(client.GetProductById).ToList();
                 default: return base.Run(command);
