@@ -93,22 +93,26 @@ namespace ErliClient
                 ErliEnvironment = BrariVio.Settings.GetBool("ErliSandbox")
                     ? ServiceType.Sandbox
                     : ServiceType.Production;
+                // ErliUrl, when set, points at another host (e.g. a local stand-in); empty keeps the one above.
+                if (!string.IsNullOrWhiteSpace(BrariVio.Settings.GetString("ErliUrl")))
+                    ErliUrl = BrariVio.Settings.GetString("ErliUrl").Trim().TrimEnd('/');
                 // Enum parsing ignores case; an empty or unknown stored name gives the default
-                // instead of throwing.
+                // instead of throwing. The page's combos store "name - label", so only the part
+                // before " - " is parsed.
                 ProductIdFieldOption = Enum.TryParse(
                     BrariVio.Settings.GetString("ErliProductIdField"),
                     true, out ProductIdField productIdFieldOption)
                     ? productIdFieldOption
                     : DefaultProductIdField;
                 InvoiceMode = Enum.TryParse(
-                    BrariVio.Settings.GetString("ErliInvoiceType"), true,
+                    BrariVio.Settings.GetPrefixValue("ErliInvoiceType"), true,
                     out InvoiceType invoiceTypeOption)
                     ? invoiceTypeOption
                     : DefaultInvoiceType;
                 // Taken as stored with no range check or fallback to DefaultDispatchTime.
                 DispatchTime = BrariVio.Settings.GetInt("ErliDeliveryTime");
                 OrderSortModeOption = Enum.TryParse(
-                    BrariVio.Settings.GetString("ErliOrderSort"), true,
+                    BrariVio.Settings.GetPrefixValue("ErliOrderSort"), true,
                     out OrderSortMode orderSortModeOption)
                     ? orderSortModeOption
                     : DefaultOrderSortModeOption;
@@ -122,7 +126,7 @@ namespace ErliClient
 
                 // global/default
                 ShippingTaxModeOption = Enum.TryParse(
-                    BrariVio.Settings.GetString("ErliTransportVat"), true,
+                    BrariVio.Settings.GetPrefixValue("ErliTransportVat"), true,
                     out ShippingTaxMode shippingTaxModeOption)
                     ? shippingTaxModeOption
                     : DefaultShippingTaxModeOption;

@@ -309,8 +309,8 @@ namespace ErliClient
 		public async Task<ErliPageResult<ErliOrder, string>> GetOrderReturnList(IEnumerable<string> orderStatusIds, int batchSize = 200)
 		{
 			// The default limit of 200 applies, so returned orders are picked from at most 200
-			// orders.
-			var output = await GetOrderList(orderStatusIds, batchSize);
+			// orders. GetOrderList filters by order id, so the status ids are not passed on.
+			var output = await GetOrderList(null, batchSize);
 
 			var result = new ErliPageResult<ErliOrder, string>
 			{
@@ -451,7 +451,14 @@ namespace ErliClient
 						lastCursor => ErliProductSearchFactory.CreateByIds(statusIds, searchBy, lastCursor, batchSize),
 						body => _httpGateway.PostAsync("products/_search", body, ct, "application/json"),
 						product => product.ExternalId,
-						product => product.Sku,
+						// The key is the field searched by, as the ids given are values of it.
+						product => searchBy switch
+						{
+							"ean" => product.Ean,
+							"symbol" => product.Sku,
+							"marketplaceId" => product.MarketplaceId.ToString(),
+							_ => product.ExternalId
+						},
 						ids,
 						batchSize,
 						null,

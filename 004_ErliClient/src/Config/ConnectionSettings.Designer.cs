@@ -47,6 +47,8 @@ namespace ErliClient.Config
             this.labelErliToken = new System.Windows.Forms.Label();
             this.textBoxErliMaxRequestRate = new System.Windows.Forms.TextBox();
             this.labelMaxRequestRate = new System.Windows.Forms.Label();
+            this.textBoxErliUrl = new System.Windows.Forms.TextBox();
+            this.labelErliUrl = new System.Windows.Forms.Label();
             this.panelFixedTransportVat = new System.Windows.Forms.Panel();
             this.labelErliTransportRate = new System.Windows.Forms.Label();
             this.comboBoxErliTransportVat = new System.Windows.Forms.ComboBox();
@@ -65,9 +67,11 @@ namespace ErliClient.Config
             this.groupBoxMainSettings.Controls.Add(this.labelErliToken);
             this.groupBoxMainSettings.Controls.Add(this.textBoxErliMaxRequestRate);
             this.groupBoxMainSettings.Controls.Add(this.labelMaxRequestRate);
+            this.groupBoxMainSettings.Controls.Add(this.textBoxErliUrl);
+            this.groupBoxMainSettings.Controls.Add(this.labelErliUrl);
             this.groupBoxMainSettings.Location = new System.Drawing.Point(10, 10);
             this.groupBoxMainSettings.Name = "groupBoxMainSettings";
-            this.groupBoxMainSettings.Size = new System.Drawing.Size(543, 184);
+            this.groupBoxMainSettings.Size = new System.Drawing.Size(543, 214);
             this.groupBoxMainSettings.TabIndex = 84;
             this.groupBoxMainSettings.TabStop = false;
             this.groupBoxMainSettings.Text = "Dane połączenia";
@@ -134,6 +138,24 @@ namespace ErliClient.Config
             this.textBoxErliMaxRequestRate.Size = new System.Drawing.Size(75, 23);
             this.textBoxErliMaxRequestRate.TabIndex = 81;
             // 
+            // labelErliUrl
+            // 
+            this.labelErliUrl.AutoSize = true;
+            this.labelErliUrl.Location = new System.Drawing.Point(12, 179);
+            this.labelErliUrl.Margin = new System.Windows.Forms.Padding(5, 0, 5, 0);
+            this.labelErliUrl.Name = "labelErliUrl";
+            this.labelErliUrl.Size = new System.Drawing.Size(122, 15);
+            this.labelErliUrl.TabIndex = 87;
+            this.labelErliUrl.Text = "Adres API (puste = domyślny)";
+            // 
+            // textBoxErliUrl
+            // 
+            this.textBoxErliUrl.Location = new System.Drawing.Point(213, 175);
+            this.textBoxErliUrl.Margin = new System.Windows.Forms.Padding(5, 3, 5, 3);
+            this.textBoxErliUrl.Name = "textBoxErliUrl";
+            this.textBoxErliUrl.Size = new System.Drawing.Size(321, 23);
+            this.textBoxErliUrl.TabIndex = 86;
+            // 
             // groupBoxOrderParameters
             // 
             this.groupBoxOrderParameters.Controls.Add(this.comboBoxErliTransportVat);
@@ -141,7 +163,7 @@ namespace ErliClient.Config
             this.groupBoxOrderParameters.Controls.Add(this.labelTransportTax);
             this.groupBoxOrderParameters.Controls.Add(this.comboBoxErliOrderSort);
             this.groupBoxOrderParameters.Controls.Add(this.labelOrderSort);
-            this.groupBoxOrderParameters.Location = new System.Drawing.Point(10, 204);
+            this.groupBoxOrderParameters.Location = new System.Drawing.Point(10, 234);
             this.groupBoxOrderParameters.Name = "groupBoxOrderParameters";
             this.groupBoxOrderParameters.Size = new System.Drawing.Size(543, 127);
             this.groupBoxOrderParameters.TabIndex = 85;
@@ -225,7 +247,7 @@ namespace ErliClient.Config
             this.groupBoxProductExport.Controls.Add(this.labelInvoiceType);
             this.groupBoxProductExport.Controls.Add(this.comboBoxErliDeliveryTime);
             this.groupBoxProductExport.Controls.Add(this.labelDeliveryTime);
-            this.groupBoxProductExport.Location = new System.Drawing.Point(10, 342);
+            this.groupBoxProductExport.Location = new System.Drawing.Point(10, 372);
             this.groupBoxProductExport.Name = "groupBoxProductExport";
             this.groupBoxProductExport.Size = new System.Drawing.Size(543, 94);
             this.groupBoxProductExport.TabIndex = 86;
@@ -306,7 +328,7 @@ namespace ErliClient.Config
             this.Controls.Add(this.groupBoxMainSettings);
             this.Margin = new System.Windows.Forms.Padding(5, 3, 5, 3);
             this.Name = "ConnectionSettings";
-            this.Size = new System.Drawing.Size(563, 496);
+            this.Size = new System.Drawing.Size(563, 526);
             this.groupBoxProductExport.ResumeLayout(false);
             this.groupBoxProductExport.PerformLayout();
             this.groupBoxOrderParameters.ResumeLayout(false);

@@ -193,7 +193,8 @@ namespace ErliClient.Config
             var ctx = new Context(StorePlatform.Erli, false)
             {
                 AccessToken = textBoxErliToken.Text,
-                ErliUrl = checkBoxErliSandbox.Checked ? Context.DefaultSandboxUri : Context.DefaultProdUri,
+                ErliUrl = !string.IsNullOrWhiteSpace(textBoxErliUrl.Text) ? textBoxErliUrl.Text.Trim().TrimEnd('/')
+                        : checkBoxErliSandbox.Checked ? Context.DefaultSandboxUri : Context.DefaultProdUri,
                 OrderSortModeOption = ParseEnum<Context.OrderSortMode>(comboBoxErliOrderSort, Context.DefaultOrderSortModeOption),
                 ShippingTaxModeOption = ParseEnum<Context.ShippingTaxMode>(comboBoxErliTransportVat, Context.DefaultShippingTaxModeOption),
                 InvoiceMode = ParseEnum<Context.InvoiceType>(comboBoxErliInvoiceType, Context.DefaultInvoiceType),
@@ -213,8 +214,8 @@ namespace ErliClient.Config
         private static T ParseEnum<T>(ComboBox comboBox, T defValue) where T : struct, Enum
         {
             // Falls back to defValue when nothing is selected or the selected id does not parse as
-            // T.
-            var idString = (comboBox.SelectedItem as IdNamePair)?.id;
+            // T. Items are "id - name" strings.
+            var idString = comboBox.SelectedItem is string item ? IdNamePair.Parse(item).id : null;
 
             return Enum.TryParse(idString, out T result) ? result : defValue;
         }
@@ -229,7 +230,7 @@ namespace ErliClient.Config
             // "ErliOrderSort". Renaming the control changes the key.
             var settingName = comboBox.Name.Replace("comboBox", "");
 
-            var savedCatParameter = BrariVio.Settings.GetString(settingName);
+            var savedCatParameter = BrariVio.Settings.GetPrefixValue(settingName);
 
 
             var parsed = comboBox.Items.Cast<string>()
@@ -247,7 +248,7 @@ namespace ErliClient.Config
             }
 
             if (parsed != null)
-                comboBox.SelectedItem = parsed;
+                comboBox.SelectedItem = parsed.id + " - " + parsed.name;
 
         }
 
