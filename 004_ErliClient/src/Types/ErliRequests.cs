@@ -1,17 +1,17 @@
-using Newtonsoft.Json;
 using System.Collections.Generic;
+using System.Runtime.Serialization;
 
 namespace ErliClient.Types
 {
     // What the client sends to the shop API; fields left null are not sent.
 
     /// <summary>A parcel sent outside the marketplace's own shipping: the carrier and its tracking number.</summary>
-    [JsonObject(ItemNullValueHandling = NullValueHandling.Ignore)]
+    [DataContract]
     public class ErliShippmentAddRequest
     {
-        [JsonProperty("vendor")] public string Vendor { get; set; }
-        [JsonProperty("trackingNumber")] public string TrackingNumber { get; set; }
-        [JsonProperty("orderId")] public string OrderId { get; set; }
+        [DataMember(Name = "vendor", EmitDefaultValue = false)] public string Vendor { get; set; }
+        [DataMember(Name = "trackingNumber", EmitDefaultValue = false)] public string TrackingNumber { get; set; }
+        [DataMember(Name = "orderId", EmitDefaultValue = false)] public string OrderId { get; set; }
     }
 
     /// <summary>Which fields of a product an update sends.</summary>
@@ -28,33 +28,33 @@ namespace ErliClient.Types
     }
 
     /// <summary>The fields of a product to change; Price is gross, TaxRate a percentage, Status "active" or "inactive".</summary>
-    [JsonObject(ItemNullValueHandling = NullValueHandling.Ignore)]
+    [DataContract]
     public class ErliProductPatch
     {
-        [JsonProperty("name")] public string Name { get; set; }
-        [JsonProperty("description")] public string Description { get; set; }
-        [JsonProperty("ean")] public string Ean { get; set; }
-        [JsonProperty("price")] public decimal? Price { get; set; }
-        [JsonProperty("taxRate")] public decimal? TaxRate { get; set; }
-        [JsonProperty("stock")] public int? Stock { get; set; }
-        [JsonProperty("status")] public string Status { get; set; }
-        [JsonProperty("images")] public List<string> Images { get; set; }
-        [JsonProperty("weight")] public decimal? Weight { get; set; }
+        [DataMember(Name = "name", EmitDefaultValue = false)] public string Name { get; set; }
+        [DataMember(Name = "description", EmitDefaultValue = false)] public string Description { get; set; }
+        [DataMember(Name = "ean", EmitDefaultValue = false)] public string Ean { get; set; }
+        [DataMember(Name = "price", EmitDefaultValue = false)] public decimal? Price { get; set; }
+        [DataMember(Name = "taxRate", EmitDefaultValue = false)] public decimal? TaxRate { get; set; }
+        [DataMember(Name = "stock", EmitDefaultValue = false)] public int? Stock { get; set; }
+        [DataMember(Name = "status", EmitDefaultValue = false)] public string Status { get; set; }
+        [DataMember(Name = "images", EmitDefaultValue = false)] public List<string> Images { get; set; }
+        [DataMember(Name = "weight", EmitDefaultValue = false)] public decimal? Weight { get; set; }
     }
 
     /// <summary>One product's change within a batch update, named by its external id.</summary>
-    [JsonObject(ItemNullValueHandling = NullValueHandling.Ignore)]
+    [DataContract]
     public class ErliProductBatchUpdate : ErliProductPatch
     {
-        [JsonProperty("externalId")] public string ExternalId { get; set; }
+        [DataMember(Name = "externalId", EmitDefaultValue = false)] public string ExternalId { get; set; }
     }
 
     /// <summary>A new product: every field of a patch, its SKU, dispatch time in days and invoice type.</summary>
-    [JsonObject(ItemNullValueHandling = NullValueHandling.Ignore)]
+    [DataContract]
     public class ErliProductCreate : ErliProductPatch
     {
-        [JsonProperty("sku")] public string Sku { get; set; }
-        [JsonProperty("dispatchTime")] public int? DispatchTime { get; set; }
-        [JsonProperty("invoiceType")] public string InvoiceType { get; set; }
+        [DataMember(Name = "sku", EmitDefaultValue = false)] public string Sku { get; set; }
+        [DataMember(Name = "dispatchTime", EmitDefaultValue = false)] public int? DispatchTime { get; set; }
+        [DataMember(Name = "invoiceType", EmitDefaultValue = false)] public string InvoiceType { get; set; }
     }
 }

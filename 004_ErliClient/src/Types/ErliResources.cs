@@ -2,69 +2,80 @@ using ErliClient.Interfaces;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Collections.Generic;
+using System.Runtime.Serialization;
 
 namespace ErliClient.Types
 {
-    // What the shop API returns. The members the client reads are named; every other field of the reply is
-    // kept as it came (extension data), so a result passed on is the API's whole record.
+    // What the shop API returns. The members the client reads are named (by data contract, which every copy of
+    // Json.NET reads alike); every other field of the reply is kept as it came (extension data), so a result
+    // passed on is the API's whole record.
 
+    [DataContract]
     public class ErliOrder
     {
-        [JsonProperty("id")] public string Id { get; set; }
-        [JsonProperty("cursor")] public string Cursor { get; set; }
-        [JsonProperty("sellerStatus")] public string SellerStatus { get; set; }
+        [DataMember(Name = "id")] public string Id { get; set; }
+        [DataMember(Name = "cursor")] public string Cursor { get; set; }
+        [DataMember(Name = "sellerStatus")] public string SellerStatus { get; set; }
         [JsonExtensionData] IDictionary<string, JToken> fields;
     }
 
+    [DataContract]
     public class ErliProduct : IErliProduct
     {
-        [JsonProperty("externalId")] public string ExternalId { get; set; }
-        [JsonProperty("sku")] public string Sku { get; set; }
-        [JsonProperty("ean")] public string Ean { get; set; }
-        [JsonProperty("marketplaceId")] public long MarketplaceId { get; set; }
+        [DataMember(Name = "externalId")] public string ExternalId { get; set; }
+        [DataMember(Name = "sku")] public string Sku { get; set; }
+        [DataMember(Name = "ean")] public string Ean { get; set; }
+        [DataMember(Name = "marketplaceId")] public long MarketplaceId { get; set; }
         [JsonExtensionData] IDictionary<string, JToken> fields;
     }
 
+    [DataContract]
     public class ErliPayment
     {
-        [JsonProperty("id")] public long Id { get; set; }
-        [JsonProperty("methodCode")] public string MethodCode { get; set; }
-        [JsonProperty("methodName")] public string MethodName { get; set; }
+        [DataMember(Name = "id")] public long Id { get; set; }
+        [DataMember(Name = "methodCode")] public string MethodCode { get; set; }
+        [DataMember(Name = "methodName")] public string MethodName { get; set; }
         [JsonExtensionData] IDictionary<string, JToken> fields;
     }
 
+    [DataContract]
     public class ErliProductCategory
     {
-        [JsonProperty("id")] public int Id { get; set; }
+        [DataMember(Name = "id")] public int Id { get; set; }
         [JsonExtensionData] IDictionary<string, JToken> fields;
     }
 
+    [DataContract]
     public class ErliStoreInfo
     {
         [JsonExtensionData] IDictionary<string, JToken> fields;
     }
 
+    [DataContract]
     public class ErliManufacturer
     {
         [JsonExtensionData] IDictionary<string, JToken> fields;
     }
 
+    [DataContract]
     public class ErliShippingMethod
     {
         [JsonExtensionData] IDictionary<string, JToken> fields;
     }
 
     /// <summary>The outcome for one product of a batch update; Status is an HTTP status code.</summary>
+    [DataContract]
     public class ErliBatchUpdateResponse
     {
-        [JsonProperty("externalId")] public string ExternalId { get; set; }
-        [JsonProperty("status")] public int Status { get; set; }
-        [JsonProperty("error")] public ErliBatchUpdateResponseError Error { get; set; }
+        [DataMember(Name = "externalId")] public string ExternalId { get; set; }
+        [DataMember(Name = "status")] public int Status { get; set; }
+        [DataMember(Name = "error")] public ErliBatchUpdateResponseError Error { get; set; }
     }
 
+    [DataContract]
     public class ErliBatchUpdateResponseError
     {
-        [JsonProperty("name")] public string Name { get; set; }
-        [JsonProperty("message")] public string Message { get; set; }
+        [DataMember(Name = "name")] public string Name { get; set; }
+        [DataMember(Name = "message")] public string Message { get; set; }
     }
 }
