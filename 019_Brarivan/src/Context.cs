@@ -4,7 +4,6 @@ using Broker;
 using BrariVio;
 using Broker.BrokerTypes;
 using Newtonsoft.Json;
-using Brarivan.Client.Types.Warehouses.GetList_Response;
 
 namespace Brarivan
 {

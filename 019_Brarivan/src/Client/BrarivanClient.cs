@@ -2,13 +2,13 @@ using Broker;
 using Broker.BrokerTypes;
 using Newtonsoft.Json;
 using Brarivan.Client.Types;
-using Brarivan.Client.Types.Orders;
-using Brarivan.Client.Types.OrderStatuses;
-using Brarivan.Client.Types.ProductCategories;
-using Brarivan.Client.Types.Products;
-using Brarivan.Client.Types.VatRates;
-using Brarivan.Client.Types.Warehouses;
-using Brarivan.Client.Types.Variants;
+using static Brarivan.Client.Types.Orders;
+using static Brarivan.Client.Types.OrderStatuses;
+using static Brarivan.Client.Types.ProductCategories;
+using static Brarivan.Client.Types.Products;
+using static Brarivan.Client.Types.VatRates;
+using static Brarivan.Client.Types.Warehouses;
+using static Brarivan.Client.Types.Variants;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -206,7 +206,7 @@ namespace Brarivan.Client
                         use_cache: true,
                         setup: new
                         {
-                            with_related = "addressBilling%2CaddressDelivery%2CtrackingData%2CtrackNumber%2CtrackingNumber%2CstatusHistory%2CcarrierData%2Ctransactions",
+                            with_related = "addressBilling,addressDelivery,trackingData,trackNumber,trackingNumber,statusHistory,carrierData,transactions",
                             with_payments = 1,
                             with_delivery = 1
                         });
@@ -378,7 +378,7 @@ namespace Brarivan.Client
                 var op_delivery = new BrokerTypes.OrderPosition
                 {
                     name = item.delivery_name,
-                    type = BrokerTypes.OrderPosition.PositionType.ShippingCost,
+                    type = BrokerTypes.OrderPosition.PositionType.Shipping,
                     Price = new BrokerTypes.Price
                     {
                         price_gross = item.delivery_price
@@ -406,7 +406,7 @@ namespace Brarivan.Client
             {
                 var op_payment = new BrokerTypes.OrderPosition
                 {
-                    type = BrokerTypes.OrderPosition.PositionType.PaymentCost,
+                    type = BrokerTypes.OrderPosition.PositionType.AdditionalCost,
                     name = "Prowizja od formy płatności",
                     Price = new BrokerTypes.Price
                     {
@@ -416,7 +416,7 @@ namespace Brarivan.Client
                 };
                 // The payment fee takes the shipping line's VAT rate if there is one, otherwise
                 // the first line's rate, and 23 only when the order has no lines.
-                op_payment.Price.vat_rate = order.Positions.OrderBy(p => p.type == BrokerTypes.OrderPosition.PositionType.ShippingCost ? 0 : 1).FirstOrDefault()?.Price?.vat_rate ?? 23;
+                op_payment.Price.vat_rate = order.Positions.OrderBy(p => p.type == BrokerTypes.OrderPosition.PositionType.Shipping ? 0 : 1).FirstOrDefault()?.Price?.vat_rate ?? 23;
 
                 // The price includes tax, so compute the net value from it
                 op_payment.Price.FromGrossToNet(2);
@@ -445,7 +445,7 @@ namespace Brarivan.Client
             foreach (var product in products)
             {
                 var command_result = new BrokerTypes.CommandResult();
-                command_result.id = product.local_id.Value;
+                command_result.id = product.local_id ?? product.id ?? 0;
                 command_result.success = true;
 
                 // Find the product on Brarivan
@@ -1157,7 +1157,7 @@ namespace Brarivan.Client
             {
                 var command_result = new BrokerTypes.CommandResult
                 {
-                    id = product?.local_id.Value ?? product.id.Value,
+                    id = product?.local_id ?? product.id ?? 0,
                     success = true,
                     message = ""
                 };

@@ -102,17 +102,17 @@ namespace Brarivan.Client
             return formData;
         }
 
-        public T Post<T>(string url, Dictionary<string, string> data, object body = null, bool auth = true)
+        public T Post<T>(string url, Dictionary<string, string> data = null, object setup = null, bool use_cache = true)
         {
             DelayIfNeeded();
-            string response = HttpCommand(Method.POST, url, data, body, auth);
+            string response = HttpCommand(Method.POST, url, data, setup, use_cache);
             return Unserialize<T>(response);
         }
 
-        public T Put<T>(string url, Dictionary<string, string> data, object body = null, bool auth = true)
+        public T Put<T>(string url, Dictionary<string, string> data = null, object setup = null, bool use_cache = true)
         {
             DelayIfNeeded();
-            string response = HttpCommand(Method.PUT, url, data, body, auth);
+            string response = HttpCommand(Method.PUT, url, data, setup, use_cache);
             return Unserialize<T>(response);
         }
 
@@ -213,19 +213,19 @@ namespace Brarivan.Client
             return response;
         }
 
-        public T Get<T>(string url, bool auth = true, object data = null)
+        public T Get<T>(string url, bool use_cache = true, object setup = null)
         {
             DelayIfNeeded();
             string response = null;
 
-            // The "?" is always appended, even when data is null and the query string is empty.
-            string query = url + "?" + ObjectToQueryString(data);
+            // The "?" is always appended, even when setup is null and the query string is empty.
+            string query = url + "?" + ObjectToQueryString(setup);
             var httpWebRequest = (HttpWebRequest)WebRequest.Create(query);
 
             httpWebRequest.Method = "GET";
             httpWebRequest.Accept = content_type;
             httpWebRequest.ContentType = content_type;
-            if (auth)
+            if (use_cache)
             {
                 httpWebRequest.Headers["Authorization"] = $"Bearer {access_token_factory().access_token}";
             }
