@@ -69,15 +69,13 @@ public class BrarivanTests : IDisposable
     [Fact]
     public void SignInIsCheckedAndTheTokenKeptUntilItExpires()
     {
+        Shop.ExpiresIn = 3;
         Assert.True(Run(Function.orders, new GetOrderStatusesCommand(), new GetPaymentMethodsCommand()));
+        Client().Test();
         Assert.Single(Shop.Tokens);
-        Shop.ExpiresIn = 1;
-        var client = Client();
-        client.Test();
-        client.Test();
-        Thread.Sleep(1100);
-        client.Test();
-        Assert.Equal(3, Shop.Tokens.Count);
+        Thread.Sleep(3100);
+        Client().Test();
+        Assert.Equal(2, Shop.Tokens.Count);
         x.Dispose();
         Config(("BrarivanApiSecret", Mask("wrong")));
         Assert.False(Run(Function.orders, new GetOrderStatusesCommand()));

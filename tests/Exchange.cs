@@ -30,22 +30,10 @@ public sealed class Exchange : IDisposable
     }
 
     /// <summary>
-    /// Runs WfSync.exe /config="this config" with the functions, in an application domain of its own as a new
-    /// process would be (the test domain has no entry assembly, which the run's log and result files need).
+    /// Runs the functions as WfSync.exe /config="this config" does. It runs in the test's own domain: a second domain
+    /// would load a second Newtonsoft.Json under Mono, whose attributes the first one's serializer doesn't see.
     /// </summary>
-    public bool Run(params Function[] functions)
-    {
-        var exe = new Uri(typeof(SyncRun).Assembly.CodeBase).LocalPath;
-        var domain = AppDomain.CreateDomain("WfSync", null, new AppDomainSetup { ApplicationBase = Path.GetDirectoryName(exe), ConfigurationFile = ConfigPath });
-        try
-        {
-            return domain.ExecuteAssembly(exe, functions.Select(f => "/" + f).Append("/config=\"" + ConfigPath + "\"").ToArray()) == 0;
-        }
-        finally
-        {
-            AppDomain.Unload(domain);
-        }
-    }
+    public bool Run(params Function[] functions) => functions.Aggregate(true, (ok, function) => new SyncRun(function).Run() && ok);
 
     public T Result<T>(string name)
     {

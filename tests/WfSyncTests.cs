@@ -14,7 +14,7 @@ using Function = SOLVONIX.UserConsoleData.Function;
 
 public class WfSyncTests
 {
-    /// <summary>WfSync.exe as the tests build it; its log and results file lie beside it.</summary>
+    /// <summary>WfSync.exe as the tests build it; the runs here keep their results file beside it.</summary>
     static readonly string exe = typeof(SyncRun).Assembly.Location;
 
     public WfSyncTests()
@@ -59,7 +59,7 @@ public class WfSyncTests
             Assert.Equal("ready", (string)server.Get<StandIns.IAIRest>().Orders[1]["orderDetails"]["orderStatus"]);
             var saved = UserConsoleData.GetAllResults().results.Where(r => r.config_name == Path.GetFileNameWithoutExtension(x.ConfigPath));
             Assert.Equal(new[] { "orders OK 1", "products OK 1", "feedback OK 1" }, saved.Select(r => $"{r.function} {r.state} {r.items_processed}"));
-            Assert.Contains($"feedback: start, config {x.ConfigPath}", File.ReadAllText(exe + ".log.txt"));
+            Assert.Contains($"feedback: start, config {x.ConfigPath}", File.ReadAllText(SOLVONIX.EventLog.GetAssemblyLocation() + ".log.txt"));
         }
     }
 
