@@ -124,12 +124,14 @@ namespace StandIns
 
     static class Program
     {
-        /// <summary>StandIns.exe &lt;port&gt; [seed.json]: serves until the process is ended.</summary>
+        /// <summary>StandIns.exe &lt;port&gt; [seed.json]: serves until the process is ended; the SMTP stand-in listens on port + 1.</summary>
         static void Main(string[] args)
         {
             using (var server = Server.Start(int.Parse(args[0]), args.Length > 1 ? args[1] : null))
+            using (var smtp = new SmtpStandIn(server.Port + 1))
             {
                 Console.WriteLine("Stand-ins listening on " + server.BaseUrl);
+                Console.WriteLine("SMTP stand-in listening on 127.0.0.1:" + smtp.Port);
                 Thread.Sleep(Timeout.Infinite);
             }
         }
