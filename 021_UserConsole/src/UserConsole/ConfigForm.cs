@@ -144,7 +144,7 @@ namespace UserConsole
         {
             bool chk = enabled;
 
-            using (RegistryKey rk = Registry.CurrentUser.OpenSubKey(StartupKeyPath, true))
+            using (RegistryKey rk = Registry.CurrentUser.CreateSubKey(StartupKeyPath))
             {
                 var binDir = SOLVONIX.EventLog.GetAssemblyLocation();
 
