@@ -43,6 +43,9 @@ public class UserConsoleTests : IDisposable
 
     public void Dispose()
     {
+        // Mono shows a balloon as a window of its own; none may outlive the test.
+        foreach (var balloon in Application.OpenForms.Cast<Form>().ToList())
+            balloon.Close();
         File.Delete(UserConsoleData.FileLocation);
         UserConsoleData.FileLocation = resultsFile;
     }
