@@ -34,7 +34,8 @@ public class SolvonixToolsTests
         SOLVONIX.EventLog.TryLogMaintenance();
         File.WriteAllText(log, "2000-01-01 00:00:00.000 #1 INFORMATION: old\n");
         SOLVONIX.EventLog.TryLogMaintenance();
-        Assert.False(File.Exists(log));
+        // Other tests' background work may log again at once; the archived lines must be gone from the log.
+        Assert.DoesNotContain("INFORMATION: old", File.Exists(log) ? File.ReadAllText(log) : "");
         Assert.Equal(2, Directory.GetFiles(archive, "*.log.txt").Length);
         Directory.Delete(archive, true);
     }

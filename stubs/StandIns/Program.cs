@@ -62,7 +62,7 @@ namespace StandIns
                 api.Seed(seed?[api.Name] as JObject ?? new JObject());
             listener.Prefixes.Add(BaseUrl + "/");
             listener.Start();
-            new Thread(Listen) { IsBackground = true }.Start();
+            listener.BeginGetContext(Accept, null);
         }
 
         public static Server Start(int port, string seedFile)
@@ -81,15 +81,21 @@ namespace StandIns
             return port;
         }
 
-        void Listen()
+        // BeginGetContext rather than a blocking GetContext loop: under Mono GetContext doesn't return when the
+        // listener is closed.
+        void Accept(IAsyncResult result)
         {
-            while (listener.IsListening)
+            HttpListenerContext context;
+            try
             {
-                HttpListenerContext context;
-                try { context = listener.GetContext(); }
-                catch { return; }
-                ThreadPool.QueueUserWorkItem(_ => Dispatch(context));
+                context = listener.EndGetContext(result);
+                listener.BeginGetContext(Accept, null);
             }
+            catch
+            {
+                return;
+            }
+            Dispatch(context);
         }
 
         void Dispatch(HttpListenerContext context)
