@@ -17,7 +17,6 @@ namespace StandIns
 {
     public class GOshop : Api
     {
-        static readonly XNamespace Soap = "http://schemas.xmlsoap.org/soap/envelope/";
         static readonly XNamespace Xsi = "http://www.w3.org/2001/XMLSchema-instance";
         static readonly XNamespace Ns = "http://goshop.pl/soapapi";
 
@@ -34,14 +33,9 @@ namespace StandIns
             Products = seed["products"] as JArray ?? new JArray();
         }
 
-        class Fault : Exception
-        {
-            public Fault(string message) : base(message) { }
-        }
-
         public override void Handle(HttpListenerContext context, string path)
         {
-            var call = XDocument.Parse(ReadBody(context)).Root.Element(Soap + "Body").Elements().First();
+            var call = SoapCall(context);
             var op = call.Name.LocalName;
             XElement result;
             try
@@ -54,11 +48,10 @@ namespace StandIns
             }
             catch (Fault fault)
             {
-                Reply(context, 500, Envelope(new XElement(Soap + "Fault",
-                    new XElement("faultcode", "soap:Client"), new XElement("faultstring", fault.Message))), "text/xml");
+                ReplySoap(context, "soap", null, fault, "soap:Client");
                 return;
             }
-            Reply(context, 200, Envelope(new XElement(Ns + (op + "Response"), result)), "text/xml");
+            ReplySoap(context, "soap", new XElement(Ns + (op + "Response"), result));
         }
 
         XElement Call(string op, XElement call)
@@ -170,11 +163,6 @@ namespace StandIns
                 case JTokenType.Float: return ((decimal)value).ToString(CultureInfo.InvariantCulture);
                 default: return (string)value;
             }
-        }
-
-        static string Envelope(XElement body)
-        {
-            return new XElement(Soap + "Envelope", new XAttribute(XNamespace.Xmlns + "soap", Soap), new XElement(Soap + "Body", body)).ToString(SaveOptions.DisableFormatting);
         }
     }
 }

@@ -10,6 +10,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using System.Xml.Linq;
 
 namespace StandIns
 {
@@ -37,6 +38,29 @@ namespace StandIns
             context.Response.ContentLength64 = bytes.Length;
             context.Response.OutputStream.Write(bytes, 0, bytes.Length);
             context.Response.Close();
+        }
+
+        protected static readonly XNamespace Soap = "http://schemas.xmlsoap.org/soap/envelope/";
+
+        /// <summary>A refusal of a SOAP API, answered as a SOAP fault.</summary>
+        protected class Fault : Exception
+        {
+            public Fault(string message) : base(message) { }
+        }
+
+        /// <summary>The operation element of a SOAP request: the first child of its Body.</summary>
+        protected static XElement SoapCall(HttpListenerContext context)
+        {
+            return XDocument.Parse(ReadBody(context)).Root.Element(Soap + "Body").Elements().First();
+        }
+
+        /// <summary>Answers with a SOAP envelope (its namespace under the API's prefix) around the body, or with a fault.</summary>
+        protected static void ReplySoap(HttpListenerContext context, string prefix, XElement body, Fault fault = null, string faultCode = null)
+        {
+            if (fault != null)
+                body = new XElement(Soap + "Fault", new XElement("faultcode", faultCode), new XElement("faultstring", fault.Message));
+            var envelope = new XElement(Soap + "Envelope", new XAttribute(XNamespace.Xmlns + prefix, Soap), new XElement(Soap + "Body", body));
+            Reply(context, fault == null ? 200 : 500, envelope.ToString(SaveOptions.DisableFormatting), "text/xml");
         }
 
         protected static void ReplyJson(HttpListenerContext context, int status, object value)

@@ -20,7 +20,6 @@ namespace StandIns
 {
     public class Telvatro : Api
     {
-        static readonly XNamespace Soap = "http://schemas.xmlsoap.org/soap/envelope/";
         static readonly XNamespace Ns = "urn:StWebApi";
         const string BadId = "Błędny numer ID.";
 
@@ -42,15 +41,10 @@ namespace StandIns
             return tables.TryGetValue(name, out var rows) ? rows : tables[name] = new List<JObject>();
         }
 
-        class Fault : Exception
-        {
-            public Fault(string message) : base(message) { }
-        }
-
         public override void Handle(HttpListenerContext context, string path)
         {
             var module = path.Split('/').Reverse().Skip(1).FirstOrDefault();
-            var call = XDocument.Parse(ReadBody(context)).Root.Element(Soap + "Body").Elements().First();
+            var call = SoapCall(context);
             var op = call.Name.LocalName;
             // The fields of the call; "xSpecified" flags that Mono sends beside optional values are not fields.
             var args = (call.Elements().FirstOrDefault()?.Elements() ?? Enumerable.Empty<XElement>())
@@ -65,13 +59,12 @@ namespace StandIns
             }
             catch (Fault fault)
             {
-                Reply(context, 500, Envelope(new XElement(Soap + "Fault",
-                    new XElement("faultcode", "SOAP-ENV:Server"), new XElement("faultstring", fault.Message))), "text/xml");
+                ReplySoap(context, "SOAP-ENV", null, fault, "SOAP-ENV:Server");
                 return;
             }
             var name = op + "Response";
             var part = result is IEnumerable<JObject> rows ? new XElement(Ns + name, rows.Select(r => Element(name, r))) : Element(name, (JObject)result);
-            Reply(context, 200, Envelope(new XElement(Ns + name, part)), "text/xml");
+            ReplySoap(context, "SOAP-ENV", new XElement(Ns + name, part));
         }
 
         object Call(string operation, Dictionary<string, string> args)
@@ -243,11 +236,6 @@ namespace StandIns
                 case JTokenType.Float: return ((double)value).ToString(CultureInfo.InvariantCulture);
                 default: return (string)value;
             }
-        }
-
-        static string Envelope(XElement body)
-        {
-            return new XElement(Soap + "Envelope", new XAttribute(XNamespace.Xmlns + "SOAP-ENV", Soap), new XElement(Soap + "Body", body)).ToString(SaveOptions.DisableFormatting);
         }
     }
 }
