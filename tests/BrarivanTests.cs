@@ -50,8 +50,7 @@ public class BrarivanTests : IDisposable
     bool Run(Function function, params Command[] commands)
     {
         x = x ?? Config();
-        for (int i = 0; i < commands.Length; i++)
-            x.Put("c" + i, commands[i]);
+        x.Put(commands);
         return x.Run(function);
     }
 

@@ -42,8 +42,7 @@ public class ErliTests : IDisposable
     {
         x = x ?? new Exchange(("StorePlatform", "Erli"), ("ErliToken", "KEY"), ("ErliUrl", server.BaseUrl + "/erli"), ("ErliMaxRequestRate", "0"),
             ("ErliDeliveryTime", "3"), ("ErliInvoiceType", "withoutInvoice - Bez faktury"));
-        for (int i = 0; i < commands.Length; i++)
-            x.Put("c" + i, commands[i]);
+        x.Put(commands);
         return x.Run(function);
     }
 

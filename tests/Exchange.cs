@@ -29,6 +29,13 @@ public sealed class Exchange : IDisposable
             new XmlSerializer(command.GetType()).Serialize(writer, command);
     }
 
+    /// <summary>Leaves the commands as c0, c1, ..., run in that order.</summary>
+    public void Put(params Command[] commands)
+    {
+        for (int i = 0; i < commands.Length; i++)
+            Put("c" + i, commands[i]);
+    }
+
     /// <summary>
     /// Runs the functions as WfSync.exe /config="this config" does. It runs in the test's own domain: a second domain
     /// would load a second Newtonsoft.Json under Mono, whose attributes the first one's serializer doesn't see.

@@ -45,8 +45,7 @@ public class IxroVioTests : IDisposable
     bool Run(Function[] functions, params Command[] commands)
     {
         x = x ?? Config(Shop.Issue(86400 * 21, 86400 * 60));
-        for (int i = 0; i < commands.Length; i++)
-            x.Put("c" + i, commands[i]);
+        x.Put(commands);
         return x.Run(functions);
     }
 

@@ -49,8 +49,7 @@ public class PowerHubTests : IDisposable
     bool Run(Function function, params Command[] commands)
     {
         x = x ?? new Exchange(Settings());
-        for (int i = 0; i < commands.Length; i++)
-            x.Put("c" + i, commands[i]);
+        x.Put(commands);
         return x.Run(function);
     }
 

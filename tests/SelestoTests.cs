@@ -49,8 +49,7 @@ public class SelestoTests : IDisposable
     bool Run(Function function, params Command[] commands)
     {
         x = x ?? Config();
-        for (int i = 0; i < commands.Length; i++)
-            x.Put("c" + i, commands[i]);
+        x.Put(commands);
         return x.Run(function);
     }
 

@@ -39,8 +39,7 @@ public class ShoploTests : IDisposable
     bool Run(Function function, params Command[] commands)
     {
         x = x ?? new Exchange(Config());
-        for (int i = 0; i < commands.Length; i++)
-            x.Put("c" + i, commands[i]);
+        x.Put(commands);
         return x.Run(function);
     }
 
