@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
@@ -153,6 +154,36 @@ public class UserConsoleTests : IDisposable
             Assert.Contains("Subject: Wyniki", message.Data);
         }
     }
+
+    [Fact]
+    public void AutoStartsInTheTrayAndDoubleClickShowsTheWindow()
+    {
+        SettingsRegistry.Set("MinimizeToTray", true);
+        using (var form = Open(new MainForm(auto: true)))
+        {
+            Pump(() => false, 1000);
+            Assert.False(OnScreen(form));
+            typeof(NotifyIcon).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Balloons(form, out _), new object[] { EventArgs.Empty });
+            Pump(() => OnScreen(form));
+            Assert.True(OnScreen(form));
+        }
+    }
+
+    [DllImport("libX11")]
+    static extern IntPtr XOpenDisplay(IntPtr name);
+
+    [DllImport("libX11")]
+    static extern int XGetWindowAttributes(IntPtr display, IntPtr window, int[] attributes);
+
+    /// <summary>Whether the X server shows the form's window: map_state (the 24th int of XWindowAttributes on x64) is IsViewable.</summary>
+    static bool OnScreen(Form form)
+    {
+        var attributes = new int[40];
+        XGetWindowAttributes(display, form.Handle, attributes);
+        return attributes[23] == 2;
+    }
+
+    static readonly IntPtr display = XOpenDisplay(IntPtr.Zero);
 
     [Fact]
     public void MuteAndSuppressHoldEmailsBack()

@@ -49,12 +49,16 @@ namespace UserConsole
             fileMonitor.enabled = true;
         }
 
-        protected override void OnShown(EventArgs e)
+        protected override void SetVisibleCore(bool value)
         {
-            // Not in OnLoad: Mono hangs when the taskbar flag changes while the window is still being shown.
-            base.OnShown(e);
-            if (auto)
-                this.HideWindow();
+            // With /auto the window is never shown until ShowWindow asks for it: hiding it after it was shown
+            // leaves it on screen under Mono. Its handle is made all the same, for the results and the tray.
+            if (auto && !IsHandleCreated)
+            {
+                CreateHandle();
+                value = false;
+            }
+            base.SetVisibleCore(value);
         }
 
         protected override void OnResize(EventArgs e)
