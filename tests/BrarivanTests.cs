@@ -142,7 +142,7 @@ public class BrarivanTests : IDisposable
     [Fact]
     public void FullOrdersWithLinesCustomersShippingAndPaymentFee()
     {
-        Assert.True(Run(Function.orders, new GetOrdersCommand { order_ids = { 11, 99 } }));
+        Assert.False(Run(Function.orders, new GetOrdersCommand { order_ids = { 11, 99 } }));
         var result = R<GetOrdersCommandResult>(0);
         var order = result.Orders.Single();
         Assert.Equal(new long[] { 99 }, result.Errors.Select(e => e.id));

@@ -2,7 +2,9 @@ using Broker.BrokerCommands;
 using Broker.BrokerTypes;
 using Newtonsoft.Json.Linq;
 using StandIns;
+using SOLVONIX;
 using System;
+using System.IO;
 using System.Linq;
 using System.ServiceModel;
 using WfSync;
@@ -63,8 +65,11 @@ public class GOshopTests : IDisposable
             x.Put("b", new GetPaymentMethodsCommand());
             x.Put("c", new GetShippingMethodsCommand());
             x.Put("d", new GetOrderListCommand { order_statuses = { "1" }, limit = 1 });
-            x.Put("e", new GetOrdersCommand { order_ids = { 101, 999 } });
-            Assert.True(x.Run(Function.orders));
+            x.Put("e", new GetOrdersCommand { order_ids = { 101, 999, 998 } });
+            Assert.False(x.Run(Function.orders));
+            var run = UserConsoleData.GetAllResults().results.Single(r => r.config_name == Path.GetFileNameWithoutExtension(x.ConfigPath));
+            Assert.Equal((UserConsoleData.State.Warning, 5, 2), (run.state, run.items_processed, run.items_failed));
+            Assert.Equal(new[] { "e: #999", "e: #998" }, run.descriptions.Select(d => d.Substring(0, 7)));
 
             Assert.Equal(new[] { "1 Nowe", "2 W realizacji", "3 Wysłane" }, x.Result<GetOrderStatusesCommandResult>("a").Statuses.Select(s => $"{s.id} {s.name}"));
             Assert.Equal(new[] { "1 Przelew", "2 Pobranie" }, x.Result<GetPaymentMethodsCommandResult>("b").Payments.Select(s => $"{s.id} {s.name}"));
@@ -77,7 +82,7 @@ public class GOshopTests : IDisposable
             Assert.Equal(new OrderPosition.PositionType?[] { OrderPosition.PositionType.Product, OrderPosition.PositionType.Shipping }, order.Positions.Select(p => p.type));
             Assert.Equal(("KUB-1", 20m, "Kurier", 7L, 10m), (order.Positions[0].symbol, order.Positions[0].Price.price_net, order.Positions[1].name, order.Positions[1].remote_id, order.Positions[1].Price.price_net));
             Assert.Equal(("Długa 5/2", "Gdańsk", true, "Przelew"), (order.CustomerPayment.address, order.CustomerShipping.city, order.want_invoice, order.payment_method));
-            Assert.Equal(999, orders.Errors.Single().id);
+            Assert.Equal(new long[] { 999, 998 }, orders.Errors.Select(e => e.id));
         }
     }
 

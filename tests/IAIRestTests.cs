@@ -101,7 +101,7 @@ public class IAIRestTests
             x.Put("b", new GetOrderListCommand { order_statuses = { "new" }, limit = 1 });
             x.Put("c", new GetOrdersCommand { order_ids = { 101, 999 } });
             x.Put("d", new GetStoresCommand());
-            Assert.True(x.Run(Function.orders));
+            Assert.False(x.Run(Function.orders));
 
             Assert.Equal(19, x.Result<GetOrderStatusesCommandResult>("a").Statuses.Count);
             var list = x.Result<GetOrderListCommandResult>("b").Orders;
@@ -166,7 +166,7 @@ public class IAIRestTests
             Assert.False(x.Run(Function.products));
             var stock = server.Get<IAIRest>().Stock;
             Assert.Equal((3m, 4m, 5m), (stock["1/uniw/1"], stock["2/1/1"], stock["2/2/1"]));
-            Assert.Equal(new[] { "1 True", "2 True", "3 False" }, x.Result<CommandResults>("a").Results.Skip(3).Select(r => $"{r.id} {r.success}"));
+            Assert.Equal(new[] { "1 True", "2 True", "3 False" }, x.Result<CommandResults>("a").Results.Select(r => $"{r.id} {r.success}"));
             Assert.Empty(server.Get<IAIRest>().StockDocuments);
         }
         using (var server = Start())
@@ -178,7 +178,7 @@ public class IAIRestTests
             var api = server.Get<IAIRest>();
             Assert.Equal((10m, 2m, 0m), (api.Stock["1/uniw/1"], api.Stock["2/1/1"], api.Stock["2/2/1"]));
             Assert.Equal(new[] { "pw 2 True", "rw 1 True" }, api.StockDocuments.Select(d => $"{d["type"]} {((JArray)d["products"]).Count} {d["closed"]}"));
-            Assert.Equal(new[] { "1 True", "2 True", "3 True", "4 False" }, x.Result<CommandResults>("a").Results.Skip(4).Select(r => $"{r.id} {r.success}"));
+            Assert.Equal(new[] { "1 True", "2 True", "3 True", "4 False" }, x.Result<CommandResults>("a").Results.Select(r => $"{r.id} {r.success}"));
         }
     }
 

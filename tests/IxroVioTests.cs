@@ -156,7 +156,7 @@ public class IxroVioTests : IDisposable
     [Fact]
     public void ProductDetails()
     {
-        Assert.True(Run(Function.products, new GetProductsCommand { product_ids = { 10, 99 } }));
+        Assert.False(Run(Function.products, new GetProductsCommand { product_ids = { 10, 99 } }));
         var r = R<GetProductsCommandResult>(0);
         var p = r.Products.Single();
         Assert.Equal((123m, 100m, 23m, 1.5m), (p.Price.price_gross, p.Price.price_net, p.Price.vat_rate, p.weight.Value));

@@ -119,7 +119,7 @@ public class SelestoTests : IDisposable
     [Fact]
     public void FullOrdersWithCustomersAndPositions()
     {
-        Assert.True(Run(Function.orders, new GetOrdersCommand { order_ids = { Id("101"), Id("999") } }));
+        Assert.False(Run(Function.orders, new GetOrdersCommand { order_ids = { Id("101"), Id("999") } }));
         var r = R<GetOrdersCommandResult>(0);
         var o = r.Orders.Single();
         Assert.Equal(("101", "Nowe", 5m, "a; b", "PLN", 138m), (o.sub_id, o.Status.name, o.total_discount.Value, o.shop_notes, o.currency, o.payment_amount.Value));

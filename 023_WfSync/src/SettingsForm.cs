@@ -60,6 +60,8 @@ namespace WfSync
                     control.Text = Settings.GetString(key);
             }
             Page.OnSettingsLoaded(this);
+            // The window grows to show the whole page (pages are wider than the panel, more so under Mono's fonts).
+            ClientSize += new System.Drawing.Size(Math.Max(0, Page.Width - panelPage.Width), Math.Max(0, Page.Height - panelPage.Height));
         }
 
         /// <summary>Saves the page when its required fields are filled; otherwise tells what is missing.</summary>

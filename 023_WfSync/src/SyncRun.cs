@@ -52,7 +52,9 @@ namespace WfSync
                     .Where(c => c.type != null && Commands[function].Contains(c.type.Name.Replace("Command", ""))).ToList();
                 if (commands.Count > 0)
                 {
-                    var platform = Settings.GetEnum("StorePlatform", default(StorePlatform));
+                    var name = Settings.GetPrefixValue("StorePlatform");
+                    if (!Enum.TryParse(name, out StorePlatform platform))
+                        throw new NotSupportedException($"No connector for platform '{name}'");
                     using (var connector = Connector.For(platform))
                     {
                         connector.Open(platform);
@@ -107,7 +109,12 @@ namespace WfSync
                 var results = (output as CommandResults)?.Results ?? output as IEnumerable<CommandResult>;
                 foreach (var failed in results?.Where(r => !r.success) ?? Enumerable.Empty<CommandResult>())
                     Fail($"{name}: {failed}");
-                result.items_processed += results?.Count(r => r.success) ?? 1;
+                // Orders and products read count as processed, each of their line errors as failed.
+                var orders = output as GetOrdersCommandResult;
+                var products = output as GetProductsCommandResult;
+                foreach (var error in orders?.Errors ?? products?.Errors ?? new List<LineError>())
+                    Fail($"{name}: #{error.id}: {error.error}");
+                result.items_processed += results?.Count(r => r.success) ?? orders?.Orders.Count ?? products?.Products.Count ?? 1;
             }
             catch (Exception e)
             {

@@ -48,8 +48,13 @@ namespace WfSync
                 case UploadInvoicesCommand c: return client.UploadInvoices(c.OrderInvoices);
                 case CreateProductsCommand c: return client.CreateProducts(c.Products);
                 case UpdateProductsCommand c:
-                    var results = client.UpdateProducts(c.Products, c.update_name, c.update_desc, c.update_price, c.update_quantity, c.update_images, c.update_categories,
-                        c.update_weight, c.update_url, c.update_status, c.update_attributes, c.update_short_desc, c.update_ean, c.update_manufacturer);
+                    // A stock-only update sends no product edit.
+                    var edits = new[] { c.update_name, c.update_desc, c.update_price, c.update_images, c.update_categories, c.update_weight,
+                        c.update_url, c.update_status, c.update_attributes, c.update_short_desc, c.update_ean, c.update_manufacturer };
+                    var results = new CommandResults();
+                    if (edits.Any(e => e))
+                        results = client.UpdateProducts(c.Products, c.update_name, c.update_desc, c.update_price, c.update_quantity, c.update_images, c.update_categories,
+                            c.update_weight, c.update_url, c.update_status, c.update_attributes, c.update_short_desc, c.update_ean, c.update_manufacturer);
                     if (c.update_quantity)
                         results.Results.AddRange(context.stock_update_mode == Context.StockUpdateModes.ByQuantity
                             ? client.UpdateQuantities(c.Products)
