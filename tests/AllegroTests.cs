@@ -25,6 +25,13 @@ public class AllegroTests
         return new JObject { ["allegro"] = seed };
     }
 
+    /// <summary>The user's answer ("allow" or "deny") on the verification page at verification_uri_complete, posted as its form posts it.</summary>
+    static void Answer(string page, string answer)
+    {
+        using (var web = new WebClient())
+            web.UploadValues(page, new NameValueCollection { ["code"] = page.Split('=').Last(), ["answer"] = answer });
+    }
+
     /// <summary>Tokens of a device authorization the user allowed, asked for as the client asks.</summary>
     static (string key, string value)[] Settings(Server server, params (string, string)[] more)
     {
@@ -37,7 +44,7 @@ public class AllegroTests
             }
         }
         var device = Post("device", new NameValueCollection { ["client_id"] = "app" });
-        server.Get<Allegro>().Confirm((string)device["user_code"]);
+        Answer((string)device["verification_uri_complete"], "allow");
         var tokens = Post("token", new NameValueCollection { ["grant_type"] = "urn:ietf:params:oauth:grant-type:device_code", ["device_code"] = (string)device["device_code"] });
         return new[] { ("StorePlatform", "Allegro"), ("AllegroServerUrl", server.BaseUrl + "/allegro/"), ("AllegroAuthUrl", server.BaseUrl + "/allegro/auth/oauth"),
             ("AllegroClientId", "app"), ("AllegroClientSecret", "secret"), ("AllegroAccessToken", (string)tokens["access_token"]), ("AllegroRefreshToken", (string)tokens["refresh_token"]) }
@@ -64,7 +71,7 @@ public class AllegroTests
             {
                 while (server.Get<Allegro>().PendingUserCodes().Length == 0)
                     await Task.Delay(100);
-                server.Get<Allegro>().Confirm(server.Get<Allegro>().PendingUserCodes()[0]);
+                Answer(server.BaseUrl + "/allegro/skojarz-aplikacje?code=" + server.Get<Allegro>().PendingUserCodes()[0], "allow");
             });
             Control<Button>(form, "buttonGetTokens").PerformClick();
             var access = Control<TextBox>(form, "textBoxAllegroAccessToken");
@@ -78,6 +85,19 @@ public class AllegroTests
             var saved = File.ReadAllText(config.Path);
             Assert.Contains(access.Text, saved);
             Assert.Contains(Control<TextBox>(form, "textBoxAllegroRefreshToken").Text, saved);
+        }
+    }
+
+    [Fact]
+    public void DeniedLinkingEndsTheTokenPoll()
+    {
+        using (var server = new Server(0, Seed()))
+        using (new TempConfig(("AllegroAuthUrl", server.BaseUrl + "/allegro/auth/oauth"), ("AllegroClientId", "app"), ("AllegroClientSecret", "secret")))
+        {
+            var client = Client();
+            var device = client.GetDeviceFlowVerificationUrl();
+            Answer(device.verification_uri_complete, "deny");
+            Assert.Throws<UnauthorizedAccessException>(() => client.GetDeviceFlowAccessTokens(device));
         }
     }
 
