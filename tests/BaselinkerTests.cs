@@ -313,7 +313,7 @@ public class BaselinkerTests
     }
 
     [Fact]
-    public void ProductsAreCreatedAndUpdatedThroughWfSync()
+    public void ProductsAreCreatedReadBackAndUpdatedThroughWfSync()
     {
         using (var server = Start())
         {
@@ -323,6 +323,7 @@ public class BaselinkerTests
             var stored = Data(server)["products"]["11"]["111"];
             Assert.Equal("C3 Czapka 20 4 K-1", $"{stored["sku"]} {stored["text_fields"]["name"]} {stored["prices"]["7"]} {stored["stock"]["bl_5"]} {stored["text_fields"]["extra_field_70"]}");
             Assert.Equal("Nowy", (string)Data(server)["manufacturers"].Single(m => (int)m["manufacturer_id"] == (int)stored["manufacturer_id"])["name"]);
+            Assert.Equal(23, (int)Run(server, Function.products, new GetProductsCommand { product_ids = { 111 } })["products"]["111"]["tax_rate"]);
 
             var update = new UpdateProductsCommand { update_quantity = true, update_price = true, update_name = true, Products = { new Product { symbol = "A1", name = "Buty A+", quantity = 7, Price = new Price { price_gross = 12 } }, new Product { symbol = "ZZZ" } } };
             Assert.Equal(new[] { true, false }, Run(server, Function.products, update)["Results"].Select(r => (bool)r["success"]));

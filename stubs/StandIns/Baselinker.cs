@@ -283,6 +283,8 @@ namespace StandIns
                     product["images"] = new JObject(field.Value.Select((image, i) => new JProperty((i + 1).ToString(), image)));
                 else if (field.Value is JObject values && product[field.Name] is JObject current)
                     current.Merge(values);
+                else if (field.Name == "tax_rate" && field.Value.Type == JTokenType.Float && (decimal)field.Value % 1 == 0)
+                    product["tax_rate"] = (long)(decimal)field.Value; // sent as 23.0, given back as the API gives it: 23
                 else
                     product[field.Name] = field.Value;
             }
