@@ -121,13 +121,14 @@ public class IAIRestTests
         using (var server = Start())
         using (var x = Exchange(server))
         {
-            x.Put("a", new SetOrderStatusCommand { OrderStatusFlags = { new OrderStatusFlag { order_id = 101, status = "packed" } } });
+            // The shop answers an order it doesn't have with 200 and a fault inside its per-order result.
+            x.Put("a", new SetOrderStatusCommand { OrderStatusFlags = { new OrderStatusFlag { order_id = 101, status = "packed" }, new OrderStatusFlag { order_id = 999, status = "packed" } } });
             x.Put("b", new UploadInvoicesCommand { OrderInvoices = { new OrderInvoice { order_id = 101, local_invoice_number = "FV 1/24", pdfInvoce = new byte[] { 37, 80, 68, 70 } }, new OrderInvoice { order_id = 999, local_invoice_number = "FV 2/24", pdfInvoce = new byte[] { 1 } } } });
             Assert.False(x.Run(Function.feedback));
 
             var api = server.Get<IAIRest>();
             Assert.Equal("packed", (string)api.Orders[0]["orderDetails"]["orderStatus"]);
-            Assert.Equal(("pakowane", true), (x.Result<CommandResults>("a").Results.Single().message, x.Result<CommandResults>("a").Results[0].success));
+            Assert.Equal(new[] { (101L, true, "pakowane"), (999L, false, "Zamówienie nie istnieje") }, x.Result<CommandResults>("a").Results.Select(r => (r.id, r.success, r.message)));
             Assert.Equal(("FV 1/24", "JVBERg=="), ((string)api.OrderDocuments.Single()["number"], (string)api.OrderDocuments[0]["file"]));
             Assert.Equal(new[] { true, false }, x.Result<CommandResults>("b").Results.Select(r => r.success));
         }

@@ -995,7 +995,16 @@ namespace IAI_Rest
                     }
                 };
 
-                string response = this.client.Put("products/products", request, null);
+                string response;
+                try
+                {
+                    response = this.client.Put("products/products", request, null);
+                }
+                catch (REST.Client.IAI_RestException ex) when (!string.IsNullOrEmpty(ex.body))
+                {
+                    // A reply with per-product faults is still read, so each product gets its own result.
+                    response = ex.body;
+                }
                 var response_obj = this.client.Deserialize<REST.Types.Products.CreateUpdate.Response>(response);
 
                 if (response_obj?.results?.productsResults?.Any() == true)

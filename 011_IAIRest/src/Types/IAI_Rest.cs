@@ -405,7 +405,8 @@ namespace IAI_Rest.REST
             }
             catch (IAI_RestException ex)
             {
-                throw ex;
+                // The reply goes with the fault, so a caller can still read each line's result.
+                throw new IAI_RestException(ex.Message, json);
             }
             catch (Exception)
             {
@@ -418,11 +419,15 @@ namespace IAI_Rest.REST
         /// Recursively searches JSON object for faultString fields indicating API errors.
         /// Throws IAI_RestException when a non-empty faultString is found.
         /// </summary>
-        /// <param name="obj">Object to search (dictionary or sequence of objects).</param>
+        /// <param name="obj">Object to search (dictionary, JSON object or sequence of objects).</param>
         /// <returns>Always null.</returns>
         private string CheckForFaultString(object obj)
         {
             string ret;
+
+            // Json.NET hands nested objects as JObject; they are searched as dictionaries too.
+            if (obj is Newtonsoft.Json.Linq.JObject)
+                obj = ((Newtonsoft.Json.Linq.JObject)obj).ToObject<Dictionary<string, object>>();
 
             if (obj is Dictionary<string, object>)
             {
