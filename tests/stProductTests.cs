@@ -145,6 +145,14 @@ public class stProductTests : IDisposable
             var price = Shop.Table("product_price").Single();
             Assert.Equal(new[] { "2", "4" }, new[] { "currency_id", "price" }.Select(f => (string)price[f]));
             Assert.Equal("CQ==", (string)Shop.Table("product_image").Single()["image"]);
+
+            // Without price marks the product keeps no currency price, and its price change still goes.
+            product.Price = new Price { vat_rate = 23, price_net = 16, price_gross = 19.68m };
+            product.ExtendedProperties = new XElement("ExtendedProperties");
+            x.Put("v", new UpdateProductsCommand { Products = { product }, update_price = true });
+            Assert.True(x.Run(Function.products));
+            Assert.Equal("16", (string)Shop.Table("product").Single()["price"]);
+            Assert.Empty(Shop.Table("product_price"));
         }
     }
 

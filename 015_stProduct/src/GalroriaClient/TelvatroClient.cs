@@ -649,7 +649,7 @@ namespace GalroriaClient
                 if(!String.IsNullOrEmpty(context.price_wholesale_a))
                 {
                     decimal? _wholesale_a = Convert.ToDecimal(product.ExtendedProperties.Element("ExtendedPrices")
-                        .Elements("IndividualPrice").Where(ip => ip.Element("mark").Value == context.price_wholesale_a)?.FirstOrDefault()?.Element("price")?.Value);
+                        ?.Elements("IndividualPrice").Where(ip => ip.Element("mark").Value == context.price_wholesale_a)?.FirstOrDefault()?.Element("price")?.Value);
                     if(_wholesale_a != null)
                     {
                         request.wholesale_a_netto = Convert.ToDouble(_wholesale_a);
@@ -660,7 +660,7 @@ namespace GalroriaClient
                 if (!String.IsNullOrEmpty(context.price_wholesale_b))
                 {
                     decimal? _wholesale_b = Convert.ToDecimal(product.ExtendedProperties.Element("ExtendedPrices")
-                        .Elements("IndividualPrice").Where(ip => ip.Element("mark").Value == context.price_wholesale_b)?.FirstOrDefault()?.Element("price")?.Value);
+                        ?.Elements("IndividualPrice").Where(ip => ip.Element("mark").Value == context.price_wholesale_b)?.FirstOrDefault()?.Element("price")?.Value);
                     if (_wholesale_b != null)
                     {
                         request.wholesale_b_netto = Convert.ToDouble(_wholesale_b);
@@ -671,7 +671,7 @@ namespace GalroriaClient
                 if (!String.IsNullOrEmpty(context.price_wholesale_c))
                 {
                     decimal? _wholesale_c = Convert.ToDecimal(product.ExtendedProperties.Element("ExtendedPrices")
-                        .Elements("IndividualPrice").Where(ip => ip.Element("mark").Value == context.price_wholesale_c)?.FirstOrDefault()?.Element("price")?.Value);
+                        ?.Elements("IndividualPrice").Where(ip => ip.Element("mark").Value == context.price_wholesale_c)?.FirstOrDefault()?.Element("price")?.Value);
                     if (_wholesale_c != null)
                     {
                         request.wholesale_c_netto = Convert.ToDouble(_wholesale_c);
@@ -682,7 +682,7 @@ namespace GalroriaClient
                 if (!String.IsNullOrEmpty(context.price_old))
                 {
                     decimal? _old = Convert.ToDecimal(product.ExtendedProperties.Element("ExtendedPrices")
-                        .Elements("IndividualPrice").Where(ip => ip.Element("mark").Value == context.price_old)?.FirstOrDefault()?.Element("price")?.Value);
+                        ?.Elements("IndividualPrice").Where(ip => ip.Element("mark").Value == context.price_old)?.FirstOrDefault()?.Element("price")?.Value);
 
                     if (_old != null)
                     {
@@ -1239,7 +1239,7 @@ namespace GalroriaClient
                     if (!String.IsNullOrEmpty(context.price_wholesale_a))
                     {
                         decimal? _wholesale_a = Convert.ToDecimal(product.ExtendedProperties.Element("ExtendedPrices")
-                            .Elements("IndividualPrice").Where(ip => ip.Element("mark").Value == context.price_wholesale_a)?.FirstOrDefault()?.Element("price")?.Value);
+                            ?.Elements("IndividualPrice").Where(ip => ip.Element("mark").Value == context.price_wholesale_a)?.FirstOrDefault()?.Element("price")?.Value);
                         if (_wholesale_a != null)
                         {
                             request.wholesale_a_netto = Convert.ToDouble(_wholesale_a);
@@ -1250,7 +1250,7 @@ namespace GalroriaClient
                     if (!String.IsNullOrEmpty(context.price_wholesale_b))
                     {
                         decimal? _wholesale_b = Convert.ToDecimal(product.ExtendedProperties.Element("ExtendedPrices")
-                            .Elements("IndividualPrice").Where(ip => ip.Element("mark").Value == context.price_wholesale_b)?.FirstOrDefault()?.Element("price")?.Value);
+                            ?.Elements("IndividualPrice").Where(ip => ip.Element("mark").Value == context.price_wholesale_b)?.FirstOrDefault()?.Element("price")?.Value);
                         if (_wholesale_b != null)
                         {
                             request.wholesale_b_netto = Convert.ToDouble(_wholesale_b);
@@ -1261,7 +1261,7 @@ namespace GalroriaClient
                     if (!String.IsNullOrEmpty(context.price_wholesale_c))
                     {
                         decimal? _wholesale_c = Convert.ToDecimal(product.ExtendedProperties.Element("ExtendedPrices")
-                            .Elements("IndividualPrice").Where(ip => ip.Element("mark").Value == context.price_wholesale_c)?.FirstOrDefault()?.Element("price")?.Value);
+                            ?.Elements("IndividualPrice").Where(ip => ip.Element("mark").Value == context.price_wholesale_c)?.FirstOrDefault()?.Element("price")?.Value);
                         if (_wholesale_c != null)
                         {
                             request.wholesale_c_netto = Convert.ToDouble(_wholesale_c);
@@ -1276,7 +1276,7 @@ namespace GalroriaClient
                     if (!String.IsNullOrEmpty(context.price_old))
                     {
                         decimal? _old = Convert.ToDecimal(product.ExtendedProperties.Element("ExtendedPrices")
-                            .Elements("IndividualPrice").Where(ip => ip.Element("mark").Value == context.price_old)?.FirstOrDefault()?.Element("price")?.Value);
+                            ?.Elements("IndividualPrice").Where(ip => ip.Element("mark").Value == context.price_old)?.FirstOrDefault()?.Element("price")?.Value);
 
                         if (_old != null)
                         {
@@ -1312,7 +1312,7 @@ namespace GalroriaClient
                         foreach (var currency_price in context.currency_prices)
                         {
                             decimal? currency_dependent_price = Convert.ToDecimal(product.ExtendedProperties.Element("ExtendedPrices")
-                                .Elements("IndividualPrice").Where(ip => ip.Element("mark").Value.ToLower() == currency_price.ToLower())?.FirstOrDefault()?.Element("price")?.Value);
+                                ?.Elements("IndividualPrice").Where(ip => ip.Element("mark").Value.ToLower() == currency_price.ToLower())?.FirstOrDefault()?.Element("price")?.Value);
                             if (currency_dependent_price != null && currency_dependent_price > 0)
                             {
                                 RequestThrottling();
