@@ -86,6 +86,19 @@ public class PowerHubTests : IDisposable
             Assert.Equal(new[] { "s1", "s2" }, JsonConvert.DeserializeObject<IdNamePair[]>(BrariVio.Settings.GetString("PowerHubStocks")).Select(s => s.id));
             Assert.Equal("wholesale", BrariVio.Settings.GetString("PowerHubPriceField"));
         }
+
+        // A config without a shipping tax rate shows and saves 23, as in a WfSync.exe that has built no Context yet
+        // (other tests have, so Context's statics are first set back to what its type initializer leaves).
+        Context.default_vat_rate = 0;
+        typeof(Context).TypeInitializer.Invoke(null, null);
+        using (new TempConfig(Settings()))
+        using (var form = new SettingsForm())
+        {
+            form.Show();
+            Assert.Equal("23", Control<TextBox>(form, "textBoxPowerHubShippingTaxRate").Text);
+            Assert.True(form.Save());
+            Assert.Equal("23", BrariVio.Settings.GetString("PowerHubShippingTaxRate"));
+        }
     }
 
     [Fact]

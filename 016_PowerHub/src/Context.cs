@@ -28,9 +28,9 @@ namespace PowerHub
         public Environments current_env { get; set; }
         public string default_lang { get; set; }
         /// <summary>
-        /// Static and shared by all instances; every constructor call sets it to 23 again.
+        /// Static and shared by all instances: 23 from the start, and every constructor call sets it to 23 again.
         /// </summary>
-        public static decimal default_vat_rate { get; set; }
+        public static decimal default_vat_rate { get; set; } = 23;
         public int default_unit_id { get; set; }
         public IdNamePair[] active_stocks { get; set; }
         public ShippingTaxMode shipping_tax_mode { get; set; }

@@ -46,7 +46,6 @@ namespace PowerHub.Config
 
             if (String.IsNullOrEmpty(textBoxPowerHubShippingTaxRate.Text))
             {
-                // The static rate is 23 only once some Context has been constructed.
                 textBoxPowerHubShippingTaxRate.Text = Context.default_vat_rate.ToString();
             }
         }
