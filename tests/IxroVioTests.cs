@@ -7,7 +7,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using WfSync;
@@ -57,23 +56,6 @@ public class IxroVioTests : IDisposable
         server.Dispose();
     }
 
-    /// <summary>Clicks a page control; message boxes it opens are closed at once, their captions returned.</summary>
-    internal static List<string> Click(SettingsForm form, string name)
-    {
-        var captions = new List<string>();
-        var control = form.Page.Controls.Find(name, true).Single();
-        using (var timer = new Timer { Interval = 50 })
-        {
-            timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f != form).ToList().ForEach(f => { captions.Add(f.Text); f.Close(); });
-            timer.Start();
-            if (control is LinkLabel link)
-                typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
-            else
-                ((Button)control).PerformClick();
-        }
-        return captions;
-    }
-
     static string Text(SettingsForm form, string name) => form.Page.Controls.Find(name, true).Single().Text;
 
     [Fact]
@@ -84,9 +66,9 @@ public class IxroVioTests : IDisposable
         {
             form.Show();
             Assert.Equal(server.BaseUrl + "/mellenex", Text(form, "textBoxMellenexApiEndpoint"));
-            Assert.Equal(new[] { form.Text }, Click(form, "buttonTest"));
+            Assert.Equal(new[] { form.Text }, BaselinkerTests.Click(form, "buttonTest"));
             form.Page.Controls.Find("textBoxMellenexAccessToken", true)[0].Text = "forged.token.x";
-            Assert.Equal(new[] { "Błąd" }, Click(form, "buttonTest"));
+            Assert.Equal(new[] { "Błąd" }, BaselinkerTests.Click(form, "buttonTest"));
             Assert.True(form.Save());
         }
         Assert.Equal("forged.token.x", Settings.GetString("MellenexAccessToken"));
@@ -99,13 +81,13 @@ public class IxroVioTests : IDisposable
         using (var form = new SettingsForm())
         {
             form.Show();
-            Assert.Equal(new[] { form.Text }, Click(form, "linkLabel1"));
+            Assert.Equal(new[] { form.Text }, BaselinkerTests.Click(form, "linkLabel1"));
             var access = Text(form, "textBoxMellenexAccessToken");
-            Assert.Equal(new[] { form.Text }, Click(form, "buttonTest"));
-            Assert.Equal(new[] { form.Text }, Click(form, "linkLabel3"));
+            Assert.Equal(new[] { form.Text }, BaselinkerTests.Click(form, "buttonTest"));
+            Assert.Equal(new[] { form.Text }, BaselinkerTests.Click(form, "linkLabel3"));
             Assert.NotEqual(access, Text(form, "textBoxMellenexAccessToken"));
             form.Page.Controls.Find("textBoxIxroVioSecret", true)[0].Text = "wrong";
-            Assert.Equal(new[] { "Błąd" }, Click(form, "linkLabel3"));
+            Assert.Equal(new[] { "Błąd" }, BaselinkerTests.Click(form, "linkLabel3"));
         }
     }
 

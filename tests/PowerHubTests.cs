@@ -74,14 +74,14 @@ public class PowerHubTests : IDisposable
             var stocks = Control<CheckedListBox>(form, "checkedListBoxPowerHubStocks");
             Assert.Equal("s2", stocks.CheckedItems.Cast<IdNamePair>().Single().id);
             Assert.Equal(("wholesale", "8"), (Control<ComboBox>(form, "comboBoxPowerHubPriceField").Text, Control<TextBox>(form, "textBoxPowerHubShippingTaxRate").Text));
-            Assert.Equal(new[] { form.Text }, IxroVioTests.Click(form, "buttonTest"));
+            Assert.Equal(new[] { form.Text }, BaselinkerTests.Click(form, "buttonTest"));
             Assert.Equal(new[] { "s1", "s2" }, stocks.Items.Cast<IdNamePair>().Select(s => s.id));
             Assert.Equal(new[] { 1 }, stocks.CheckedIndices.Cast<int>());
             stocks.SetItemChecked(0, true);
             Control<TextBox>(form, "textBoxPowerHubAccessToken").Text = "wrong";
-            Assert.Equal(new[] { "Błąd" }, IxroVioTests.Click(form, "buttonTest"));
+            Assert.Equal(new[] { "Błąd" }, BaselinkerTests.Click(form, "buttonTest"));
             Control<TextBox>(form, "textBoxPowerHubAccessToken").Text = "tok";
-            Assert.Equal(new[] { form.Text }, IxroVioTests.Click(form, "buttonTest"));
+            Assert.Equal(new[] { form.Text }, BaselinkerTests.Click(form, "buttonTest"));
             Assert.True(form.Save());
             Assert.Equal(new[] { "s1", "s2" }, JsonConvert.DeserializeObject<IdNamePair[]>(BrariVio.Settings.GetString("PowerHubStocks")).Select(s => s.id));
             Assert.Equal("wholesale", BrariVio.Settings.GetString("PowerHubPriceField"));
