@@ -45,8 +45,8 @@ public class stProductTests : IDisposable
 
     Telvatro Shop => server.Get<Telvatro>();
 
-    Exchange Exchange(string password = "tajne") => new Exchange(("StorePlatform", "Telvatro"), ("TelvatroServiceUrl", server.BaseUrl + "/telvatro"),
-        ("TelvatroUsername", "api"), ("TelvatroPassword", Helper.MaskString(password, Settings.XorKey)), ("TelvatroCurrencyPrices", "EUR"));
+    Exchange Exchange(string password = "tajne", string wholesaleA = "") => new Exchange(("StorePlatform", "Telvatro"), ("TelvatroServiceUrl", server.BaseUrl + "/telvatro"),
+        ("TelvatroUsername", "api"), ("TelvatroPassword", Helper.MaskString(password, Settings.XorKey)), ("TelvatroCurrencyPrices", "EUR"), ("TelvatroWholesaleA", wholesaleA));
 
     static TelvatroClient Client() => new TelvatroClient(new Context(StorePlatform.Telvatro, fromSettings: true));
 
@@ -134,24 +134,24 @@ public class stProductTests : IDisposable
         var product = new Product
         {
             id = 1, symbol = "M-1", manufacturer = "acme", Price = new Price { vat_rate = 23, price_net = 15, price_gross = 18.45m }, images = { new byte[] { 9 } },
-            ExtendedProperties = XElement.Parse("<ExtendedProperties><ExtendedPrices><IndividualPrice><mark>EUR</mark><price>4</price></IndividualPrice></ExtendedPrices></ExtendedProperties>"),
+            ExtendedProperties = XElement.Parse("<ExtendedProperties><ExtendedPrices><IndividualPrice><mark>EUR</mark><price>4</price></IndividualPrice><IndividualPrice><mark>HURT</mark><price>10</price></IndividualPrice></ExtendedPrices></ExtendedProperties>"),
         };
-        using (var x = Exchange())
+        using (var x = Exchange(wholesaleA: "HURT"))
         {
             x.Put("u", new UpdateProductsCommand { Products = { product }, update_price = true, update_images = true, update_manufacturer = true });
             Assert.True(x.Run(Function.products));
             var stored = Shop.Table("product").Single();
-            Assert.Equal(new[] { "15", "1", "0" }, new[] { "price", "producer_id", "old_price" }.Select(f => (string)stored[f]));
+            Assert.Equal(new[] { "15", "1", "0", "10" }, new[] { "price", "producer_id", "old_price", "wholesale_a_netto" }.Select(f => (string)stored[f]));
             var price = Shop.Table("product_price").Single();
             Assert.Equal(new[] { "2", "4" }, new[] { "currency_id", "price" }.Select(f => (string)price[f]));
             Assert.Equal("CQ==", (string)Shop.Table("product_image").Single()["image"]);
 
-            // Without price marks the product keeps no currency price, and its price change still goes.
+            // Without price marks the product keeps no currency price and its wholesale price, and its price change still goes.
             product.Price = new Price { vat_rate = 23, price_net = 16, price_gross = 19.68m };
             product.ExtendedProperties = new XElement("ExtendedProperties");
             x.Put("v", new UpdateProductsCommand { Products = { product }, update_price = true });
             Assert.True(x.Run(Function.products));
-            Assert.Equal("16", (string)Shop.Table("product").Single()["price"]);
+            Assert.Equal(new[] { "16", "10" }, new[] { "price", "wholesale_a_netto" }.Select(f => (string)Shop.Table("product").Single()[f]));
             Assert.Empty(Shop.Table("product_price"));
         }
     }

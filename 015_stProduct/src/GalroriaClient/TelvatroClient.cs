@@ -648,8 +648,8 @@ namespace GalroriaClient
             {
                 if(!String.IsNullOrEmpty(context.price_wholesale_a))
                 {
-                    decimal? _wholesale_a = Convert.ToDecimal(product.ExtendedProperties.Element("ExtendedPrices")
-                        ?.Elements("IndividualPrice").Where(ip => ip.Element("mark").Value == context.price_wholesale_a)?.FirstOrDefault()?.Element("price")?.Value);
+                    decimal? _wholesale_a = product.ExtendedProperties.Element("ExtendedPrices")
+                        ?.Elements("IndividualPrice").Where(ip => ip.Element("mark").Value == context.price_wholesale_a)?.FirstOrDefault()?.Element("price")?.Value is string _wholesale_a_price ? Convert.ToDecimal(_wholesale_a_price) : (decimal?)null;
                     if(_wholesale_a != null)
                     {
                         request.wholesale_a_netto = Convert.ToDouble(_wholesale_a);
@@ -659,8 +659,8 @@ namespace GalroriaClient
 
                 if (!String.IsNullOrEmpty(context.price_wholesale_b))
                 {
-                    decimal? _wholesale_b = Convert.ToDecimal(product.ExtendedProperties.Element("ExtendedPrices")
-                        ?.Elements("IndividualPrice").Where(ip => ip.Element("mark").Value == context.price_wholesale_b)?.FirstOrDefault()?.Element("price")?.Value);
+                    decimal? _wholesale_b = product.ExtendedProperties.Element("ExtendedPrices")
+                        ?.Elements("IndividualPrice").Where(ip => ip.Element("mark").Value == context.price_wholesale_b)?.FirstOrDefault()?.Element("price")?.Value is string _wholesale_b_price ? Convert.ToDecimal(_wholesale_b_price) : (decimal?)null;
                     if (_wholesale_b != null)
                     {
                         request.wholesale_b_netto = Convert.ToDouble(_wholesale_b);
@@ -670,8 +670,8 @@ namespace GalroriaClient
 
                 if (!String.IsNullOrEmpty(context.price_wholesale_c))
                 {
-                    decimal? _wholesale_c = Convert.ToDecimal(product.ExtendedProperties.Element("ExtendedPrices")
-                        ?.Elements("IndividualPrice").Where(ip => ip.Element("mark").Value == context.price_wholesale_c)?.FirstOrDefault()?.Element("price")?.Value);
+                    decimal? _wholesale_c = product.ExtendedProperties.Element("ExtendedPrices")
+                        ?.Elements("IndividualPrice").Where(ip => ip.Element("mark").Value == context.price_wholesale_c)?.FirstOrDefault()?.Element("price")?.Value is string _wholesale_c_price ? Convert.ToDecimal(_wholesale_c_price) : (decimal?)null;
                     if (_wholesale_c != null)
                     {
                         request.wholesale_c_netto = Convert.ToDouble(_wholesale_c);
@@ -681,8 +681,8 @@ namespace GalroriaClient
 
                 if (!String.IsNullOrEmpty(context.price_old))
                 {
-                    decimal? _old = Convert.ToDecimal(product.ExtendedProperties.Element("ExtendedPrices")
-                        ?.Elements("IndividualPrice").Where(ip => ip.Element("mark").Value == context.price_old)?.FirstOrDefault()?.Element("price")?.Value);
+                    decimal? _old = product.ExtendedProperties.Element("ExtendedPrices")
+                        ?.Elements("IndividualPrice").Where(ip => ip.Element("mark").Value == context.price_old)?.FirstOrDefault()?.Element("price")?.Value is string _old_price ? Convert.ToDecimal(_old_price) : (decimal?)null;
 
                     if (_old != null)
                     {
@@ -1238,8 +1238,8 @@ namespace GalroriaClient
                 {
                     if (!String.IsNullOrEmpty(context.price_wholesale_a))
                     {
-                        decimal? _wholesale_a = Convert.ToDecimal(product.ExtendedProperties.Element("ExtendedPrices")
-                            ?.Elements("IndividualPrice").Where(ip => ip.Element("mark").Value == context.price_wholesale_a)?.FirstOrDefault()?.Element("price")?.Value);
+                        decimal? _wholesale_a = product.ExtendedProperties.Element("ExtendedPrices")
+                            ?.Elements("IndividualPrice").Where(ip => ip.Element("mark").Value == context.price_wholesale_a)?.FirstOrDefault()?.Element("price")?.Value is string _wholesale_a_price ? Convert.ToDecimal(_wholesale_a_price) : (decimal?)null;
                         if (_wholesale_a != null)
                         {
                             request.wholesale_a_netto = Convert.ToDouble(_wholesale_a);
@@ -1249,8 +1249,8 @@ namespace GalroriaClient
 
                     if (!String.IsNullOrEmpty(context.price_wholesale_b))
                     {
-                        decimal? _wholesale_b = Convert.ToDecimal(product.ExtendedProperties.Element("ExtendedPrices")
-                            ?.Elements("IndividualPrice").Where(ip => ip.Element("mark").Value == context.price_wholesale_b)?.FirstOrDefault()?.Element("price")?.Value);
+                        decimal? _wholesale_b = product.ExtendedProperties.Element("ExtendedPrices")
+                            ?.Elements("IndividualPrice").Where(ip => ip.Element("mark").Value == context.price_wholesale_b)?.FirstOrDefault()?.Element("price")?.Value is string _wholesale_b_price ? Convert.ToDecimal(_wholesale_b_price) : (decimal?)null;
                         if (_wholesale_b != null)
                         {
                             request.wholesale_b_netto = Convert.ToDouble(_wholesale_b);
@@ -1260,8 +1260,8 @@ namespace GalroriaClient
 
                     if (!String.IsNullOrEmpty(context.price_wholesale_c))
                     {
-                        decimal? _wholesale_c = Convert.ToDecimal(product.ExtendedProperties.Element("ExtendedPrices")
-                            ?.Elements("IndividualPrice").Where(ip => ip.Element("mark").Value == context.price_wholesale_c)?.FirstOrDefault()?.Element("price")?.Value);
+                        decimal? _wholesale_c = product.ExtendedProperties.Element("ExtendedPrices")
+                            ?.Elements("IndividualPrice").Where(ip => ip.Element("mark").Value == context.price_wholesale_c)?.FirstOrDefault()?.Element("price")?.Value is string _wholesale_c_price ? Convert.ToDecimal(_wholesale_c_price) : (decimal?)null;
                         if (_wholesale_c != null)
                         {
                             request.wholesale_c_netto = Convert.ToDouble(_wholesale_c);
@@ -1275,8 +1275,8 @@ namespace GalroriaClient
                     // old 100 gives 0, which clears it.
                     if (!String.IsNullOrEmpty(context.price_old))
                     {
-                        decimal? _old = Convert.ToDecimal(product.ExtendedProperties.Element("ExtendedPrices")
-                            ?.Elements("IndividualPrice").Where(ip => ip.Element("mark").Value == context.price_old)?.FirstOrDefault()?.Element("price")?.Value);
+                        decimal? _old = product.ExtendedProperties.Element("ExtendedPrices")
+                            ?.Elements("IndividualPrice").Where(ip => ip.Element("mark").Value == context.price_old)?.FirstOrDefault()?.Element("price")?.Value is string _old_price ? Convert.ToDecimal(_old_price) : (decimal?)null;
 
                         if (_old != null)
                         {
