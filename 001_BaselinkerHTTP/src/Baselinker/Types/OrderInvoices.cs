@@ -28,11 +28,10 @@ namespace BaselinkerHTTP.Baselinker.Types
         {
             public string name { get; set; }
             /// <summary>
-            /// The brutto price is an int and netto a float, so gross amounts lose their fractions
-            /// and net amounts are not exact decimals.
+            /// The brutto and netto prices are decimals, so both amounts keep their exact fractions.
             /// </summary>
-            public int price_brutto { get; set; }
-            public float price_netto { get; set; }
+            public decimal price_brutto { get; set; }
+            public decimal price_netto { get; set; }
             public int tax_rate { get; set; }
             public int quantity { get; set; }
         }
