@@ -471,6 +471,10 @@ namespace BaselinkerHTTP.Config
                 {
                     errors.Add("Uzupełnij pole \"Katalog\"");
                 }
+                if (errors.Count > 0)
+                {
+                    throw new Exception(string.Join("\r\n", errors));
+                }
 
                 Context context = this.GetBrokerContext();
                 using (BaselinkerHTTPClient client = new BaselinkerHTTPClient(context))
