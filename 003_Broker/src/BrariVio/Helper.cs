@@ -99,7 +99,7 @@ namespace BrariVio
 
         public static decimal DecimalFromString(string s)
         {
-            return decimal.Parse(s.Replace('.', ','));
+            return decimal.Parse(s.Replace(',', '.'), CultureInfo.InvariantCulture);
         }
 
         public static string MaskString(string value, string XorKey = null)
