@@ -560,7 +560,7 @@ namespace Broker.BrokerTypes
 
 				if (payment_amount == total)
 				{
-					payment_amount = total_discount;
+					payment_amount = total - total_discount;
 				}
 			}
 		}
