@@ -60,7 +60,11 @@ namespace Broker.BrokerTypes
                     try {
                         result = System.Drawing.ColorTranslator.FromHtml("#" + color_marker.TrimStart('#'));
                     } catch {
-                        result = System.Drawing.Color.Empty;
+                        try {
+                            result = System.Drawing.ColorTranslator.FromHtml(color_marker);
+                        } catch {
+                            result = System.Drawing.Color.Empty;
+                        }
                     }
                 }
                 else
@@ -107,7 +111,7 @@ namespace Broker.BrokerTypes
         /// </summary>
         public string GetTotalFormatted()
         {
-            if ((currency.ToLower() != "pln" && currency.ToLower() != "zł" && !String.IsNullOrEmpty(currency)) && (total_currency != null && total_currency > 0))
+            if ((!String.IsNullOrEmpty(currency) && currency.ToLower() != "pln" && currency.ToLower() != "zł") && (total_currency != null && total_currency > 0))
             {
                 return $"{total:N2} PLN ({total_currency:N2} {currency})";
             }
