@@ -49,6 +49,7 @@ namespace IxroVio.Config
 		private CheckBox checkBoxDoNotRefreshTokens;
 		private ComboBox comboBoxMellenexRequestRate;
 		private Label label12;
+		private bool tokenFileReadFailed;
 
 		public ConnectionSettings()
 		{
@@ -72,12 +73,12 @@ namespace IxroVio.Config
 					// pobraniu tokenow z pliku - w przypadku kiedy token został zmieniony na innej stacji roboczej
 					Context c = GetBrokerContext();
 					// If reading the file fails, the exception is swallowed and the saved text box
-					// values stay.
+					// values stay, but they are not written back to the file on close.
 					c.ReadTokensFromTokenFile();
 					this.textBoxMellenexAccessToken.Text = c.access_token;
 					this.textBoxMellenexRefreshToken.Text = c.refresh_token;
 				}
-				catch { }
+				catch { tokenFileReadFailed = true; }
 			}
 
 			if (string.IsNullOrEmpty(this.textBoxMellenexShippingTaxValue.Text))
@@ -87,12 +88,19 @@ namespace IxroVio.Config
 		private void ConnectionSettings_HandleDestroyed(object sender, EventArgs e)
 		{
 			//aktualizacja tokenow w pliku
-			if (this.checkBoxMellenexUseTokenFile.Checked)
+			if (this.checkBoxMellenexUseTokenFile.Checked && !tokenFileReadFailed)
 			{
-				Context c = GetBrokerContext();
 				// This writes whatever tokens the text boxes show at the moment the handle is
-				// destroyed. Exceptions from the write are not caught here.
-				c.SaveTokensToTokenFile();
+				// destroyed. Exceptions from the write are reported in a message box.
+				try
+				{
+					Context c = GetBrokerContext();
+					c.SaveTokensToTokenFile();
+				}
+				catch (Exception ex)
+				{
+					MessageBox.Show(ex.Message, "", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				}
 			}
 		}
 
@@ -201,6 +209,7 @@ namespace IxroVio.Config
 					c.SetAccessTokens(access_token, refresh_token);
 					this.textBoxMellenexAccessToken.Text = access_token;
 					this.textBoxMellenexRefreshToken.Text = refresh_token;
+					tokenFileReadFailed = false;
 					Helper.MessageBox(this.ParentForm, string.Format("Pomyślnie pobrano nowe tokeny. Pamiętaj aby zapisać zmiany w konfiguracji programu.\r\nToken dostępowy ważny do: {0}",
 						MellenexRestClient.GetTokenExpirationDate(access_token, c.client_secret)), null, MessageBoxIcon.Information);
 				}
@@ -256,6 +265,7 @@ namespace IxroVio.Config
 							this.textBoxMellenexAccessToken.Text = c.access_token;
 							this.textBoxMellenexRefreshToken.Text = c.refresh_token;
 						}
+						tokenFileReadFailed = false;
 					}
 					catch (Exception ex)
 					{
@@ -282,6 +292,7 @@ namespace IxroVio.Config
 					var tokens = client.RefreshToken(false);
 					this.textBoxMellenexAccessToken.Text = tokens[0];
 					this.textBoxMellenexRefreshToken.Text = tokens[1];
+					tokenFileReadFailed = false;
 					Helper.MessageBox(this.ParentForm, string.Format("Tokeny pobrane pomyślnie.\r\nToken dostępowy ważny do: {0}", MellenexRestClient.GetTokenExpirationDate(tokens[0], c.client_secret)), null, MessageBoxIcon.Information);
 				}
 			}
