@@ -675,6 +675,7 @@ namespace IxroVio
             {
               throw;
             }
+            if (context.shipping_method_limit <= offset) break;
           }
           finally
           {
@@ -1596,7 +1597,10 @@ namespace IxroVio
       // PUT is skipped and only the attribute PATCH runs.
       var only_update_attributes = update_attributes
         && !(
-          update_name
+          update_price
+          | update_quantity
+          | update_status
+          | update_name
           | update_desc
           | update_images
           | update_categories
