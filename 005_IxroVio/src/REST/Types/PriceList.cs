@@ -60,8 +60,8 @@ namespace IxroVio.REST.Types
 		public enum Modes
 		{
 			@fixed = 3,
-			overhead = 5,
-			margin = 6,
+			overhead = 6,
+			margin = 5,
 			@static = 7,
 		}
 	}
