@@ -281,7 +281,7 @@ namespace ShoperREST.Shoper {
 			}
 			// Take(limit) runs before Distinct and the descending sort. The cut therefore follows
 			// page-walk order, not order_id order.
-			return retval.Take(limit).Distinct().OrderByDescending(o => o.order_id);
+			return (limit > 0 ? retval.Take(limit) : retval).Distinct().OrderByDescending(o => o.order_id);
 		}
 
 		private int GetOrderPagesCount(IEnumerable<int> orderStatusIds, int page_size) {
