@@ -2,6 +2,7 @@ using Broker.HttpDebugger;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -75,9 +76,9 @@ namespace Selesto.Client
                     if (value is null)
                         continue;
 
-                    // ToString() uses the current culture, so a decimal 1.5 becomes "1,5" under a
-                    // comma-decimal culture.
-                    result += $"{WebUtility.UrlEncode(item.Key)}={WebUtility.UrlEncode(value.ToString())}&";
+                    // Values are formatted with the invariant culture, so a decimal 1.5 stays "1.5"
+                    // under a comma-decimal culture.
+                    result += $"{WebUtility.UrlEncode(item.Key)}={WebUtility.UrlEncode(Convert.ToString(value, CultureInfo.InvariantCulture))}&";
                 }
             }
             else
@@ -89,7 +90,7 @@ namespace Selesto.Client
                     if (value is null)
                         continue;
 
-                    result += $"{WebUtility.UrlEncode(property.Name)}={WebUtility.UrlEncode(value.ToString())}&";
+                    result += $"{WebUtility.UrlEncode(property.Name)}={WebUtility.UrlEncode(Convert.ToString(value, CultureInfo.InvariantCulture))}&";
                 }
             }
 
