@@ -360,7 +360,7 @@ namespace ShoploClient.ShoploRESTClient
 
             // Variants listed under more than one returned product are counted once through the
             // GroupBy on id.
-            var variants = products.SelectMany(p => p.variants.Where(v => v.sku.Equals(sku, StringComparison.CurrentCultureIgnoreCase))).GroupBy(v => v.id).Select(v => v.First());
+            var variants = products.SelectMany(p => p.variants.Where(v => string.Equals(v.sku, sku, StringComparison.CurrentCultureIgnoreCase))).GroupBy(v => v.id).Select(v => v.First());
 
             if (variants.Count() == 0)
                 throw new KeyNotFoundException($"Nie znaleziono wariantu o SKU = '{sku}'");
