@@ -209,8 +209,8 @@ namespace AllegroClient.Config
         // ------------------------------------------------------------
         private void BwGetTokens_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // Unlock is posted after the login delegate that DoWork already queued, so it runs
-            // only once that delegate has returned, whether it succeeded or failed.
+            // Unlock runs only once DoWork, including its calls to the UI thread, has returned,
+            // whether the login succeeded or failed.
             this.ParentForm.BeginInvoke((Action)(() =>
             {
                 Unlock();
@@ -219,31 +219,32 @@ namespace AllegroClient.Config
         // ------------------------------------------------------------
         private void BwGetTokens_DoWork(object sender, DoWorkEventArgs ea)
         {
-            // This delegate does the whole device-flow login and is posted to the UI thread, so
-            // DoWork returns at once. The UI thread is busy until the browser login finishes or
-            // fails, and only the parent form's disabled state and wait cursor show it.
-            this.ParentForm.BeginInvoke((Action)(() =>
+            // The device-flow login runs on the worker thread. Only the browser start and the
+            // updates of controls and message boxes are passed to the UI thread.
+            try
             {
-                try
+                using ( AllegroRESTClient client = new AllegroRESTClient(GetBrokerContext()) )
                 {
-                    using ( AllegroRESTClient client = new AllegroRESTClient(GetBrokerContext()) )
-                    {
-                        DeviceFlowAuthResult devFlowAuth = client.GetDeviceFlowVerificationUrl();
-                        Helper.OpenURLInDefaultBrowser(devFlowAuth.verification_uri_complete);
+                    DeviceFlowAuthResult devFlowAuth = client.GetDeviceFlowVerificationUrl();
+                    this.ParentForm.Invoke((Action)(() => { Helper.OpenURLInDefaultBrowser(devFlowAuth.verification_uri_complete); }));
 
-                        var tokens = client.GetDeviceFlowAccessTokens(devFlowAuth);
+                    var tokens = client.GetDeviceFlowAccessTokens(devFlowAuth);
+                    string login = client.GetCurrentAccountDisplayName(tokens.access_token);
+
+                    this.ParentForm.Invoke((Action)(() =>
+                    {
                         textBoxAllegroAccessToken.Text = tokens.access_token;
                         textBoxAllegroRefreshToken.Text = tokens.refresh_token;
-                        textBoxAllegroLogin.Text = client.GetCurrentAccountDisplayName(tokens.access_token);
+                        textBoxAllegroLogin.Text = login;
 
                         Helper.MessageBox(this.ParentForm, "Tokeny pobrane pomyślnie", null, MessageBoxIcon.Information, MessageBoxButtons.OK);
-                    }
+                    }));
                 }
-                catch ( Exception ex )
-                {
-                    Helper.ErrorBox(this.ParentForm, ex);
-                }
-            }));
+            }
+            catch ( Exception ex )
+            {
+                this.ParentForm.Invoke((Action)(() => { Helper.ErrorBox(this.ParentForm, ex); }));
+            }
         }
         // ------------------------------------------------------------
         private void textBoxAllegroAccessToken_TextChanged(object sender, EventArgs e)
