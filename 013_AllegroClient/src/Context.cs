@@ -23,7 +23,7 @@ namespace AllegroClient
                 {
                     foreach (var value in (item.Value as string[]))
                     {
-                        query.Append(item.Key + "=" + value + "&");
+                        query.Append(item.Key + "=" + Uri.EscapeDataString(value ?? "") + "&");
                     }
                 }
                 else
