@@ -320,7 +320,7 @@ namespace ObroRia
                             !directory.StartsWith(backup_dir, true, CultureInfo.InvariantCulture) )
                         {
                             Uri fileReference = uriReference.MakeRelativeUri(new Uri(directory));
-                            zip.CreateEntryFromFile(directory, fileReference.ToString().Trim('"'));
+                            zip.CreateEntryFromFile(directory, Uri.UnescapeDataString(fileReference.ToString()).Trim('"'));
                         }
                 }
 
@@ -379,21 +379,21 @@ namespace ObroRia
 
             if (!continueUpdate)
                 return false;
-
-            if (product.processes_to_stop?.Any() == true)
-                StopProcessess(product.processes_to_stop);
-            if (product.services_to_stop?.Any() == true)
-                StopServices(product.services_to_stop);
-
-            if(product.processes_to_restart?.Any() == true)
-                processes_to_restart = StopProcessess(product.processes_to_restart);
-            if (product.services_to_restart?.Any() == true)
-                services_to_restart = StopServices(product.services_to_restart);
             
 
-            Progress("Wypakowywanie archiwum...");
             try
             {
+                if (product.processes_to_stop?.Any() == true)
+                    StopProcessess(product.processes_to_stop);
+                if (product.services_to_stop?.Any() == true)
+                    StopServices(product.services_to_stop);
+
+                if(product.processes_to_restart?.Any() == true)
+                    processes_to_restart = StopProcessess(product.processes_to_restart);
+                if (product.services_to_restart?.Any() == true)
+                    services_to_restart = StopServices(product.services_to_restart);
+
+                Progress("Wypakowywanie archiwum...");
                 // Sprawdź czy wszystkie pliki są zapisywalne przed procedura rozpakowywania plików
                 using (var zip = ZipFile.OpenRead(tmp_zip))
                 {
@@ -515,9 +515,17 @@ namespace ObroRia
         {
             List<SolvonixProduct.ProductProcess> list = new List<SolvonixProduct.ProductProcess>();
             Progress("Zatrzymywanie procesów: " + String.Join<SolvonixProduct.ProductProcess>(", ", processes_to_restart));
-            foreach (SolvonixProduct.ProductProcess process in processes_to_restart)
-                if (KillProcess(process.image_name))
-                    list.Add(process);
+            try
+            {
+                foreach (SolvonixProduct.ProductProcess process in processes_to_restart)
+                    if (KillProcess(process.image_name))
+                        list.Add(process);
+            }
+            catch
+            {
+                if (list.Any()) StartProcesses(list);
+                throw;
+            }
 
             return list;
         }
@@ -526,9 +534,17 @@ namespace ObroRia
         {
             List<string> list = new List<string>();
             Progress("Zatrzymywanie usług: " + String.Join(", ", services_to_stop));
-            foreach (string service_name in services_to_stop)
-                if (KillService(service_name))
-                    list.Add(service_name);
+            try
+            {
+                foreach (string service_name in services_to_stop)
+                    if (KillService(service_name))
+                        list.Add(service_name);
+            }
+            catch
+            {
+                if (list.Any()) StartServices(list);
+                throw;
+            }
 
             return list;
         }
