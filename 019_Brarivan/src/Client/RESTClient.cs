@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -88,14 +89,14 @@ namespace Brarivan.Client
             var props = data.GetType().GetProperties();
 
             // Every readable public property is sent, and properties whose value is null are left
-            // out. The order follows reflection order, and values are formatted with ToString
-            // under the current culture.
+            // out. The order follows reflection order, and values are formatted under the
+            // invariant culture.
             foreach (PropertyInfo prop in props.Where(p => p.CanRead))
             {
                 object propValue = prop.GetValue(data);
                 if (propValue != null)
                 {
-                    formData += $"{WebUtility.UrlEncode(prop.Name)}={WebUtility.UrlEncode(propValue.ToString())}&";
+                    formData += $"{WebUtility.UrlEncode(prop.Name)}={WebUtility.UrlEncode(Convert.ToString(propValue, CultureInfo.InvariantCulture))}&";
                 }
             }
             formData = formData.TrimEnd('&');
