@@ -82,7 +82,7 @@ public static class FormExtensions
 
             // Creating the handle makes InvokeRequired report the owning thread; without a handle
             // it returns false on every thread.
-            if (!control.IsHandleCreated && !control.IsDisposed)
+            if (!control.IsHandleCreated && !control.IsDisposed && Application.MessageLoop)
                  _ = control.Handle; // force handle creation
 
             if (!control.InvokeRequired)
