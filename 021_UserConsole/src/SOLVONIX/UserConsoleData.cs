@@ -112,7 +112,7 @@ namespace SOLVONIX
             {
                 // Reads, merges and rewrites the whole file. Exceptions are logged rather than
                 // thrown, so a failed save leaves the previous file in place.
-                var results = GetAllResults();
+                var results = File.Exists(FileLocation) ? ReadAllText(FileLocation).Deserialize<AllResults>() : new AllResults();
                 results.Merge(result);
                 // Negative counts are clamped to zero before serialising. This runs after Merge,
                 // but the same object is already in the merged array, so the saved copy is clamped
