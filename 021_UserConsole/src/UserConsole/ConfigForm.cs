@@ -399,7 +399,7 @@ namespace UserConsole
                     enabledSSL: checkBoxEmailSmtpSSL.Checked,
                     subject: textBoxEmailSubject.Text,
                     body: "Testowa wiadomość z Konsoli Użytkownika",
-                    validateCertificateRevocation: checkBoxEmailAccepyAnyCert.Checked,
+                    validateCertificateRevocation: !checkBoxEmailAccepyAnyCert.Checked,
                     fromName: null,
                     replyTo: null
                     );

@@ -140,7 +140,7 @@ namespace UserConsole
                     enabledSSL: SettingsRegistry.Get<bool>("EmailSmtpSSL"),
                     subject: Setting("EmailSubject"),
                     body: text,
-                    validateCertificateRevocation: SettingsRegistry.Get<bool>("EmailAccepyAnyCert"),
+                    validateCertificateRevocation: !SettingsRegistry.Get<bool>("EmailAccepyAnyCert"),
                     fromName: null,
                     replyTo: null);
                 lastEmail = DateTime.Now;
