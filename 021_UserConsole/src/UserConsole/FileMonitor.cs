@@ -33,9 +33,9 @@ namespace UserConsole
             file_lookup_suspended = false;
 
             monitoring_timer = new Timer();
-            // The cast applies before the multiplication, so fractional seconds are dropped: 2.5 s
-            // gives 2000 ms, and anything under one second gives 0, which Timer rejects.
-            monitoring_timer.Interval = (int)this.delay.TotalSeconds * 1000;
+            // The delay is converted to whole milliseconds, so fractional seconds are kept: 2.5 s
+            // gives 2500 ms.
+            monitoring_timer.Interval = (int)this.delay.TotalMilliseconds;
             monitoring_timer.Tick += (e1, a1) => { FileChangeLookup(); };
         }
 
