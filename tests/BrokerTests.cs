@@ -83,10 +83,11 @@ public class BrokerTests : IDisposable
         order.ApplyDiscount(true);
         Assert.Equal(45m, order.Positions[0].Price.price_gross);
 
-        var withShipping = new Order { total_discount = 22 };
+        var withShipping = new Order { total_discount = 22, total = 220, payment_amount = 220 };
         withShipping.Positions.AddRange(new[] { Line(100, 2), Line(20, 1, PositionType.Shipping) });
         withShipping.ApplyDiscount();
         Assert.Equal(new[] { 90m, 18m }, withShipping.Positions.Select(p => p.Price.price_gross));
+        Assert.Equal(198m, withShipping.payment_amount);
 
         // 3 x 33.33 less 10 rounds to 3 x 30.00; the missing cent goes to the first line.
         var rounded = new Order { total_discount = 10 };

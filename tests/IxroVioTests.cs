@@ -174,6 +174,11 @@ public class IxroVioTests : IDisposable
         var stored = Shop.Products.Single(p => (int)p["id"] == 10);
         Assert.Equal((99m, 7, "Czerwony", "HA"), ((decimal)stored["priceWithTax"], (int)stored["quantity"], (string)stored["name"], (string)stored["location"]));
         Assert.Equal(61.5m, (decimal)Shop.PriceCalculated.Single()["customPriceModify"]);
+
+        // A price sent along with attributes still goes out.
+        var attributed = new Product { local_id = 3, symbol = "AB-1", Price = new Price { price_gross = 88, vat_rate = 23 }, attributes = new List<IdNamePair> { new IdNamePair("Kolor", "Zielony") } };
+        Assert.True(Run(Function.products, new UpdateProductsCommand { Products = { attributed }, update_price = true, update_attributes = true }));
+        Assert.Equal(88m, (decimal)Shop.Products.Single(p => (int)p["id"] == 10)["priceWithTax"]);
     }
 
     [Fact]

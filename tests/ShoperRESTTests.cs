@@ -144,8 +144,9 @@ public class ShoperRESTTests : IDisposable
     public void OrderListByStatusHoldsEachOrderOnce()
     {
         // One page of orders in status 1: the list reads page 1 and again page 0, which the shop takes as page 1.
-        Assert.True(Run(Function.orders, new GetOrderListCommand { order_statuses = { "1" }, limit = 10 }));
+        Assert.True(Run(Function.orders, new GetOrderListCommand { order_statuses = { "1" }, limit = 10 }, new GetOrderListCommand { order_statuses = { "1" } }));
         Assert.Equal(new[] { 3, 1 }, J(0).Select(o => (int)o["order_id"]));
+        Assert.Equal(new[] { 3, 1 }, J(1).Select(o => (int)o["order_id"])); // no limit: every page
     }
 
     [Fact]

@@ -31,12 +31,13 @@ public class UpdaterTests : IDisposable
         File.WriteAllText(Path.Combine(dir, "sync.log.txt"), "log");
         Directory.CreateDirectory(Path.Combine(dir, "log-archive"));
         File.WriteAllText(Path.Combine(dir, "log-archive", "old.txt"), "log");
+        File.WriteAllText(Path.Combine(dir, "sub", "b c.txt"), "spaced");
 
         Assert.Equal(SOLVONIX.ProductName.SymSync, Updater.IdentifyProduct(dir).name);
         string zip = Updater.CreateBackup(dir);
         Assert.Equal(Updater.GetBackupDir(dir), Path.GetDirectoryName(zip));
         using (var archive = ZipFile.OpenRead(zip))
-            Assert.Equal(new[] { "SymSync.exe", "sub/a.txt" }, archive.Entries.Select(e => e.FullName).OrderBy(n => n, StringComparer.Ordinal));
+            Assert.Equal(new[] { "SymSync.exe", "sub/a.txt", "sub/b c.txt" }, archive.Entries.Select(e => e.FullName).OrderBy(n => n, StringComparer.Ordinal));
     }
 
     [Fact]
