@@ -1,13 +1,13 @@
 using System.IO;
 namespace Broker.BrokerTypes
 {
-    public class UpgradzalriFenCommandItem
+    public class UpgradeFileCommandItem
     {
         public string FileName { get; set; }
 
         public byte[] FileContents { get; set; }
 
-        public UpgradzalriFenCommandItem()
+        public UpgradeFileCommandItem()
         {
 
         }
@@ -16,7 +16,7 @@ namespace Broker.BrokerTypes
         /// FileName becomes relative to baseDir without leading backslashes: C:\app\sub\a.dll with
         /// baseDir C:\app gives sub\a.dll. The whole file is read into memory.
         /// </summary>
-        public UpgradzalriFenCommandItem(string filePath, string baseDir)
+        public UpgradeFileCommandItem(string filePath, string baseDir)
         {
             this.FileName = filePath.Replace(baseDir, "").TrimStart('\\');
             this.FileContents = System.IO.File.ReadAllBytes(filePath);
