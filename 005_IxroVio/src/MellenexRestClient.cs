@@ -1742,7 +1742,7 @@ namespace IxroVio
                             price = g,
                             customPriceModify = Math.Round(Convert.ToDecimal(p.Element("price").Value) * (product.Price.vat_rate / 100 + 1), 2),
                             product = existing_product,
-                            customMode = 3
+                            customMode = (int)SetPriceListItemRequest.Modes.@fixed
                         })
                 );
 
@@ -1886,7 +1886,7 @@ namespace IxroVio
                           price = g,
                           customPriceModify = Math.Round(Convert.ToDecimal(p.Element("price").Value) * (product.Price.vat_rate / 100 + 1), 2),
                           product = product_id,
-                          customMode = 3
+                          customMode = (int)SetPriceListItemRequest.Modes.@fixed
                       })
               );
 
