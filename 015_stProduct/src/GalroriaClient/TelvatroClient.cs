@@ -594,7 +594,7 @@ namespace GalroriaClient
                 stock = Convert.ToDouble(product.quantity ?? 0),
                 stockSpecified = true,
                 tax_id = tax_id.ToString(),
-                weight = Convert.ToDouble(product.weight ?? (decimal)0.0),
+                weight = Convert.ToDouble(product.weight ?? 0m),
                 weightSpecified = true,
                 producer_id = producer_id?.ToString(),
                 category_id = category_id?.ToString(),
@@ -617,7 +617,7 @@ namespace GalroriaClient
             }
 
             var has_promo_price = false;
-            if (product.PromoPrice != null && product.PromoPrice.price_gross < product.Price.price_gross && product.PromoPrice.price_gross > (decimal)0)
+            if (product.PromoPrice != null && product.PromoPrice.price_gross < product.Price.price_gross && product.PromoPrice.price_gross > 0)
                 has_promo_price = true;
 
             if (has_promo_price)
@@ -1039,7 +1039,7 @@ namespace GalroriaClient
             {
                 decimal price = 0;
                 var has_promo_price = false;
-                if (product.PromoPrice != null && product.PromoPrice.price_gross < product.Price.price_gross && product.PromoPrice.price_gross > (decimal)0)
+                if (product.PromoPrice != null && product.PromoPrice.price_gross < product.Price.price_gross && product.PromoPrice.price_gross > 0)
                     has_promo_price = true;
 
                 if (has_promo_price)
@@ -1200,7 +1200,7 @@ namespace GalroriaClient
                 request.tax_id = GetTaxIdByRate(product.Price.vat_rate).ToString();
 
                 var has_promo_price = false;
-                if (product.PromoPrice != null && product.PromoPrice.price_gross < product.Price.price_gross && product.PromoPrice.price_gross > (decimal)0)
+                if (product.PromoPrice != null && product.PromoPrice.price_gross < product.Price.price_gross && product.PromoPrice.price_gross > 0)
                     has_promo_price = true;
 
                 // A promo applies only when 0 < promo gross < regular gross. The regular price

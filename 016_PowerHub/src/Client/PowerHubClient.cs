@@ -232,8 +232,8 @@ namespace PowerHub.Client
 
             var result = new List<Types.Products.GetList_Response.Product>();
             var struri = new Dictionary<string, object>();
-            struri["Page"] = (int)1;
-            struri["PerPage"] = (int)100;
+            struri["Page"] = 1;
+            struri["PerPage"] = 100;
             // The :F format writes the enum member's name, giving a filter key like Filters.EAN.
             struri[String.Format("Filters.{0:F}",context.product_id_field)] = symbol;
             struri["Filters.Lang"] = context.default_lang;
@@ -260,8 +260,8 @@ namespace PowerHub.Client
         {
             var result = new List<Types.Products.GetList_Response.Product>();
             var struri = new Dictionary<string, object>();
-            struri["Page"] = (int)1;
-            struri["PerPage"] = (int)100;
+            struri["Page"] = 1;
+            struri["PerPage"] = 100;
             struri["Filters.Lang"] = context.default_lang;
 
             while (true)

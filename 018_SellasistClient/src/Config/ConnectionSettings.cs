@@ -31,7 +31,7 @@ namespace SellasistClient.Config
         {
             if (string.IsNullOrEmpty(textBoxSellasist_DefaultShippingTaxRate.Text))
             {
-                textBoxSellasist_DefaultShippingTaxRate.Text = ((decimal)23).ToString();
+                textBoxSellasist_DefaultShippingTaxRate.Text = Context.default_shipping_tax_rate.ToString();
             }
 
             if (string.IsNullOrEmpty(textBoxSellasist_OrdersDateOffset.Text))
