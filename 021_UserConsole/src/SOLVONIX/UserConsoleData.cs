@@ -112,7 +112,7 @@ namespace SOLVONIX
             {
                 // Reads, merges and rewrites the whole file. Exceptions are logged rather than
                 // thrown, so a failed save leaves the previous file in place.
-                var results = File.Exists(FileLocation) ? ReadAllText(FileLocation).Deserialize<AllResults>() : new AllResults();
+                var results = ReadAllResults();
                 results.Merge(result);
                 // Negative counts are clamped to zero before serialising. This runs after Merge,
                 // but the same object is already in the merged array, so the saved copy is clamped
@@ -152,14 +152,11 @@ namespace SOLVONIX
             var results = new AllResults();
             try
             {
-                if (File.Exists(FileLocation))
-                {
-                    results = ReadAllText(FileLocation).Deserialize<AllResults>();
-                    // A file with no results element deserialises to a null array; it is replaced
-                    // with an empty one so callers can enumerate without a null check.
-                    if (results.results == null)
-                        results.results = new Result[0];
-                }
+                results = ReadAllResults();
+                // A file with no results element deserialises to a null array; it is replaced
+                // with an empty one so callers can enumerate without a null check.
+                if (results.results == null)
+                    results.results = new Result[0];
             }
             catch (Exception exc)
             {
@@ -167,6 +164,15 @@ namespace SOLVONIX
             }
             // On a missing or unreadable file this returns an empty set rather than null.
             return results;
+        }
+
+        /// <summary>
+        /// The stored results, or an empty set when there is no file. A file that can't be read
+        /// or parsed throws.
+        /// </summary>
+        private static AllResults ReadAllResults()
+        {
+            return File.Exists(FileLocation) ? ReadAllText(FileLocation).Deserialize<AllResults>() : new AllResults();
         }
 
         public static int GetChecksum()
