@@ -137,5 +137,14 @@ public class WfSyncServiceTests
         SetField(service, "WfSyncProcess", another);
         Call(service, "OnStop");
         Assert.True(another.WaitForExit(5000));
+
+        File.WriteAllText(exe, "#!/bin/sh\necho \"$@\" >> \"$(dirname \"$0\")/calls.txt\"\nexec sleep 60\n");
+        var stopped = new WfSyncService.WfSyncService();
+        var run = new Thread(() => Call(stopped, "RunTask", new ScheduledTask { aciton = ScheduledTask.Actions.orders, onlySpecifiedConfigs = { Config(dir, "b.config"), Config(dir, "c.config") } }));
+        run.Start();
+        Assert.True(WaitFor(() => Calls(dir).Length == 2, 10));
+        Call(stopped, "OnStop");
+        Assert.True(run.Join(10000));
+        Assert.Equal(2, Calls(dir).Length);
     }
 }

@@ -33,7 +33,7 @@ namespace WfSyncService
         private ScheduledTaskList taskList;
         private List<ConfigLoader.ConfigLoader.ConfigItem> configurations;
         private ScheduledTask currentTask;
-        private bool ensure_start_flag;
+        private int ensure_start_flag;
 
         public WfSyncService()
         {
@@ -45,7 +45,7 @@ namespace WfSyncService
             this.intervalTimers = new List<System.Timers.Timer>();
             this.startupDelay = false;
             this.WfSyncProcess = null;
-            this.ensure_start_flag = false;
+            this.ensure_start_flag = 0;
             this.currentTask = null;
 
             taskList = new ScheduledTaskList();
@@ -299,11 +299,11 @@ namespace WfSyncService
         private bool EnsureProcessCanStart()
         {
             // Blocks a second concurrent check while a first is still deciding, for example when
-            // an interval timer and the minute timer fire together.
-            if (!ensure_start_flag)
+            // an interval timer and the minute timer fire together. A check that allows a start
+            // keeps the flag until RunWfSyncProcess has published the started process.
+            if (Interlocked.CompareExchange(ref ensure_start_flag, 1, 0) == 0)
             {
-                ensure_start_flag = true;
-
+                bool canStart = true;
                 try
                 {
                     if (this.WfSyncProcess != null && !this.WfSyncProcess.HasExited)
@@ -344,13 +344,20 @@ namespace WfSyncService
                         }
                         else
                         {
+                            canStart = false;
                             return false;
                         }
                     }
                 }
+                catch
+                {
+                    canStart = false;
+                    throw;
+                }
                 finally
                 {
-                    ensure_start_flag = false;
+                    if (!canStart)
+                        ensure_start_flag = 0;
                 }
             }
             else
@@ -420,8 +427,15 @@ namespace WfSyncService
                     process.StartInfo.CreateNoWindow = true;
                     process.StartInfo.UseShellExecute = false;
                     process.StartInfo.WorkingDirectory = Path.GetDirectoryName(exePath);
-                    process.Start();
-                    WfSyncProcess = process;
+                    try
+                    {
+                        process.Start();
+                        WfSyncProcess = process;
+                    }
+                    finally
+                    {
+                        ensure_start_flag = 0;
+                    }
                     SOLVONIX.EventLog.Write($"Uruchomiono #{process.Id}");
 
                     // Waits with no limit. A hung process is killed only through
@@ -450,6 +464,12 @@ namespace WfSyncService
         protected override void OnStop()
         {
             SOLVONIX.EventLog.Write("WfSyncService STOP");
+            // The timers stop, and the start flag is taken for good once a start under way has
+            // published its process, so the process killed below is the last one started.
+            WfSyncProcessTimer?.Stop();
+            intervalTimers.ForEach(t => t.Stop());
+            while (Interlocked.CompareExchange(ref ensure_start_flag, 1, 0) != 0)
+                Thread.Sleep(10);
             if (WfSyncProcess != null)
             {
                 try
