@@ -171,6 +171,13 @@ public class IAIRestTests
             Assert.Empty(server.Get<IAIRest>().StockDocuments);
         }
         using (var server = Start())
+        using (var x = Exchange(server, ("IAI_StockUpdateMode", "1"), ("IdFieldShop", "ProducerCode")))
+        {
+            x.Put("a", new UpdateProductsCommand { update_quantity = true, Products = { Item(1, "5901uniw", 3), Item(2, "59021", 4) } });
+            Assert.True(x.Run(Function.products));
+            Assert.Equal((3m, 4m), (server.Get<IAIRest>().Stock["1/uniw/1"], server.Get<IAIRest>().Stock["2/1/1"]));
+        }
+        using (var server = Start())
         using (var x = Exchange(server))
         {
             // 7 -> 10 and none -> 2 go on a receipt (pw), 5 -> 0 on an issue (rw); a symbol with a space is looked up as it is.

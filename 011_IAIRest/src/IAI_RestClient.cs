@@ -196,7 +196,7 @@ namespace IAI_Rest
                 }, null);
 
                 REST.Types.Orders.GetList.Response response_obj = this.client.Deserialize<REST.Types.Orders.GetList.Response>(response);
-                IEnumerable<REST.Types.Orders.GetList.Response.Result> resp_results = response_obj.Results;
+                IEnumerable<REST.Types.Orders.GetList.Response.Result> resp_results = response_obj.Results ?? new REST.Types.Orders.GetList.Response.Result[] { };
 
                 if (!string.IsNullOrEmpty(this.context.order_source_filter))
                 {
@@ -217,7 +217,7 @@ namespace IAI_Rest
 
                 // The page-end test uses the unfiltered result count. Filtering by source or shop
                 // can leave a page short without it being the last page.
-                if (response_obj.Results.Count() < page_size ||
+                if ((response_obj.Results?.Count() ?? 0) < page_size ||
                     limit > 0 && results.Count() >= limit)
                 {
                     break;
@@ -1073,7 +1073,8 @@ namespace IAI_Rest
                         products = page_products.Select(
                             product => new REST.Types.Products.SetStockQuantity.Request.Products
                             {
-                                productSizeCodeExternal = product.symbol,
+                                productSizeCodeExternal = context.product_id_field == Context.ProductIdField.ProducerCode ? null : product.symbol,
+                                productSizeCodeProducer = context.product_id_field == Context.ProductIdField.ProducerCode ? product.symbol : null,
                                 stockId = context.default_stock_id,
                                 productSizeQuantity = product.quantity.GetValueOrDefault()
                             }
@@ -1103,7 +1104,7 @@ namespace IAI_Rest
                     CommandResult command_result = new CommandResult();
                     // A result that matches no product in the page gets id 0.
                     command_result.id = page_products
-                        .Where(p => string.Compare(p.symbol, result.productSizeCodeExternal, ignoreCase: true) == 0)
+                        .Where(p => string.Compare(p.symbol, result.productSizeCodeExternal ?? result.productSizeCodeProducer, ignoreCase: true) == 0)
                         .FirstOrDefault()?.local_id ?? 0;
                     command_result.success = String.IsNullOrEmpty(result.faultString);
                     if (!command_result.success)

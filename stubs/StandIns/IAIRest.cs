@@ -193,12 +193,14 @@ namespace StandIns
                     {
                         ["results"] = new JArray(p["products"].Select(r =>
                         {
-                            var found = Find("productSizeCodeExternal", (string)r["productSizeCodeExternal"]);
+                            var external = (string)r["productSizeCodeExternal"];
+                            var found = external != null ? Find("productSizeCodeExternal", external) : Find("productSizeCodeProducer", (string)r["productSizeCodeProducer"]);
                             if (found.product != null)
                                 Stock[Key(found.product["productId"], found.size["sizeId"], r["stockId"])] = (decimal)r["productSizeQuantity"];
                             return new JObject
                             {
                                 ["productSizeCodeExternal"] = r["productSizeCodeExternal"],
+                                ["productSizeCodeProducer"] = r["productSizeCodeProducer"],
                                 ["stockId"] = r["stockId"],
                                 ["faultCode"] = found.product == null ? 1 : 0,
                                 ["faultString"] = found.product == null ? "Produkt nie istnieje" : "",

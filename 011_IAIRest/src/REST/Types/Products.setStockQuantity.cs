@@ -14,10 +14,11 @@ namespace IAI_Rest.REST.Types
                 public class Products
                 {
                     /// <summary>
-                    /// Each row names a size by its external code within one stock id. The quantity
-                    /// is decimal, so fractional amounts pass through.
+                    /// Each row names a size by its external or its producer code within one stock
+                    /// id. The quantity is decimal, so fractional amounts pass through.
                     /// </summary>
                     public string productSizeCodeExternal { get; set; }
+                    public string productSizeCodeProducer { get; set; }
                     public int stockId { get; set; }
                     public decimal productSizeQuantity { get; set; }
                 }
@@ -40,6 +41,7 @@ namespace IAI_Rest.REST.Types
                     public int faultCode { get; set; }
                     public string faultString { get; set; }
                     public string productSizeCodeExternal { get; set; }
+                    public string productSizeCodeProducer { get; set; }
                     public int stockId { get; set; }
                 }
                 public Errors errors { get; set; }
