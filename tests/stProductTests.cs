@@ -167,6 +167,24 @@ public class stProductTests : IDisposable
             Assert.Equal("15", (string)Shop.Table("product_option").First()["price"]);
             Assert.Equal("15", (string)Shop.Table("product").Single()["price"]);
         }
+        // Recalculated to gross (15.5 net is 19.065 gross), under a culture with a decimal comma.
+        var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+        System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("pl-PL");
+        option.Price = new Price { vat_rate = 23, price_net = 15.5m };
+        try
+        {
+            using (var x = new Exchange(("StorePlatform", "Telvatro"), ("TelvatroServiceUrl", server.BaseUrl + "/telvatro"), ("TelvatroUsername", "api"),
+                ("TelvatroPassword", Helper.MaskString("tajne", Settings.XorKey)), ("TelvatroNetPriceRecalculation", "1")))
+            {
+                x.Put("u", new UpdateProductsCommand { Products = { option }, update_price = true });
+                Assert.True(x.Run(Function.products));
+                Assert.Equal(("19.065", "15.5"), ((string)Shop.Table("product_option").First()["price"], (string)Shop.Table("product").Single()["price"]));
+            }
+        }
+        finally
+        {
+            System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+        }
     }
 
     [Fact]

@@ -4,6 +4,7 @@ using GalroriaClient.Types;
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
@@ -1094,11 +1095,11 @@ namespace GalroriaClient
                 // includes the new price.
                 siblings.Where(o => o.id == option_id.ToString()).Single().price = price.ToString().Replace(',', '.');
                 // Options priced at zero are left out, so a free or unpriced variant never drags
-                // the parent price down to zero.
-                var non_zero_siblings = siblings.Where(o => Convert.ToDecimal(o.price) > 0);
+                // the parent price down to zero. The prices are read with a dot, as they are sent.
+                var non_zero_siblings = siblings.Where(o => Convert.ToDecimal(String.IsNullOrEmpty(o.price) ? "0" : o.price, CultureInfo.InvariantCulture) > 0);
                 if (non_zero_siblings.Any())
                 {
-                    _target_parent_price = non_zero_siblings.Min(o => Convert.ToDecimal(String.IsNullOrEmpty(o.price) ? "0" : o.price));
+                    _target_parent_price = non_zero_siblings.Min(o => Convert.ToDecimal(o.price, CultureInfo.InvariantCulture));
                 }
             }
 
@@ -1115,12 +1116,13 @@ namespace GalroriaClient
             RequestThrottling();
             this.stProduct.UpdateProductOptionAsync(request).Wait();
 
-            // The parent product is given the lowest non-zero option price. In net mode that net
-            // minimum is turned into gross before it is compared with the cache. Example: 81.30
-            // net at 23% VAT becomes 100.00.
+            // The parent product is given the lowest non-zero option price. In net mode without
+            // net price recalculation that net minimum is turned into gross before it is compared
+            // with the cache (with it, the option prices are gross already). Example: 81.30 net at
+            // 23% VAT becomes 100.00.
             if(_target_parent_price != null)
             {
-                if(!context.prices_brutto)
+                if(!context.prices_brutto && !context.net_price_recalculation)
                 {
                     _target_parent_price = Math.Round(((decimal)_target_parent_price) * (((new decimal(100) + product.Price.vat_rate)) / new decimal(100)), 2);
                 }
