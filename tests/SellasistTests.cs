@@ -121,6 +121,17 @@ public class SellasistTests : IDisposable
         Assert.Equal(new long[] { 12, 11, 10 }, x.Json("c0").Select(o => (long)o["id"])); // 13 is older than 30 days
         Assert.Equal(new long[] { 12, 10 }, x.Json("c1").Select(o => (long)o["id"]));
         Assert.Equal(new long[] { 12, 11 }, x.Json("c2").Select(o => (long)o["id"]));
+
+        // 150 more orders, every third from source 7: no limit takes every page, and a page filtered short isn't the last.
+        for (int i = 0; i < 150; i++)
+            Shop["orders"].Add(JObject.FromObject(new { id = 100 + i, date = Ago(2), status = new { id = 3, name = "Anulowane" }, total = 1, source = i % 3 == 0 ? "7 - Allegro" : "1 - Sklep" }));
+        x.Put("all", new GetOrderListCommand());
+        Assert.True(x.Run(Orders));
+        Assert.Equal(153, x.Json("all").Count());
+        x.Dispose();
+        x = Config(("Sellasist_OrderSourceFilter", "[{'id':'7'}]"));
+        Assert.True(Run(Orders, new GetOrderListCommand { order_statuses = { "3" }, limit = 60 }));
+        Assert.Equal(50, x.Json("c0").Count());
     }
 
     [Fact]
@@ -185,6 +196,8 @@ public class SellasistTests : IDisposable
         var cart = created["carts"].Single();
         Assert.Equal((1L, 5L, 2m, "B1-42"), ((long)cart["product_id"], (long)cart["variant_id"], (decimal)cart["quantity"], (string)cart["symbol"]));
         Assert.Equal(("Jan", "jan@x.pl"), ((string)created["bill_address"]["name"], (string)created["email"]));
+        order.CustomerShipping = null;
+        Assert.Equal("jan@x.pl", (string)Order(Client().UploadOrder(order))["email"]);
     }
 
     [Fact]

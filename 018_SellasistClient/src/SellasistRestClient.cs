@@ -95,28 +95,28 @@ namespace SellasistClient
                     result = ConvertJSON<IEnumerable<Types.Orders.GetListResult>>(json);
                     if (result != null)
                     {
-                        // Filtering happens after the page is fetched, so result.Count() in the
-                        // loop condition counts only matching orders. A page filtered below 100
-                        // ends paging for this status even when the server has more.
+                        // Filtering happens after the page is fetched, into its own list, so
+                        // result.Count() in the loop condition counts the whole page.
+                        var filtered = result;
                         if (order_sources?.Any() ?? false)
                         {
                             //filter per order source
                             if (context.order_source_field == Context.OrderSourceFields.source)
-                                result = result.Where(d => order_sources.Contains(IdNamePair.Parse(d.source)));
+                                filtered = result.Where(d => order_sources.Contains(IdNamePair.Parse(d.source)));
                             else if (context.order_source_field == Context.OrderSourceFields.creator)
-                                result = result.Where(d => order_sources.Contains(IdNamePair.Parse(d.creator)));
+                                filtered = result.Where(d => order_sources.Contains(IdNamePair.Parse(d.creator)));
                             else
                                 throw new ArgumentOutOfRangeException("order_source_field");
                         }
 
-                        orders_list.AddRange(result);
+                        orders_list.AddRange(filtered);
                         // The list is re-sorted by descending id after every page, so the limit
                         // check below counts orders gathered across all statuses so far.
                         orders_list = new List<SellasistClient.REST.Types.Orders.GetListResult>(orders_list.OrderByDescending(order => order.id));
 
                         // Stop paging this status once enough orders have been collected. The
                         // final Take(limit) trims any surplus from the last page.
-                        if (orders_list.Count() >= limit)
+                        if (limit > 0 && orders_list.Count() >= limit)
                             break;
                     }
 
@@ -128,14 +128,13 @@ namespace SellasistClient
                 while (result != null && result.Count() >= SellAsistApiMaximiumReturnedItemsCount);
 
                 //breaks fetching if there is a limit for all statuses and limit of orders is reached.
-                if (orders_list.Count() >= limit && order_statuses_ids.Count() == 1)
+                if (limit > 0 && orders_list.Count() >= limit && order_statuses_ids.Count() == 1)
                     break;
             }
 
             //orderby descending id and apply the limit
             orders_list = new List<SellasistClient.REST.Types.Orders.GetListResult>(orders_list.OrderByDescending(order => order.id));
-            // A limit of 0 or less returns every order fetched. With limit 0 the break checks
-            // above still fire once one page is in, because any count is at least 0.
+            // A limit of 0 or less returns every order fetched.
             return limit > 0 ? orders_list.Take(limit) : orders_list;
         }
 
@@ -946,9 +945,8 @@ namespace SellasistClient
             request.bill_address.company_nip = order.CustomerPayment.GetNormalizedVatId();
             request.email = order.CustomerPayment.email;
 
-            // The shipping address is sent when it is missing or not empty. A null
-            // CustomerShipping therefore enters the block.
-            if (order.CustomerShipping?.IsEmpty() != true)
+            // The shipping address is sent when it is given and not empty.
+            if (order.CustomerShipping?.IsEmpty() == false)
             {
                 request.shipment_address = new REST.Types.Orders.GetResult.Shipment_Address();
                 request.shipment_address.company_name = order.CustomerShipping.name;
