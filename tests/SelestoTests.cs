@@ -152,6 +152,9 @@ public class SelestoTests : IDisposable
         var stored = Shop.Orders.Single(o => (string)o["_id"] == id);
         Assert.Equal(("Polna", "5", "7"), ((string)stored["address"]["ship"]["street"], (string)stored["address"]["ship"]["number"], (string)stored["address"]["ship"]["apartment"]));
         Assert.Equal(("pa", "Kurier", 15m), ((string)stored["products"][0]["id"], (string)stored["delivery"]["name"], (decimal)stored["total"]["delivery"]));
+        order.CustomerShipping = new Customer { name = "Firma", first_name = "Anna", last_name = "Nowak" };
+        id = Client().CreateOrder(order);
+        Assert.Equal("Anna Nowak", (string)Shop.Orders.Single(o => (string)o["_id"] == id)["user"]["name"]);
         order.Status = new IdNamePair("gone", "?");
         Assert.Contains("Nieznany status", Assert.ThrowsAny<Exception>(() => Client().CreateOrder(order)).Message);
     }
@@ -173,13 +176,14 @@ public class SelestoTests : IDisposable
     [Fact]
     public void CreateProductsAndVariableProducts()
     {
-        var simple = new Product { symbol = "N-1", name = "Nowy", quantity = 4, Price = new Price { price_gross = 10, vat_rate = 23 }, attributes = { new IdNamePair("czerwony", "Kolor") } };
+        var simple = new Product { symbol = "N-1", name = "Nowy", quantity = 4, Price = new Price { price_gross = 10, vat_rate = 23 }, PromoPrice = new Price { price_gross = 8 }, attributes = { new IdNamePair("czerwony", "Kolor") } };
         var variable = new VariableProduct { id = 1, symbol = "V", name = "Zmienny", Price = new Price { price_gross = 20, vat_rate = 23 },
             variants = { new ProductVariant { id = 2, symbol = "V-1", quantity = 2, attributes = { new IdNamePair("Rozmiar", "40") } } } };
         Assert.False(Run(Function.products, new CreateProductsCommand { Products = { simple, new Product { symbol = "B" } } },
-            new CreateVariableProductsCommand { Products = { variable, new VariableProduct { id = 3, symbol = "A", variants = { new ProductVariant { symbol = "A-9" } } } } }));
+            new CreateVariableProductsCommand { Products = { variable, new VariableProduct { id = 3, symbol = "A", variants = { new ProductVariant { symbol = "A-9" } } }, new VariableProduct { symbol = "Z" } } }));
         Assert.Equal(new[] { 0 }, x.Json("c0").Select(i => (int)i)); // B is there already
-        Assert.Equal(new[] { true, false }, R<CommandResults>(1).Results.Select(r => r.success));
+        Assert.Equal(new[] { true, false, false }, R<CommandResults>(1).Results.Select(r => r.success));
+        Assert.Equal(20m, (decimal)Shop.Products.Single(p => (string)p["code"] == "N-1")["price"]["pl"]["discount"]);
         var n1 = Shop.Products.Single(p => (string)p["code"] == "N-1")["variants"].Single();
         var v1 = Shop.Products.Single(p => (string)p["code"] == "V")["variants"].Single();
         Assert.Equal(("N-1", 4m, "czerwony", "V-1", 2m, "Rozmiar"), ((string)n1["code"], (decimal)n1["count"], (string)n1["attributes"][0]["value"]["pl"],
@@ -204,7 +208,8 @@ public class SelestoTests : IDisposable
         var client = Client();
         var first = client.GetOrderReturnList(new[] { "open", "closed" }, 2, out bool more, null); // open takes two pages of one
         Assert.Equal(("r1,r2", true, "open"), (string.Join(",", first.Select(r => r._id)), more, first[0].Status));
-        Assert.Equal(new[] { "r2", "r3" }, client.GetOrderReturnList(new[] { "open", "closed" }, 2, out _, "r2").Select(r => r._id));
+        Assert.Equal(new[] { "r2", "r3" }, client.GetOrderReturnList(new[] { "open", "closed" }, 2, out more, "r2").Select(r => r._id));
+        Assert.False(more);
         var one = client.GetOrderReturn("r1");
         Assert.Equal(("101", 1, 61.5m), (one.order.no, one.products[0].returnCount, one.value));
     }

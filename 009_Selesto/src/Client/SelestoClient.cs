@@ -674,9 +674,9 @@ namespace Selesto.Client
 				// that item itself, so it is returned again.
 				var lastRetrievedOR = returns.Where(x=>x._id == startFetchingFromOrderReturnId).First();
 				startingIndex = returns.IndexOf(lastRetrievedOR);
-				// Once a start id is given, this is true whenever the start index lies inside the
-				// list, without regard to the limit.
-				brokerHasMoreElementsThanLimit = returns.Count > startingIndex;
+				// Once a start id is given, this is true when returns are left after the page that
+				// starts at it.
+				brokerHasMoreElementsThanLimit = returns.Count > startingIndex + limit;
 			}
 			else{
 				brokerHasMoreElementsThanLimit = returns.Count > limit;
@@ -788,7 +788,7 @@ namespace Selesto.Client
 				delivery = new Types.CreateOrder.Delivery() { name = deliveryPositions?.name ?? string.Empty, price = deliveryPositions == null ? new Types.CreateOrder.Price() : new Types.CreateOrder.Price() { brutto = deliveryPositions.Price.price_gross, vat = deliveryPositions.Price.vat_rate } },
 				externalId = order.id.ToString(),
 				status = order.Status.id,
-				user = new Types.CreateOrder.User() { email = order.CustomerShipping.email, name = order.CustomerShipping.name + " " + order.CustomerShipping.last_name },
+				user = new Types.CreateOrder.User() { email = order.CustomerShipping.email, name = order.CustomerShipping.GetFormattedName() },
 				options = new Types.CreateOrder.Options(),
 				payment = new Types.CreateOrder.Payment() { name = order.payment_method, type = string.Empty },
 				total = new Types.CreateOrder.Total() { brutto = order.total, currency = order.currency, delivery = deliveryPositions?.Price?.price_gross ?? 0, vat = order.Positions.First().Price.vat_rate, rate = order.total_discount ?? 0 },
@@ -824,9 +824,9 @@ namespace Selesto.Client
 			{
 				var result = new CommandResult();
 
-				// Evaluated before the try, so a product with no id and no variants throws out of
-				// the whole method instead of being recorded as a failed result.
-				result.id = product.id ?? product.variants.FirstOrDefault().id;
+				// Evaluated before the try; a product with no id and no variants gets id 0 and is
+				// recorded below as a failed result.
+				result.id = product.id ?? product.variants?.FirstOrDefault()?.id ?? 0;
 				result.success = true;
 				result.message = "OK";
 
@@ -1018,19 +1018,17 @@ namespace Selesto.Client
 
 		private static decimal PercentageDifference(decimal grossPrice, decimal grossPromoPrice)
 		{
-			// Both zero would divide zero by a zero average, so this case returns 0; a nonzero
-			// price with a zero promo price gives 200.
-			if (grossPrice == 0 && grossPromoPrice == 0)
+			// A zero price would divide by zero, so this case returns 0; a nonzero price with a
+			// zero promo price gives 100.
+			if (grossPrice == 0)
 				return 0;
 
 			decimal absoluteDifference = Math.Abs(grossPrice - grossPromoPrice);
-			decimal averageValue = (Math.Abs(grossPrice) + Math.Abs(grossPromoPrice)) / 2.0m;
 
-			// Symmetric percent difference relative to the mean of both prices, not to the regular
-			// price: 100 and 80 give 20/90*100 ≈ 22.22, while a plain discount off 100 would be
-			// 20. A negative promo price still yields a positive value because both sides are
-			// taken as absolute values.
-			return (absoluteDifference / averageValue) * 100.0m;
+			// Percent difference relative to the regular price: 100 and 80 give 20. A promo price
+			// above the price still yields a positive value because the difference is taken as an
+			// absolute value.
+			return (absoluteDifference / Math.Abs(grossPrice)) * 100.0m;
 		}
 	}
 }
