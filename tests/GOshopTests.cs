@@ -125,7 +125,9 @@ public class GOshopTests : IDisposable
         {
             x.Put("a", new CreateProductsCommand { Products = { new Product { local_id = 1, symbol = "5901" }, new Product { local_id = 2, symbol = "5902", ean = "NOWY-2" } } });
             x.Put("b", new UpdateProductsCommand { update_quantity = true, Products = { new Product { local_id = 3, symbol = "5901", quantity = 2 } } });
+            x.Put("c", new UpdateProductsCommand { update_desc = true, Products = { new Product { local_id = 3, symbol = "5901", description = "nowy opis" } } });
             Assert.False(x.Run(Function.products));
+            Assert.Equal(("11", "nowy opis"), (x.Result<CommandResults>("c").Results.Single().message, (string)Shop.Products[0]["FullHtmlDescription"]));
 
             Assert.Equal(new[] { false, true }, x.Result<CommandResults>("a").Results.Select(r => r.success));
             Assert.Equal(("5902", "NOWY-2"), ((string)Shop.Products[1]["BaseEAN"], (string)Shop.Products[1]["BaseSKU"]));

@@ -417,9 +417,9 @@ namespace GoshopClient {
         }
 
         public CommandResults UpdateProductsCommand(IEnumerable<Product> products, bool update_price, bool update_quantity, bool update_name, bool update_desc, bool update_short_desc, bool update_weight, bool update_manufacturer) {
-            // At least one of update_price or update_quantity must be true, otherwise the whole
-            // call throws before any product is handled.
-            if(!update_price && !update_quantity) {
+            // At least one of the update flags must be true, otherwise the whole call throws
+            // before any product is handled.
+            if(!update_price && !update_quantity && !update_name && !update_desc && !update_short_desc && !update_weight && !update_manufacturer) {
                 throw new Exception("Nic do zaktualizowania");
             }
             CommandResults res = new CommandResults();
