@@ -170,6 +170,8 @@ public class BrarivanTests : IDisposable
         Config();
         Assert.Equal(12, Client().GetOrderId("A/12"));
         Assert.Throws<Exception>(() => Client().GetOrderId("A/99"));
+        using (var other = new Server(0, JObject.Parse(Seed.Replace("'order_id':12", "'order_id':14"))))
+            Assert.Equal(14, new BrarivanClient(new Brarivan.Context(fromSettings: true) { shop_url = other.BaseUrl + "/brarivan" }).GetOrderId("A/12"));
     }
 
     [Fact]

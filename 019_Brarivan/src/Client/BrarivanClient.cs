@@ -26,12 +26,11 @@ namespace Brarivan.Client
         private static AccessToken _access_token;
 
         /// <summary>
-        /// Static caches shared by all clients in the process and never cleared. They fill up while
-        /// orders and products are listed, so the lookups that use them depend on what was listed
-        /// before.
+        /// Caches of this client (so of its shop), never cleared. They fill up while orders and
+        /// products are listed, so the lookups that use them depend on what was listed before.
         /// </summary>
-        private static Dictionary<string, long> order_sub_ids_mapping = new Dictionary<string, long>();
-        private static Dictionary<long, long> variant_product_mapping = new Dictionary<long, long>();
+        private Dictionary<string, long> order_sub_ids_mapping = new Dictionary<string, long>();
+        private Dictionary<long, long> variant_product_mapping = new Dictionary<long, long>();
         private Lazy<IEnumerable<IdNamePair>> order_statuses;
         private Lazy<IEnumerable<Types.VatRates.Get_Response.Datum>> vat_rates;
 
@@ -815,7 +814,7 @@ namespace Brarivan.Client
             }
 
             // On a cache miss, one request filtered by order number is sent. The result is stored
-            // in the static map for later calls.
+            // in this client's map for later calls.
             if (order_sub_ids_mapping.ContainsKey(sub_id) == false)
             {
                 var request = new Brarivan.Client.Types.Orders.GetList_Request
@@ -1021,8 +1020,7 @@ namespace Brarivan.Client
                                 }
 
                                 // Remembers each variant's parent, which GetProducts and
-                                // GetProductUrl need later; the map is static, so it is shared by
-                                // all instances.
+                                // GetProductUrl need later; the map belongs to this client.
                                 variant_product_mapping[variant.variant_id] = item.product_id;
                             }
                         }
