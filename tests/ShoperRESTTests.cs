@@ -217,6 +217,11 @@ public class ShoperRESTTests : IDisposable
         Assert.Null(Shop.Row("products", 2)["translations"]); // a variant's product is left alone
         var image = Shop.Data["product-images"].Single();
         Assert.Equal(Png, Shop.Gfx[image["unic_name"] + ".png"]);
+
+        kub.images = new List<byte[]> { new byte[] { 1, 2, 3 } }; // the shop refuses it
+        x.Put("bad", new UpdateProductsCommand { update_images = true, Products = { kub } });
+        Assert.False(x.Run(Function.products));
+        Assert.False(x.Result<CommandResults>("bad").Results.Single().success);
     }
 
     [Fact]

@@ -5,7 +5,8 @@
 // ignoring case; products also match on their main stock row, "stock.code"); POST <resource>/insert (or POST <resource>)
 // adds a row and answers its bare id; PUT <resource>/<id> merges the body into the row (a product's "stock" into its main
 // stock row); DELETE <resource>/<id> removes it; POST bulk runs up to 25 of these; GET categories-tree builds the tree
-// from the categories' parent_id (0 for a main category). Pictures sent to product-images/insert are served from gfx.
+// from the categories' parent_id (0 for a main category). Pictures sent to product-images/insert are served from gfx;
+// one that is neither a PNG nor a JPEG is refused (400).
 // Seed: {client_id, client_secret, <resource>: [rows in the API's shape], gfx: {"<unic_name>.<extension>": base64}}.
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -139,6 +140,9 @@ namespace StandIns
             var parts = path.Split('/');
             if (!Data.TryGetValue(parts[0], out var rows))
                 return (404, Error("not_found", "Unknown resource " + parts[0]));
+            var picture = parts[0] == "product-images" && method == "POST" ? Convert.FromBase64String((string)body["content"]) : null;
+            if (picture != null && !(picture.Length > 3 && picture[1] == 'P' && picture[2] == 'N' && picture[3] == 'G') && !(picture.Length > 1 && picture[0] == 0xFF && picture[1] == 0xD8))
+                return (400, Error("validation", "The file is neither a PNG nor a JPEG picture"));
             if (method == "POST" && (parts.Length == 1 || parts[1] == "insert"))
                 return (200, Insert(parts[0], (JObject)body));
             var row = parts.Length == 2 ? Row(parts[0], parts[1]) : null;

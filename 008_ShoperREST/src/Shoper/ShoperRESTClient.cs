@@ -893,9 +893,10 @@ namespace ShoperREST.Shoper {
 						string itemUrl = GetCommandUrl(string.Format("product-images/{0}", image.gfx_id));
 						client.DeleteCommand(itemUrl, bearerAuth: true);
 					}
-					// This runs even when no product command is returned, and upload failures
-					// inside it are swallowed.
-					UploadProductImages(product, product_id);
+					// This runs even when no product command is returned. An image that fails to
+					// upload fails the product, as its old images are gone.
+					if (UploadProductImages(product, product_id) < product.images.Count)
+						throw new Exception("Nie udało się wysłać wszystkich zdjęć produktu");
 				}
 			}
 
