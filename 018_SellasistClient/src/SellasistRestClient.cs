@@ -95,7 +95,7 @@ namespace SellasistClient
                     result = ConvertJSON<IEnumerable<Types.Orders.GetListResult>>(json);
                     if (result != null)
                     {
-                        // Filtering happens after the page is fetched, into its own list, so
+                        // Filtering happens after the page is fetched, into a sequence of its own, so
                         // result.Count() in the loop condition counts the whole page.
                         var filtered = result;
                         if (order_sources?.Any() ?? false)
