@@ -141,7 +141,7 @@ namespace StandIns
             if (!Data.TryGetValue(parts[0], out var rows))
                 return (404, Error("not_found", "Unknown resource " + parts[0]));
             var picture = parts[0] == "product-images" && method == "POST" ? Convert.FromBase64String((string)body["content"]) : null;
-            if (picture != null && !(picture.Length > 3 && picture[1] == 'P' && picture[2] == 'N' && picture[3] == 'G') && !(picture.Length > 1 && picture[0] == 0xFF && picture[1] == 0xD8))
+            if (picture != null && Extension(picture) == null)
                 return (400, Error("validation", "The file is neither a PNG nor a JPEG picture"));
             if (method == "POST" && (parts.Length == 1 || parts[1] == "insert"))
                 return (200, Insert(parts[0], (JObject)body));
@@ -167,6 +167,10 @@ namespace StandIns
             return (405, Error("method_not_allowed", method));
         }
 
+        /// <summary>"png" or "jpg" by the picture's signature; null for anything else.</summary>
+        static string Extension(byte[] picture) =>
+            picture.Length > 3 && picture[1] == 'P' && picture[2] == 'N' && picture[3] == 'G' ? "png" : picture.Length > 1 && picture[0] == 0xFF && picture[1] == 0xD8 ? "jpg" : null;
+
         int Insert(string resource, JObject body)
         {
             var rows = Data[resource];
@@ -188,7 +192,7 @@ namespace StandIns
                 var picture = Convert.FromBase64String((string)row["content"]);
                 row.Remove("content");
                 row["unic_name"] = Guid.NewGuid().ToString("N");
-                row["extension"] = picture.Length > 3 && picture[1] == 'P' && picture[2] == 'N' && picture[3] == 'G' ? "png" : "jpg";
+                row["extension"] = Extension(picture);
                 Gfx[row["unic_name"] + "." + row["extension"]] = picture;
             }
             rows.Add(row);
