@@ -45,8 +45,8 @@ public class stProductTests : IDisposable
 
     Telvatro Shop => server.Get<Telvatro>();
 
-    Exchange Exchange(string password = "tajne", string wholesaleA = "") => new Exchange(("StorePlatform", "Telvatro"), ("TelvatroServiceUrl", server.BaseUrl + "/telvatro"),
-        ("TelvatroUsername", "api"), ("TelvatroPassword", Helper.MaskString(password, Settings.XorKey)), ("TelvatroCurrencyPrices", "EUR"), ("TelvatroWholesaleA", wholesaleA));
+    Exchange Exchange(string password = "tajne", string wholesaleA = "", params (string, string)[] more) => new Exchange(new[] { ("StorePlatform", "Telvatro"), ("TelvatroServiceUrl", server.BaseUrl + "/telvatro"),
+        ("TelvatroUsername", "api"), ("TelvatroPassword", Helper.MaskString(password, Settings.XorKey)), ("TelvatroCurrencyPrices", "EUR"), ("TelvatroWholesaleA", wholesaleA) }.Concat(more).ToArray());
 
     static TelvatroClient Client() => new TelvatroClient(new Context(StorePlatform.Telvatro, fromSettings: true));
 
@@ -173,8 +173,7 @@ public class stProductTests : IDisposable
         option.Price = new Price { vat_rate = 23, price_net = 15.5m };
         try
         {
-            using (var x = new Exchange(("StorePlatform", "Telvatro"), ("TelvatroServiceUrl", server.BaseUrl + "/telvatro"), ("TelvatroUsername", "api"),
-                ("TelvatroPassword", Helper.MaskString("tajne", Settings.XorKey)), ("TelvatroNetPriceRecalculation", "1")))
+            using (var x = Exchange("tajne", "", ("TelvatroNetPriceRecalculation", "1")))
             {
                 x.Put("u", new UpdateProductsCommand { Products = { option }, update_price = true });
                 Assert.True(x.Run(Function.products));
